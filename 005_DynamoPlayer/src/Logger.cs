@@ -1,0 +1,14 @@
+namespace DynamoPlayer
+{
+    public class Logger
+    {
+        public static void reportError( string error )
+        {
+        }
+
+        public static void reportStatus( string status )
+        {
+        }
+
+    }
+}

@@ -1,0 +1,55 @@
+namespace DynamoPlayer
+{
+    public class PlayerItemExecutionResult
+    {
+        public string Result { get; set; }
+        public string ResultDetails { get; set; }
+        public string ResultGraph { get; set; }
+    }
+
+    public class PlayerItemDescriptor
+    {
+        public PlayerItemDescriptor()
+        {
+            Status = ProcessingStatus.None;
+            IgnoreInputs = false;
+            IncludeGraphInResult = false;
+            DbModeOnly = false;
+        }
+
+        public string Id { get; set; }
+        public string Path { get; set; }
+        public string FileContents { get; set; }
+        public string ProcessingResult { get; set; }
+        public ProcessingStatus Status { get; set; }
+        public string NodeToExecuteId { get; set; }
+        public string NodeDetails { get; set; }
+        public string DependencyPath { get; set; }
+        public bool IgnoreInputs { get; set; }
+        public bool IncludeGraphInResult { get; set; }
+        public bool DbModeOnly { get; set; }
+
+        public enum ProcessingStatus
+        {
+            None,
+
+            WaitForRun,
+            Running,
+
+            WaitForEdit,
+            Editing,
+
+            WaitForNodesInfo,
+            NodesInfoRetrieving,
+
+            WaitForNodeExecution,
+            NodeExecuting,
+
+            WaitForClean,
+            Cleaning,
+
+            WaitForSave,
+            Saving
+        }
+    }
+}

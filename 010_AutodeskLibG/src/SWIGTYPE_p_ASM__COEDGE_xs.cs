@@ -1,0 +1,26 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Autodesk.LibG {
+
+/// <summary>
+/// An opaque native handle. It has no Dispose or finalizer, so it never deletes the object it
+/// points to.
+/// </summary>
+public class SWIGTYPE_p_ASM__COEDGE_xs {
+  private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_ASM__COEDGE_xs(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_ASM__COEDGE_xs() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  internal static HandleRef getCPtr(SWIGTYPE_p_ASM__COEDGE_xs obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
+}

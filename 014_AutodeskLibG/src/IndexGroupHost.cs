@@ -1,0 +1,50 @@
+using System.Linq;
+using Autodesk.DesignScript.Interfaces;
+
+namespace Autodesk.LibG {
+    /// <summary>
+    /// Wraps a native index group of three or four vertex indices, used for mesh faces.
+    /// </summary>
+    internal class IndexGroupHost : Autodesk.DesignScript.Interfaces.IIndexGroupEntity {
+        public IndexGroup _indexGroupHost;
+
+        public IndexGroupHost(IndexGroup hostHost) {
+            _indexGroupHost = hostHost;
+        }
+
+        internal IndexGroupHost(uint a, uint b, uint c) {
+            this._indexGroupHost = new IndexGroup(a, b, c);
+        }
+
+        internal IndexGroupHost(uint a, uint b, uint c, uint d) {
+            this._indexGroupHost = new IndexGroup(a, b, c, d);
+        }
+
+        public uint A { get => _indexGroupHost.a(); set => _indexGroupHost.a = value; }
+        public uint B { get => _indexGroupHost.b(); set => _indexGroupHost.b = value; }
+        public uint C { get => _indexGroupHost.c(); set => _indexGroupHost.c = value; }
+        /// <summary>
+        /// Count is stored as a signed int natively; values above int.MaxValue wrap negative on
+        /// set, and a negative native count becomes a huge uint on get.
+        /// </summary>
+        public uint Count {
+            get {
+                return (uint)_indexGroupHost.count();
+            }
+            set {
+                _indexGroupHost.count = (int)value;
+            }
+        }
+        public uint D { get => _indexGroupHost.d(); set => _indexGroupHost.d = value; }
+
+        /// <summary>
+        /// Builds a native list sized to the input; a count of exactly 4 keeps D, any other count
+        /// is treated as a triangle and D is dropped. A null array throws.
+        /// </summary>
+        internal static IndexGroupList IndexGroupListFromIIndexGroupEntityArray(Autodesk.DesignScript.Interfaces.IIndexGroupEntity[] indices) {
+            var il = new IndexGroupList(indices.Length);
+            indices.ToList().ForEach(x => il.Add(x.Count == 4 ? new IndexGroup(x.A, x.B, x.C, x.D) : new IndexGroup(x.A, x.B, x.C)));
+            return il;
+        }
+    }
+}
