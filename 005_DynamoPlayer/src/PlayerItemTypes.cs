@@ -35,18 +35,30 @@ namespace DynamoPlayer
 
             WaitForRun,
             Running,
+            VerificationRequest = WaitForRun,
+            VerificationStarted = Running,
 
             WaitForEdit,
             Editing,
+            EditRequest = WaitForEdit,
+            EditInProgress = Editing,
 
             WaitForNodesInfo,
             NodesInfoRetrieving,
+            NodeInfoRequested = WaitForNodesInfo,
+            NodeInfoStarted = NodesInfoRetrieving,
 
             WaitForNodeExecution,
             NodeExecuting,
+            NodeExecutionRequest = WaitForNodeExecution,
+            NodeExecutionStarted = NodeExecuting,
 
             WaitForClean,
             Cleaning,
+            CloseRequested = WaitForClean,
+            CloseStarted = Cleaning,
+
+            Cancelled,
 
             WaitForSave,
             Saving

@@ -79,7 +79,7 @@ namespace DynamoPlayer
             IPEndPoint[] udpEPs = properties.GetActiveUdpListeners();
 
             IEnumerable<int> usedPorts = connactions.Concat( tcpEPs ).Concat( udpEPs ).Select( endPoint => endPoint.Port );
-            IEnumerable<int> freePorts = Enumerable.Range( rangeStart, rangeEnd ).Except( usedPorts ).Except( rangeExceptions );
+            IEnumerable<int> freePorts = Enumerable.Range( rangeStart, rangeEnd - rangeStart + 1 ).Except( usedPorts ).Except( rangeExceptions );
 
             return freePorts.FirstOrDefault();
         }
