@@ -73,11 +73,11 @@ public class BSplinePolyCurve : PolyCurve {
     return ret;
   }
 
-  public override DSObject clone() {
+  public override TransformableItem clone() {
     IntPtr cPtr = LibGPINVOKE.BSplinePolyCurve_clone(swigCPtr);
-    // The result is a plain DSObject wrapper, not a BSplinePolyCurve, so a C# cast of it to the
+    // The result is a plain TransformableItem wrapper, not a BSplinePolyCurve, so a C# cast of it to the
     // derived type fails.
-    DSObject ret = (cPtr == IntPtr.Zero) ? null : new DSObject(cPtr, true);
+    TransformableItem ret = (cPtr == IntPtr.Zero) ? null : new TransformableItem(cPtr, true);
     if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }

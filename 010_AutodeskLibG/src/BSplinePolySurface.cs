@@ -89,11 +89,11 @@ public class BSplinePolySurface : PolySurface {
     if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
   }
 
-  public override DSObject clone() {
+  public override TransformableItem clone() {
     IntPtr cPtr = LibGPINVOKE.BSplinePolySurface_clone(swigCPtr);
-    // The clone comes back as a plain DSObject wrapper owned by the caller, not as a
+    // The clone comes back as a plain TransformableItem wrapper owned by the caller, not as a
     // BSplinePolySurface.
-    DSObject ret = (cPtr == IntPtr.Zero) ? null : new DSObject(cPtr, true);
+    TransformableItem ret = (cPtr == IntPtr.Zero) ? null : new TransformableItem(cPtr, true);
     if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }

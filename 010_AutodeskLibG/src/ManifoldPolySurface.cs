@@ -96,10 +96,10 @@ public class ManifoldPolySurface : PolySurface {
     return ret;
   }
 
-  public override DSObject clone() {
+  public override TransformableItem clone() {
     IntPtr cPtr = LibGPINVOKE.ManifoldPolySurface_clone(swigCPtr);
-    // The result is wrapped as a plain DSObject, not as a ManifoldPolySurface.
-    DSObject ret = (cPtr == IntPtr.Zero) ? null : new DSObject(cPtr, true);
+    // The result is wrapped as a plain TransformableItem, not as a ManifoldPolySurface.
+    TransformableItem ret = (cPtr == IntPtr.Zero) ? null : new TransformableItem(cPtr, true);
     if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }

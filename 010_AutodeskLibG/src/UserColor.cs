@@ -32,7 +32,7 @@ public class UserColor : Color {
     }
   }
 
-  public override string type_name() {
+  public virtual string type_name() {
     string ret = LibGPINVOKE.UserColor_type_name(swigCPtr);
     if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
     return ret;

@@ -1,0 +1,22 @@
+namespace Autodesk.LibG {
+
+using System;
+using System.Runtime.InteropServices;
+
+public class SWIGTYPE_p_DS_ID {
+  private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_DS_ID(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_DS_ID() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  internal static HandleRef getCPtr(SWIGTYPE_p_DS_ID obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
+}
