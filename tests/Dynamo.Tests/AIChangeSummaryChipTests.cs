@@ -106,16 +106,7 @@ namespace Dynamo.Tests
             Assert.Empty(workspaceViewModel.NodesInView);
         }
 
-        /// <summary>
-        /// Mono's WindowsBase throws NotImplementedException from Dispatcher.BeginInvoke(Delegate,
-        /// DispatcherPriority, object[]), the overload the chip queues its refresh with, so every workspace change
-        /// that reaches the chip fails under Mono. These tests pass where that overload works (checked with the
-        /// call rewritten to BeginInvoke(DispatcherPriority, Delegate), which Mono implements).
-        /// </summary>
-        private const string MonoLacksBeginInvoke =
-            "Mono's WindowsBase does not implement Dispatcher.BeginInvoke(Delegate, DispatcherPriority, object[])";
-
-        [Fact(Skip = MonoLacksBeginInvoke)]
+        [Fact]
         public void WorkspaceChangesRefreshTheChipOnTheDispatcher()
         {
             var chip = new AIChangeSummaryChipViewModel(workspaceViewModel);
@@ -131,7 +122,7 @@ namespace Dynamo.Tests
             Assert.True(chip.CanShow);
         }
 
-        [Fact(Skip = MonoLacksBeginInvoke)]
+        [Fact]
         public void AChangeDuringARefreshQueuesAnotherPass()
         {
             var chip = new AIChangeSummaryChipViewModel(workspaceViewModel);
@@ -149,7 +140,7 @@ namespace Dynamo.Tests
             Assert.Equal("Changed 1 node", chip.Message);
         }
 
-        [Fact(Skip = MonoLacksBeginInvoke)]
+        [Fact]
         public void DismissHidesTheChipAndClearsTheMarks()
         {
             RecordTurn("t1", 1, (a, AIChangeKind.Added));

@@ -199,7 +199,7 @@ namespace Dynamo.ViewModels
                 return;
             }
 
-            dispatcher.BeginInvoke((Action)(() =>
+            dispatcher.BeginInvoke(DispatcherPriority.Background, (Action)(() =>
             {
                 // Cleared before refreshing, so an event raised during this Refresh queues another
                 // pass instead of being dropped.
@@ -208,7 +208,7 @@ namespace Dynamo.ViewModels
                 {
                     Refresh();
                 }
-            }), DispatcherPriority.Background);
+            }));
         }
 
         internal void Refresh()
