@@ -63,10 +63,19 @@ public class GeometryList : IDisposable, IEnumerable<Geometry> {
     return GetEnumerator();
   }
 
+  public void Add(Geometry x) {
+    LibGPINVOKE.GeometryList_Add(swigCPtr, Geometry.getCPtr(x));
+    if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
+  }
+
   private uint size() {
     uint ret = LibGPINVOKE.GeometryList_size(swigCPtr);
     if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
     return ret;
+  }
+
+  public GeometryList(int capacity) : this(LibGPINVOKE.new_GeometryList__SWIG_2(capacity), true) {
+    if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
   }
 
   private Geometry getitem(int index) {

@@ -37,6 +37,18 @@ public class IntList : IDisposable {
     }
   }
 
+  public int this[int index] {
+    get {
+      return getitem(index);
+    }
+  }
+
+  public int Count {
+    get {
+      return (int)size();
+    }
+  }
+
   public void Add(int x) {
     LibGPINVOKE.IntList_Add(swigCPtr, x);
     if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
@@ -48,6 +60,18 @@ public class IntList : IDisposable {
 
   public IntList(int capacity) : this(LibGPINVOKE.new_IntList__SWIG_2(capacity), true) {
     if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
+  }
+
+  private uint size() {
+    uint ret = LibGPINVOKE.IntList_size(swigCPtr);
+    if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
+    return ret;
+  }
+
+  private int getitem(int index) {
+    int ret = LibGPINVOKE.IntList_getitem(swigCPtr, index);
+    if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
+    return ret;
   }
 
 }

@@ -98,6 +98,20 @@ public class TSplineTopology : Topology {
     return ret;
   }
 
+  public static TSplineEdge edge_by_index(TSplineTopology pThis, int index) {
+    IntPtr cPtr = LibGPINVOKE.TSplineTopology_edge_by_index(TSplineTopology.getCPtr(pThis), index);
+    TSplineEdge ret = (cPtr == IntPtr.Zero) ? null : new TSplineEdge(cPtr, true);
+    if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
+    return ret;
+  }
+
+  public static TSplineFace face_by_index(TSplineTopology pThis, int index) {
+    IntPtr cPtr = LibGPINVOKE.TSplineTopology_face_by_index(TSplineTopology.getCPtr(pThis), index);
+    TSplineFace ret = (cPtr == IntPtr.Zero) ? null : new TSplineFace(cPtr, true);
+    if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
+    return ret;
+  }
+
   public static TSplineEdgeList non_manifold_edges(TSplineTopology pThis) {
     TSplineEdgeList ret = new TSplineEdgeList(LibGPINVOKE.TSplineTopology_non_manifold_edges(TSplineTopology.getCPtr(pThis)), true);
     if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();

@@ -93,8 +93,8 @@ namespace Autodesk.LibG
         {
             // Tolerance and grid limit are set on the item before the vertex arrays are read, so
             // they take effect on this tessellation.
-            _graphicItem.facet_tolerance = tol;
-            _graphicItem.max_grid_lines = maxGridLines;
+            _graphicItem.set_facet_tolerance(tol);
+            _graphicItem.set_max_grid_lines(maxGridLines);
             using (var lineVerts = _graphicItem.line_strip_vertices())
             {
                 // The vertex buffer is flat xyz triples, so it is walked three at a time and each

@@ -170,7 +170,7 @@ namespace Autodesk.LibG
 
                 // The arc starts at the center plus the radius vector, which is why the full
                 // vector is kept and not just its length.
-                using (var pointOnCircle = Autodesk.LibG.Point.cast(center.translate(radiusVector.x(), radiusVector.y(), radiusVector.z())))
+                using (var pointOnCircle = center.add(radiusVector))
                 {
                     // The sweep is the absolute range width, so a reversed range still yields a
                     // positive sweep.

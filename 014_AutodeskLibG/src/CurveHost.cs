@@ -455,8 +455,8 @@ namespace Autodesk.LibG
         /// </summary>
         protected override void TessellateImpl(IRenderPackage package, double scaleFactor, double tol, int maxGridLines)
         {
-            _graphicItem.facet_tolerance = tol;
-            _graphicItem.max_grid_lines = maxGridLines;
+            _graphicItem.set_facet_tolerance(tol);
+            _graphicItem.set_max_grid_lines(maxGridLines);
             using (DoubleArray vertices = _graphicItem.line_strip_vertices())
             {
                 // Vertices come as flat x,y,z triples, each scaled into viewport units. For

@@ -26,13 +26,13 @@ namespace Autodesk.LibG {
             get { return _helix.angle(); }
         }
 
-        public DesignScript.IVectorEntity AxisDirection {
+        public Autodesk.DesignScript.Interfaces.IVectorEntity AxisDirection {
             // Each read wraps a new vector, so callers get a fresh host every time rather than a
             // shared one.
             get { return new VectorHost(_helix.axis_direction()); }
         }
 
-        public DesignScript.IPointEntity AxisPoint {
+        public Autodesk.DesignScript.Interfaces.IPointEntity AxisPoint {
             get { return new PointHost(_helix.axis_point()); }
         }
 

@@ -20,9 +20,9 @@ namespace Autodesk.LibG {
             this._indexGroupHost = new IndexGroup(a, b, c, d);
         }
 
-        public uint A { get => _indexGroupHost.a(); set => _indexGroupHost.a = value; }
-        public uint B { get => _indexGroupHost.b(); set => _indexGroupHost.b = value; }
-        public uint C { get => _indexGroupHost.c(); set => _indexGroupHost.c = value; }
+        public uint A { get => _indexGroupHost.a(); set => _indexGroupHost.set_a(value); }
+        public uint B { get => _indexGroupHost.b(); set => _indexGroupHost.set_b(value); }
+        public uint C { get => _indexGroupHost.c(); set => _indexGroupHost.set_c(value); }
         /// <summary>
         /// Count is stored as a signed int natively; values above int.MaxValue wrap negative on
         /// set, and a negative native count becomes a huge uint on get.
@@ -32,10 +32,10 @@ namespace Autodesk.LibG {
                 return (uint)_indexGroupHost.count();
             }
             set {
-                _indexGroupHost.count = (int)value;
+                _indexGroupHost.set_count((int)value);
             }
         }
-        public uint D { get => _indexGroupHost.d(); set => _indexGroupHost.d = value; }
+        public uint D { get => _indexGroupHost.d(); set => _indexGroupHost.set_d(value); }
 
         /// <summary>
         /// Builds a native list sized to the input; a count of exactly 4 keeps D, any other count

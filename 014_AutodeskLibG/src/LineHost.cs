@@ -54,7 +54,7 @@ namespace Autodesk.LibG {
             get { return new VectorHost(_line.direction()); }
         }
 
-        protected override void TessellateImpl(DesignScript.IRenderPackage package, double scaleFactor, double tol, int maxGridLines) {
+        protected override void TessellateImpl(Autodesk.DesignScript.Interfaces.IRenderPackage package, double scaleFactor, double tol, int maxGridLines) {
             var s = _line.start_point();
             var e = _line.end_point();
             using (var colors = _graphicItem.line_strip_colors()) {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.LibG;
 using Autodesk.DesignScript.Interfaces;
-using Autodesk.LibG.Extensions;
 using Autodesk.DesignScript.Runtime;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -829,18 +828,5 @@ namespace Autodesk.LibG
         }
 
         #endregion
-    }
-
-    internal class MeshUtils
-    {
-        public static void EnableAMTJournaling(string filePath)
-        {
-            LibG.enable_asm_journaling(filePath);
-        }
-
-        public static void DisableAMTJournaling()
-        {
-            LibG.disable_amt_journaling();
-        }
     }
 }

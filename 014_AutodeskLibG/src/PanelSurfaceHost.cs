@@ -178,8 +178,8 @@ namespace Autodesk.LibG
         {
             // Tolerance and the grid limit are set before the buffers are read, since they decide
             // how the outlines are faceted.
-            _graphicItem.facet_tolerance = tol;
-            _graphicItem.max_grid_lines = maxGridLines;
+            _graphicItem.set_facet_tolerance(tol);
+            _graphicItem.set_max_grid_lines(maxGridLines);
             
             using (var rawP = _graphicItem.line_strip_vertices())
             {

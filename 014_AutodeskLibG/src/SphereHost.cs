@@ -110,7 +110,7 @@ namespace Autodesk.LibG
                         ["$typeid"] = SphereTypeid,
                         ["center"] = PointHost.ToPrim(center, scaleFactor).ToJSON(),
                         ["radius"] = VectorHost.ToPrim(axis, scaleFactor).ToJSON(),
-                        ["axis"] = VectorHost.ToPrim(axis2).ToJSON(),
+                        ["axis"] = VectorHost.ToPrim(axis2, 1).ToJSON(),
                         ["uRange"] = new ParamRange(ParamRange.RangeType.UnclosedRange, 0, 2 * Math.PI).ToJSON(),
                         ["vRange"] = new ParamRange(ParamRange.RangeType.UnclosedRange, -1.5707963267948966,
                             1.5707963267948966).ToJSON()
@@ -129,7 +129,7 @@ namespace Autodesk.LibG
             var jSphere = token["surface"];
             using (var center = PointHost.FromJsonPoint(jSphere["center"], scaleFactor))
             using (var r = (Vector) VectorHost.FromJsonImp(jSphere["radius"], scaleFactor))
-            using (var axis = (Vector) VectorHost.FromJsonImp(jSphere["axis"]))
+            using (var axis = (Vector) VectorHost.FromJsonImp(jSphere["axis"], 1))
             {
                 var s = Sphere.by_center_point_radius(Point.by_coordinates(0, 0),
                     r.length());

@@ -1,6 +1,6 @@
 using Autodesk.DesignScript.Interfaces;
 using Autodesk.DesignScript.Geometry;
-using ASM = LibG;
+using ASM = Autodesk.LibG;
 
 namespace Autodesk.LibG
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using Autodesk.DesignScript.Interfaces;
 using Autodesk.DesignScript.Geometry;
 using Autodesk.DesignScript.Runtime;
-using ASM = LibG;
+using ASM = Autodesk.LibG;
 
 namespace Autodesk.LibG
 {

@@ -216,6 +216,8 @@ namespace Autodesk.LibG
           return _vector.angle_with_vector(VectorHost.FromEntity(otherVector));
       }
 
+      public double AngleBetween(IVectorEntity otherVector) => AngleWithVector(otherVector);
+
       public double AngleAboutAxis(IVectorEntity otherVector, IVectorEntity referenceVector)
       {
           return _vector.angle_about_axis(VectorHost.FromEntity(otherVector), VectorHost.FromEntity(referenceVector));

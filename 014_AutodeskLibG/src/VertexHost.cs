@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Autodesk.DesignScript.Interfaces;
 using Autodesk.DesignScript.Geometry;
 using Autodesk.DesignScript.Runtime;
-using ASM = LibG;
+using ASM = Autodesk.LibG;
 
 namespace Autodesk.LibG
 {
