@@ -107,6 +107,15 @@ std::vector<Ref>& items_of(void* list, const char* cls);
 // Transform: an affine map applied to a record by its layout (Transform.cpp).
 struct Affine { Vec3 c0{1, 0, 0}, c1{0, 1, 0}, c2{0, 0, 1}, t{}; Vec3 linear(Vec3 v) const { return c0 * v.x + c1 * v.y + c2 * v.z; } };
 void apply(Obj& o, const Affine& m);
+Affine translation(Vec3 t);
+Affine rotation(Vec3 origin, Vec3 axis, double degrees);
+Affine scaling(Vec3 origin, double x, double y, double z);
+// Planes and coordinate systems (PlaneCoordinateSystem.cpp): a coordinate system's map, and the frame of a kind,
+// which context_coordinate_system answers.
+Affine affine_of(const Obj& cs);
+Ref make_cs(const Affine& m);
+Ref make_plane(Vec3 origin, Vec3 normal, Vec3 x_axis);
+void define_frame(const std::string& kind, std::function<Affine(const Obj&)> f);
 // Extent of a record for bounding boxes (BoundingBox.cpp); by default its positions and parts.
 using ExtentFn = std::function<void(const Obj&, Vec3& lo, Vec3& hi)>;
 void define_extent(const std::string& kind, ExtentFn f);

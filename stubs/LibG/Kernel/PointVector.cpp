@@ -77,3 +77,10 @@ LIBG_EXPORT void* Vector_rotate__SWIG_0(void* v, void* axis, double degrees) {
 LIBG_EXPORT void* Vector_rotate__SWIG_1(void* v, void* plane, double degrees) {
     return guard([&] { return new_vector(rotate(vector_of(v), obj(plane, "Plane").at(3), rad(degrees))); });
 }
+
+// A point is drawn as one point vertex.
+static struct PointVertex {
+    PointVertex() {
+        define_tessellator("Point", [](const Obj& p, Graphics& g) { g.points.insert(g.points.end(), p.v.begin(), p.v.end()); });
+    }
+} point_vertex;

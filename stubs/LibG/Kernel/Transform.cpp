@@ -28,9 +28,9 @@ void apply(Obj& o, const Affine& m) {
         if (p) apply(*p, m);
 }
 
-static Affine translation(Vec3 t) { Affine m; m.t = t; return m; }
+Affine translation(Vec3 t) { Affine m; m.t = t; return m; }
 
-static Affine rotation(Vec3 origin, Vec3 axis, double degrees) {
+Affine rotation(Vec3 origin, Vec3 axis, double degrees) {
     Affine m;
     m.c0 = rotate({1, 0, 0}, axis, rad(degrees));
     m.c1 = rotate({0, 1, 0}, axis, rad(degrees));
@@ -39,7 +39,7 @@ static Affine rotation(Vec3 origin, Vec3 axis, double degrees) {
     return m;
 }
 
-static Affine scaling(Vec3 origin, double x, double y, double z) {
+Affine scaling(Vec3 origin, double x, double y, double z) {
     Affine m;
     m.c0 = {x, 0, 0};
     m.c1 = {0, y, 0};

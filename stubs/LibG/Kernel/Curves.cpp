@@ -1,0 +1,235 @@
+// Plain stand-in of the native geometry kernel (libLibG.so), area: curves. The entry points every curve answers, and
+// lines (a Line record holds its start and end) and poly-curves (a PolyCurve record holds its segments, joined end to
+// start, as parts). See Curves.h.
+#include "Curves.h"
+
+namespace libg {
+
+static std::map<std::string, CurveOps>& curves() {
+    static std::map<std::string, CurveOps> table;
+    return table;
+}
+
+void define_curve(const std::string& kind, CurveOps ops) { curves()[kind] = std::move(ops); }
+
+const CurveOps& curve_ops(const Obj& curve) {
+    auto it = curves().find(curve.kind);
+    if (it == curves().end()) fail(Exc::InvalidCast, "a " + curve.kind + " is not a curve");
+    return it->second;
+}
+
+Obj& curve_of(void* h) { return obj(h, "Curve"); }
+
+static double clamp01(double t) { return std::fmin(1.0, std::fmax(0.0, t)); }
+
+static KindDef curve_kind("Curve", "Geometry"), line_kind("Line", "Curve", "pp"), polycurve_kind("PolyCurve", "Curve");
+
+// ---- Line ----
+static Ref make_line(Vec3 start, Vec3 end) {
+    if ((end - start).length() < kTol) fail(Exc::Application, "the start and end points of a line coincide");
+    return make("Line", {start.x, start.y, start.z, end.x, end.y, end.z});
+}
+
+static struct LineCurve {
+    LineCurve() {
+        CurveOps ops;
+        ops.at = [](const Obj& l, double t) { return l.at(0) + (l.at(3) - l.at(0)) * t; };
+        ops.tangent = [](const Obj& l, double) { return unit(l.at(3) - l.at(0)); };
+        ops.length = [](const Obj& l) { return (l.at(3) - l.at(0)).length(); };
+        ops.reversed = [](const Obj& l) { return make_line(l.at(3), l.at(0)); };
+        ops.range_high = ops.length;
+        ops.pieces = [](const Obj&, double) { return 1; };
+        define_curve("Line", ops);
+    }
+} line_curve;
+
+// ---- PolyCurve: its parameter is spread over its segments by their lengths ----
+static const Obj& segment_at(const Obj& pc, double t, double& local) {
+    double total = curve_ops(pc).length(pc), s = clamp01(t) * total;
+    for (size_t i = 0; i < pc.parts.size(); ++i) {
+        const Obj& seg = *pc.parts[i];
+        double l = curve_ops(seg).length(seg);
+        if (s <= l + kTol || i + 1 == pc.parts.size()) {
+            local = clamp01(s / l);
+            return seg;
+        }
+        s -= l;
+    }
+    fail(Exc::Application, "the poly-curve has no segments");
+}
+
+static Vec3 start_of(const Obj& c) { return curve_ops(c).at(c, 0); }
+static Vec3 end_of(const Obj& c) { return curve_ops(c).at(c, 1); }
+
+// Orders the curves so that each starts where the one before ends, turning those that run the other way.
+static Ref join(std::vector<Ref> pending, double tolerance) {
+    std::vector<Ref> segments;
+    for (auto& c : pending) {
+        if (!c) fail(Exc::ArgumentNull, "Curve reference is null", "Curve");
+        curve_ops(*c);
+    }
+    std::vector<Ref> flat;
+    for (auto& c : pending)
+        if (c->kind == "PolyCurve") for (auto& s : c->parts) flat.push_back(clone(*s));
+        else flat.push_back(clone(*c));
+    if (flat.empty()) fail(Exc::Application, "no curves to join");
+    std::vector<Ref> chain{flat.front()};
+    flat.erase(flat.begin());
+    while (!flat.empty()) {
+        bool joined = false;
+        for (size_t i = 0; i < flat.size() && !joined; ++i) {
+            Ref c = flat[i];
+            Vec3 head = start_of(*chain.front()), tail = end_of(*chain.back());
+            if ((start_of(*c) - tail).length() <= tolerance) chain.push_back(c);
+            else if ((end_of(*c) - tail).length() <= tolerance) chain.push_back(curve_ops(*c).reversed(*c));
+            else if ((end_of(*c) - head).length() <= tolerance) chain.insert(chain.begin(), c);
+            else if ((start_of(*c) - head).length() <= tolerance) chain.insert(chain.begin(), curve_ops(*c).reversed(*c));
+            else continue;
+            flat.erase(flat.begin() + i);
+            joined = true;
+        }
+        if (!joined) fail(Exc::Application, "the curves do not join into one poly-curve");
+    }
+    return object_list("PolyCurve", chain);
+}
+
+static struct PolyCurveCurve {
+    PolyCurveCurve() {
+        CurveOps ops;
+        ops.at = [](const Obj& pc, double t) { double u; const Obj& s = segment_at(pc, t, u); return curve_ops(s).at(s, u); };
+        ops.tangent = [](const Obj& pc, double t) { double u; const Obj& s = segment_at(pc, t, u); return curve_ops(s).tangent(s, u); };
+        ops.length = [](const Obj& pc) {
+            double l = 0;
+            for (auto& s : pc.parts) l += curve_ops(*s).length(*s);
+            return l;
+        };
+        ops.reversed = [](const Obj& pc) {
+            std::vector<Ref> segments;
+            for (auto it = pc.parts.rbegin(); it != pc.parts.rend(); ++it) segments.push_back(curve_ops(**it).reversed(**it));
+            return object_list("PolyCurve", segments);
+        };
+        ops.range_high = ops.length;
+        ops.pieces = [](const Obj& pc, double tol) {
+            int n = 0;
+            for (auto& s : pc.parts) n += curve_ops(*s).pieces(*s, tol);
+            return n;
+        };
+        define_curve("PolyCurve", ops);
+    }
+} polycurve_curve;
+
+// A curve's render buffer: one strip through its pieces (a poly-curve's segments each keep their corners).
+static struct CurveStrip {
+    CurveStrip() {
+        define_tessellator("Curve", [](const Obj& c, Graphics& g) {
+            std::vector<std::pair<const Obj*, int>> runs;
+            if (c.kind == "PolyCurve") for (auto& s : c.parts) runs.push_back({s.get(), curve_ops(*s).pieces(*s, g.tolerance)});
+            else runs.push_back({&c, curve_ops(c).pieces(c, g.tolerance)});
+            int count = 0;
+            for (size_t r = 0; r < runs.size(); ++r) {
+                const Obj& s = *runs[r].first;
+                int n = runs[r].second;
+                for (int i = r == 0 ? 0 : 1; i <= n; ++i) {
+                    Vec3 p = curve_ops(s).at(s, double(i) / n);
+                    g.strips.insert(g.strips.end(), {p.x, p.y, p.z});
+                    ++count;
+                }
+            }
+            g.strip_counts.push_back(count);
+        });
+    }
+} curve_strip;
+
+} // namespace libg
+
+using namespace libg;
+
+// ---- every curve ----
+LIBG_CLASS(Curve)
+LIBG_CAST(Curve)
+
+#define LIBG_CURVE_POINT(Name, expr) \
+    LIBG_EXPORT void* Name(void* h) { return guard([&] { Obj& c = curve_of(h); return new_point(expr); }); }
+LIBG_CURVE_POINT(Curve_start_point, curve_ops(c).at(c, 0))
+LIBG_CURVE_POINT(Curve_end_point, curve_ops(c).at(c, 1))
+LIBG_CURVE_POINT(PolyCurve_start_point, curve_ops(c).at(c, 0))
+LIBG_CURVE_POINT(PolyCurve_end_point, curve_ops(c).at(c, 1))
+
+static double length_of(void* h) { Obj& c = curve_of(h); return curve_ops(c).length(c); }
+LIBG_EXPORT double Curve_length(void* h) { return guard([&] { return length_of(h); }); }
+LIBG_EXPORT double PolyCurve_length(void* h) { return guard([&] { return length_of(h); }); }
+
+static int closed(void* h) { Obj& c = curve_of(h); return (curve_ops(c).at(c, 0) - curve_ops(c).at(c, 1)).length() < kTol ? 1 : 0; }
+LIBG_EXPORT int Curve_is_closed(void* h) { return guard([&] { return closed(h); }); }
+LIBG_EXPORT int PolyCurve_is_closed(void* h) { return guard([&] { return closed(h); }); }
+
+LIBG_EXPORT double Curve_start_parameter(void* h) { return guard([&] { curve_of(h); return 0.0; }); }
+LIBG_EXPORT double Curve_end_parameter(void* h) { return guard([&] { curve_of(h); return 1.0; }); }
+LIBG_EXPORT double Curve_asm_range_low(void* h) { return guard([&] { curve_of(h); return 0.0; }); }
+LIBG_EXPORT double Curve_asm_range_high(void* h) { return guard([&] { Obj& c = curve_of(h); return curve_ops(c).range_high(c); }); }
+
+static void* point_at(void* h, double t) { Obj& c = curve_of(h); return new_point(curve_ops(c).at(c, clamp01(t))); }
+static void* tangent_at(void* h, double t) { Obj& c = curve_of(h); return new_vector(curve_ops(c).tangent(c, clamp01(t))); }
+LIBG_EXPORT void* Curve_point_at_parameter(void* h, double t) { return guard([&] { return point_at(h, t); }); }
+LIBG_EXPORT void* PolyCurve_point_at_parameter(void* h, double t) { return guard([&] { return point_at(h, t); }); }
+LIBG_EXPORT void* Curve_tangent_at_parameter(void* h, double t) { return guard([&] { return tangent_at(h, t); }); }
+LIBG_EXPORT void* PolyCurve_tangent_at_parameter(void* h, double t) { return guard([&] { return tangent_at(h, t); }); }
+
+// Static: a new curve running the other way; the curve given stays as it is.
+LIBG_EXPORT void* Curve_reverse(void* h) { return guard([&] { Obj& c = curve_of(h); return lend(curve_ops(c).reversed(c)); }); }
+
+// ---- Line ----
+LIBG_CLASS(Line)
+LIBG_CAST(Line)
+
+LIBG_EXPORT void* Line_by_start_point_end_point(void* start, void* end) {
+    return guard([&] { return lend(make_line(point_of(start), point_of(end))); });
+}
+LIBG_EXPORT void* Line_by_start_point_direction_length(void* start, void* direction, double length) {
+    return guard([&] { Vec3 s = point_of(start); return lend(make_line(s, s + unit(vector_of(direction)) * length)); });
+}
+LIBG_EXPORT void* Line_direction(void* h) { return guard([&] { Obj& l = obj(h, "Line"); return new_vector(l.at(3) - l.at(0)); }); }
+
+// ---- PolyCurve ----
+LIBG_CLASS(PolyCurve)
+LIBG_CAST(PolyCurve)
+
+static void* by_points(void* points, bool connect_first_to_last) {
+    std::vector<Vec3> p;
+    for (auto& r : items_of(points, "PointList")) p.push_back(obj(&r, "Point").at(0));
+    if (p.size() < 2) fail(Exc::Application, "a poly-curve needs at least two points");
+    if (connect_first_to_last) p.push_back(p.front());
+    std::vector<Ref> lines;
+    for (size_t i = 1; i < p.size(); ++i) lines.push_back(make_line(p[i - 1], p[i]));
+    return lend(object_list("PolyCurve", lines));
+}
+LIBG_EXPORT void* PolyCurve_by_points__SWIG_0(void* points, int connect) { return guard([&] { return by_points(points, connect != 0); }); }
+LIBG_EXPORT void* PolyCurve_by_points__SWIG_1(void* points) { return guard([&] { return by_points(points, false); }); }
+
+LIBG_EXPORT void* PolyCurve_by_joined_curves__SWIG_2(void* curves, double tolerance) {
+    return guard([&] { return lend(join(items_of(curves, "CurveList"), tolerance)); });
+}
+LIBG_EXPORT void* PolyCurve_by_joined_curves__SWIG_3(void* curves) {
+    return guard([&] { return lend(join(items_of(curves, "CurveList"), 1e-3)); });
+}
+
+// Copies of the segments, in order.
+LIBG_EXPORT void* PolyCurve_curves(void* h) {
+    return guard([&] {
+        std::vector<Ref> segments;
+        for (auto& s : obj(h, "PolyCurve").parts) segments.push_back(clone(*s));
+        return lend(object_list("CurveList", segments));
+    });
+}
+LIBG_EXPORT unsigned PolyCurve_number_of_curves(void* h) { return guard([&] { return (unsigned)obj(h, "PolyCurve").parts.size(); }); }
+
+// The segments' start points and the last end point.
+LIBG_EXPORT void* PolyCurve_points(void* h) {
+    return guard([&] {
+        Obj& pc = obj(h, "PolyCurve");
+        std::vector<Ref> points;
+        for (auto& s : pc.parts) { Vec3 p = start_of(*s); points.push_back(make("Point", {p.x, p.y, p.z})); }
+        if (!pc.parts.empty()) { Vec3 p = end_of(*pc.parts.back()); points.push_back(make("Point", {p.x, p.y, p.z})); }
+        return lend(object_list("PointPtrList", points));
+    });
+}
