@@ -1,6 +1,15 @@
 using System;
+using System.Globalization;
 using System.Runtime.InteropServices;
+using Autodesk.DesignScript.Interfaces;
 using Autodesk.LibG;
+using Newtonsoft.Json.Linq;
+using Arc = Autodesk.LibG.Arc;
+using BoundingBox = Autodesk.LibG.BoundingBox;
+using Circle = Autodesk.LibG.Circle;
+using Plane = Autodesk.LibG.Plane;
+using PolyCurve = Autodesk.LibG.PolyCurve;
+using Vector = Autodesk.LibG.Vector;
 using DSLine = Autodesk.DesignScript.Geometry.Line;
 using DSPoint = Autodesk.DesignScript.Geometry.Point;
 
@@ -18,7 +27,122 @@ internal static class Program
         Console.WriteLine("preloaded: " + Marshal.PtrToStringUTF8(ds_AsmPreloader_preloaded_directory()));
 
         Sap2000Frames();
+        PointsVectorsPlanes();
+        Curves();
+        BoundingBoxes();
+        Tessellation();
+        Json();
         return 0;
+    }
+
+    private static string F(IPointEntity p) => string.Format(CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###}, {2:0.###})", p.X, p.Y, p.Z);
+    private static string F(IVectorEntity v) => string.Format(CultureInfo.InvariantCulture, "<{0:0.###}, {1:0.###}, {2:0.###}>", v.X, v.Y, v.Z);
+    private static string F(double d) => d.ToString("0.###", CultureInfo.InvariantCulture);
+    private static IVectorEntity V(double x, double y, double z) => new VectorHost(Vector.by_coordinates(x, y, z));
+
+    // 014 on the kernel stand-in, job 1: points, vectors, planes and coordinate systems through their hosts.
+    private static void PointsVectorsPlanes()
+    {
+        var p = PointHost.ByXYZ(1, 2, 3);
+        var v = V(3, 4, 0);
+        Console.WriteLine("point " + F(p) + " translated by " + F(v) + " = " + F(p.Add(v)) + ", minus it = " + F(p.Subtract(v)));
+        Console.WriteLine("vector length " + F(v.Length) + ", normalized " + F(v.Normalized()) + ", reversed " + F(v.Reverse()));
+        var x = V(1, 0, 0);
+        var z = V(0, 0, 1);
+        Console.WriteLine("x cross " + F(v) + " = " + F(x.Cross(v)) + ", dot = " + F(x.Dot(v)) + ", angle = " + F(x.AngleBetween(v)) +
+                          ", about z = " + F(((VectorHost)x).AngleAboutAxis(v, z)));
+        Console.WriteLine("rotated 90 about z " + F(v.Rotate(z, 90)) + ", scaled 2 " + F(v.Scale(2)) + ", scaled (1, 2, 3) " + F(v.Scale(1, 2, 3)));
+        var plane = new PlaneHost(Plane.by_origin_normal_x_axis(PointHost.ByXYZ(0, 0, 5).Point, VectorHost.FromEntity(V(0, 0, 2)), VectorHost.FromEntity(V(0, 1, 0))));
+        Console.WriteLine("plane origin " + F(plane.Origin) + " normal " + F(plane.Normal) + " x " + F(plane.XAxis) + " y " + F(plane.YAxis) +
+                          ", offset 2: origin " + F(plane.Offset(2).Origin));
+        Console.WriteLine("x rotated 90 about the plane " + F(x.Rotate(plane, 90)));
+        var cs = plane.ToCoordinateSystem();
+        Console.WriteLine("x transformed by the plane's coordinate system " + F(x.Transform(cs)));
+    }
+
+    // Job 2: curves through LineHost, ArcHost, CircleHost and PolyCurveHost.
+    private static void Curves()
+    {
+        var line = LineHost.ByStartPointEndPoint(PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(3, 4, 0));
+        Console.WriteLine("line length " + F(line.Length) + " from " + F(line.StartPoint) + " to " + F(line.EndPoint) + ", at 0.5 " +
+                          F(line.PointAtParameter(0.5)) + " tangent " + F(line.TangentAtParameter(0.5)) + ", reversed starts at " + F(line.Reverse().StartPoint));
+        var arc = new ArcHost(Arc.by_three_points(PointHost.ByXYZ(1, 0, 0).Point, PointHost.ByXYZ(0, 1, 0).Point, PointHost.ByXYZ(-1, 0, 0).Point));
+        Console.WriteLine("arc center " + F(arc.CenterPoint) + " radius " + F(arc.Radius) + " start angle " + F(arc.StartAngle) + " sweep " + F(arc.SweepAngle) +
+                          " length " + F(arc.Length) + ", at 0.5 " + F(arc.PointAtParameter(0.5)) + " tangent " + F(arc.TangentAtParameter(0.5)) +
+                          ", reversed " + F(arc.Reverse().StartPoint) + " to " + F(arc.Reverse().EndPoint));
+        var circle = new CircleHost(Circle.by_center_point_radius(PointHost.ByXYZ(1, 1, 0).Point, 2));
+        Console.WriteLine("circle center " + F(circle.CenterPoint) + " radius " + F(circle.Radius) + " length " + F(circle.Length) + " closed " + circle.IsClosed +
+                          ", at 0.25 " + F(circle.PointAtParameter(0.25)) + " tangent " + F(circle.TangentAtParameter(0.25)));
+        var points = new IPointEntity[] { PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(2, 0, 0), PointHost.ByXYZ(2, 1, 0) };
+        var polyCurve = new PolyCurveHost(PolyCurve.by_points(PointHost.PointListFromIPointEntityArray(points)));
+        Console.WriteLine("polycurve of " + polyCurve.NumberOfCurves + " curves, length " + F(polyCurve.Length) + ", points " + string.Join(" ", Array.ConvertAll(polyCurve.Points, F)) +
+                          ", at 0.5 " + F(polyCurve.PointAtParameter(0.5)) + ", reversed " + F(polyCurve.Reverse().StartPoint) + " to " + F(polyCurve.Reverse().EndPoint));
+        try
+        {
+            new ArcHost(Arc.by_three_points(PointHost.ByXYZ(0, 0, 0).Point, PointHost.ByXYZ(1, 1, 1).Point, PointHost.ByXYZ(2, 2, 2).Point));
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("arc through collinear points: " + e.GetType().Name + ": " + e.Message);
+        }
+    }
+
+    // Job 3: bounding boxes of a point set and of a curve.
+    private static void BoundingBoxes()
+    {
+        var points = new IGeometryEntity[] { PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(1, 5, -2), PointHost.ByXYZ(3, 1, 1) };
+        var ofPoints = new BoundingBoxHost(BoundingBox.by_geometry(GeometryHost.GeometryListFromIGeometryEntityArray(points)));
+        Console.WriteLine("box of points " + F(ofPoints.MinPoint) + " " + F(ofPoints.MaxPoint) + ", contains (1, 1, 0) " + ofPoints.Contains(PointHost.ByXYZ(1, 1, 0)) +
+                          ", (4, 1, 0) " + ofPoints.Contains(PointHost.ByXYZ(4, 1, 0)));
+        var arc = new ArcHost(Arc.by_three_points(PointHost.ByXYZ(1, 0, 0).Point, PointHost.ByXYZ(0, 1, 0).Point, PointHost.ByXYZ(-1, 0, 0).Point));
+        var ofArc = new BoundingBoxHost(BoundingBox.by_geometry(GeometryHost.GeometryFromIGeometryEntity(arc)));
+        Console.WriteLine("box of the arc " + F(ofArc.MinPoint) + " " + F(ofArc.MaxPoint) + ", contains (0, 0.5, 0) " + ofArc.Contains(PointHost.ByXYZ(0, 0.5, 0)) +
+                          ", (0, -0.5, 0) " + ofArc.Contains(PointHost.ByXYZ(0, -0.5, 0)));
+    }
+
+    // Job 4: a point, a line and a circle fill a render package.
+    private static void Tessellation()
+    {
+        var parameters = new TessellationParameters { Tolerance = 0.1, ScaleFactor = 10 };
+        var items = new (string, IGraphicItem)[]
+        {
+            ("point", PointHost.ByXYZ(1, 2, 3)),
+            ("line", LineHost.ByStartPointEndPoint(PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(1, 1, 0))),
+            ("circle", new CircleHost(Circle.by_center_point_radius(PointHost.ByXYZ(0, 0, 0).Point, 1))),
+        };
+        foreach (var (name, item) in items)
+        {
+            var package = new ConsoleRenderPackage();
+            item.Tessellate(package, parameters);
+            Console.WriteLine(name + " tessellated: " + package);
+        }
+    }
+
+    // Job 5: the hosts' JSON at scale 10 and their readers back at the same scale.
+    private static void Json()
+    {
+        const double scale = 10;
+        var point = PointHost.ByXYZ(1, 2, 3);
+        var vector = (VectorHost)V(0, 0.5, 1);
+        var line = LineHost.ByStartPointEndPoint(PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(3, 4, 0));
+        var arc = new ArcHost(Arc.by_three_points(PointHost.ByXYZ(1, 0, 0).Point, PointHost.ByXYZ(0, 1, 0).Point, PointHost.ByXYZ(-1, 0, 0).Point));
+        var circle = new CircleHost(Circle.by_center_point_radius(PointHost.ByXYZ(1, 1, 0).Point, 2));
+
+        string json = point.ToJson(scale);
+        var pointBack = new PointHost(PointHost.FromJsonPoint(JToken.Parse(json), scale));
+        Console.WriteLine("point " + json + " reads back " + F(pointBack) + " equal " + point.IsAlmostEqualTo(pointBack));
+        json = vector.ToJson(scale);
+        var vectorBack = new VectorHost(VectorHost.FromJsonImp(JToken.Parse(json), scale));
+        Console.WriteLine("vector " + json + " reads back " + F(vectorBack) + " equal " + vector.IsAlmostEqualTo(vectorBack));
+        json = line.ToJson(scale);
+        var lineBack = (ICurveEntity)GeometryHost.WrapAsEntity(LineHost.FromJsonLine(JToken.Parse(json), scale));
+        Console.WriteLine("line " + json + " reads back " + lineBack.GetType().Name + " " + F(lineBack.StartPoint) + " to " + F(lineBack.EndPoint));
+        json = arc.ToJson(scale);
+        var arcBack = (ICurveEntity)GeometryHost.WrapAsEntity(CircleHost.FromJsonCircle(JToken.Parse(json), scale));
+        Console.WriteLine("arc " + json + " reads back " + arcBack.GetType().Name + " " + F(arcBack.StartPoint) + " through " + F(arcBack.PointAtParameter(0.5)) + " to " + F(arcBack.EndPoint));
+        json = circle.ToJson(scale);
+        var circleBack = (ICircleEntity)GeometryHost.WrapAsEntity(CircleHost.FromJsonCircle(JToken.Parse(json), scale));
+        Console.WriteLine("circle " + json + " reads back " + circleBack.GetType().Name + " center " + F(circleBack.CenterPoint) + " radius " + F(circleBack.Radius));
     }
 
     // 003: two frames made by the nodes and baked into the running SAP2000 model.
@@ -35,4 +159,31 @@ internal static class Program
             Console.WriteLine("SAP2000 frame " + frame);
         }
     }
+}
+
+// Plays the renderer's part for the example: counts what a graphic item adds and keeps the vertices.
+internal sealed class ConsoleRenderPackage : IRenderPackage
+{
+    private readonly System.Collections.Generic.List<string> points = new System.Collections.Generic.List<string>();
+    private readonly System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+    private readonly System.Collections.Generic.List<int> strips = new System.Collections.Generic.List<int>();
+    private int triangles;
+
+    public int LineVertexCount => lines.Count;
+    public int MeshVertexCount => triangles;
+
+    private static string P(double x, double y, double z) => string.Format(CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###}, {2:0.###})", x, y, z);
+    public void AddPointVertex(double x, double y, double z) => points.Add(P(x, y, z));
+    public void AddPointVertexColor(byte red, byte green, byte blue, byte alpha) { }
+    public void AddLineStripVertex(double x, double y, double z) => lines.Add(P(x, y, z));
+    public void AddLineStripVertexColor(byte red, byte green, byte blue, byte alpha) { }
+    public void AddLineStripVertexCount(int n) => strips.Add(n);
+    public void AddTriangleVertex(double x, double y, double z) => triangles++;
+    public void AddTriangleVertexNormal(double x, double y, double z) { }
+    public void AddTriangleVertexUV(double u, double v) { }
+    public void AddTriangleVertexColor(byte red, byte green, byte blue, byte alpha) { }
+
+    public override string ToString() =>
+        "points [" + string.Join(" ", points) + "], line vertices " + lines.Count + " in strips [" + string.Join(", ", strips) + "]" +
+        (lines.Count > 0 ? " from " + lines[0] + " to " + lines[lines.Count - 1] : "") + ", triangle vertices " + triangles;
 }
