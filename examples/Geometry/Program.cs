@@ -4,12 +4,6 @@ using System.Runtime.InteropServices;
 using Autodesk.DesignScript.Interfaces;
 using Autodesk.LibG;
 using Newtonsoft.Json.Linq;
-using Arc = Autodesk.LibG.Arc;
-using BoundingBox = Autodesk.LibG.BoundingBox;
-using Circle = Autodesk.LibG.Circle;
-using Plane = Autodesk.LibG.Plane;
-using PolyCurve = Autodesk.LibG.PolyCurve;
-using Vector = Autodesk.LibG.Vector;
 using DSLine = Autodesk.DesignScript.Geometry.Line;
 using DSPoint = Autodesk.DesignScript.Geometry.Point;
 
