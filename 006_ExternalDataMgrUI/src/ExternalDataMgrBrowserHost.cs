@@ -634,7 +634,7 @@ namespace ExternalDataMgrUI
             }
 
             // The row id is the combination of server guid & child row id, same as getServerAndRows
-            ThumbnailUpdateWorker worker = new(rowIdIn);
+            ThumbnailUpdateWorker worker = new(rowIdIn.Split('|').Last());
 
             // Invoke blocks until the worker has run on the dialog's thread, so the thumbnail is
             // ready to read on the next line.
@@ -998,7 +998,7 @@ namespace ExternalDataMgrUI
         /// Retrieve the latest data & update cache.
         /// </summary>
         /// <param name="force">Force the update whether it is dirty or not.</param>
-        internal void UpdateData(bool force)
+        internal void UpdateData(bool force = false)
         {
             // Nothing is fetched when the cache is clean, unless force is set.
             if (!IsDirty && !force)

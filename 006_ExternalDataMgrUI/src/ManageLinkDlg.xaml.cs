@@ -139,6 +139,11 @@ namespace ExternalDataMgrUI
       return true;
     }
 
+    private void OnHelpClick(object sender, RoutedEventArgs e)
+    {
+      OnContextHelp();
+    }
+
     /// <summary>
     /// Show ManageLinkDlg as a modal window
     /// </summary>

@@ -16,6 +16,7 @@ internal static class Program
     // 006 and 008 add theirs here (and their own commands in a file of their own, like LinksCommands).
     private static readonly (IExternalApplication AddIn, Action<Document, string> FillDocument)[] AddIns =
     {
+        (new ExternalDataMgrUI.App(), (document, folder) => { }),
         (new Autodesk.CoordinationModelUI.CoordinationModelUIApplication(), CoordinationModelLinks.Fill),
     };
 
@@ -48,6 +49,7 @@ internal static class Program
         PrintChanges(new List<string>(), Describe(document));
 
         var commands = LinksCommands.Create();
+        ManageLinksCommands.AddTo(commands);
         foreach (string arg in args)
         {
             string[] parts = arg.Split(':', 2);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class Document
+    public partial class Document
     {
         private readonly SortedDictionary<ElementId, Element> m_elements = new SortedDictionary<ElementId, Element>();
         private long m_lastId;

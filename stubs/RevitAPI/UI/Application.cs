@@ -19,7 +19,7 @@ namespace Autodesk.Revit.UI
     }
 
     /// <summary>What the host hands each add-in at startup and shutdown.</summary>
-    public class UIControlledApplication
+    public partial class UIControlledApplication
     {
         public UIControlledApplication()
         {

@@ -27,9 +27,9 @@ namespace Autodesk.Revit.UI
         }
     }
 
-    public static class ExternalDataManagerCommands
+    public static partial class ExternalDataManagerCommands
     {
-        public static class BuiltInExternalDataManagerCommands
+        public static partial class BuiltInExternalDataManagerCommands
         {
             public static readonly ExternalDataManagerCommandId Reload = new ExternalDataManagerCommandId(new Guid("0e6b1a57-6c1d-4c43-8d2e-1f0a9b3c5d01"));
             public static readonly ExternalDataManagerCommandId ReloadFrom = new ExternalDataManagerCommandId(new Guid("0e6b1a57-6c1d-4c43-8d2e-1f0a9b3c5d02"));
@@ -39,7 +39,7 @@ namespace Autodesk.Revit.UI
         }
     }
 
-    public class ExternalDataManagerCommand
+    public partial class ExternalDataManagerCommand
     {
         private static readonly Dictionary<Guid, ExternalDataManagerCommand> s_registered = new Dictionary<Guid, ExternalDataManagerCommand>();
 
@@ -109,7 +109,7 @@ namespace Autodesk.Revit.UI
         public string PathType { get; set; }
     }
 
-    public static class ExternalDataManagerUtils
+    public static partial class ExternalDataManagerUtils
     {
         /// <summary>The servers added to the external data manager service, in the order added.</summary>
         public static IList<IExternalDataManagerServer> GetServers()
