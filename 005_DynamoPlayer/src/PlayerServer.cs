@@ -18,7 +18,8 @@ namespace DynamoPlayer
             None,
             Dynamo,
             GDRevit,
-            GDExtension
+            GDExtension,
+            Extension
         }
 
         private WebSocketListener _server;

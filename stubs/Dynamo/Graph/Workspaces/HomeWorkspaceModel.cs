@@ -84,6 +84,7 @@ namespace Dynamo.Graph.Workspaces
         /// </summary>
         public void Run()
         {
+            RunSettings.RunEnabled = false;
             var incoming = Nodes.Distinct().ToDictionary(n => n, n => new List<ConnectorModel>());
             foreach (var connector in Connectors)
             {
@@ -116,6 +117,7 @@ namespace Dynamo.Graph.Workspaces
             {
                 node.OnEvaluated(null);
             }
+            RunSettings.RunEnabled = true;
         }
     }
 }
