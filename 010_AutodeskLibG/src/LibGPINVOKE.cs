@@ -732,6 +732,7 @@ class LibGPINVOKE {
   [DllImport("LibG")] public static extern IntPtr Mesh_vertices(HandleRef a1);
   [DllImport("LibG")] public static extern double Mesh_volume(HandleRef a1);
   [DllImport("LibG")] public static extern IntPtr PanelSurface_SWIGSmartPtrUpcast(IntPtr a1);
+  [DllImport("LibG")] public static extern IntPtr PanelSurface_by_diamond_panels(HandleRef a1, uint a2, uint a3);
   [DllImport("LibG")] public static extern IntPtr PanelSurface_get_num_panel_vertices(HandleRef a1, HandleRef a2);
   [DllImport("LibG")] public static extern IntPtr PanelSurface_get_panel_points(HandleRef a1, HandleRef a2);
   [DllImport("LibG")] public static extern IntPtr PanelSurface_get_panel_polygon(HandleRef a1, HandleRef a2);

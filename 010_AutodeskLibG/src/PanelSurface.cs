@@ -32,6 +32,17 @@ public class PanelSurface : GraphicItem {
     }
   }
 
+  /// <summary>
+  /// Divides a four-sided planar patch into u by v cells of diamond panels: four vertices at each
+  /// inner cell edge, three at the border, so the panels differ in size.
+  /// </summary>
+  public static PanelSurface by_diamond_panels(Surface surface, uint u_divisions, uint v_divisions) {
+    IntPtr cPtr = LibGPINVOKE.PanelSurface_by_diamond_panels(Surface.getCPtr(surface), u_divisions, v_divisions);
+    PanelSurface ret = (cPtr == IntPtr.Zero) ? null : new PanelSurface(cPtr, true);
+    if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
+    return ret;
+  }
+
   public uint num_vertices() {
     uint ret = LibGPINVOKE.PanelSurface_num_vertices(swigCPtr);
     if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();

@@ -92,12 +92,14 @@ namespace Autodesk.LibG
                 int numRequestedPanels = panelIndices.Length;
                 var numPanelVertsList = _panel.get_num_panel_vertices(intlist);
                 var builtVertexPtrs = new IVertexEntity[numRequestedPanels][];
+                int offset = 0; // panels differ in size: each starts where the one before ends
                 for (int i = 0; i < numRequestedPanels; i++)
                 {
                     int numVertsInThisPanel = numPanelVertsList[i];
                     builtVertexPtrs[i] = new IVertexEntity[numVertsInThisPanel];
                     for (int j = 0; j < numVertsInThisPanel; j++)
-                        builtVertexPtrs[i][j] = new VertexHost(vertexPtrList[i * numVertsInThisPanel + j]);
+                        builtVertexPtrs[i][j] = new VertexHost(vertexPtrList[offset + j]);
+                    offset += numVertsInThisPanel;
                 }
                 return builtVertexPtrs;
             }
@@ -117,12 +119,14 @@ namespace Autodesk.LibG
                 int numRequestedPanels = panelIndices.Length;
                 var numPanelVertsList = _panel.get_num_panel_vertices(intlist);
                 var builtPointPtrs = new IPointEntity[numRequestedPanels][];
+                int offset = 0; // panels differ in size: each starts where the one before ends
                 for (int i = 0; i < numRequestedPanels; i++)
                 {
                     int numVertsInThisPanel = numPanelVertsList[i];
                     builtPointPtrs[i] = new IPointEntity[numVertsInThisPanel];
                     for (int j = 0; j < numVertsInThisPanel; j++)
-                        builtPointPtrs[i][j] = new PointHost(pointPtrList[i * numVertsInThisPanel + j]);
+                        builtPointPtrs[i][j] = new PointHost(pointPtrList[offset + j]);
+                    offset += numVertsInThisPanel;
                 }
                 return builtPointPtrs;
             }

@@ -26,6 +26,9 @@ internal static class Program
         BoundingBoxes();
         Tessellation();
         Json();
+        Solids();
+        Surfaces();
+        SolidTessellationAndPanels();
         return 0;
     }
 
@@ -137,6 +140,121 @@ internal static class Program
         json = circle.ToJson(scale);
         var circleBack = (ICircleEntity)GeometryHost.WrapAsEntity(CircleHost.FromJsonCircle(JToken.Parse(json), scale));
         Console.WriteLine("circle " + json + " reads back " + circleBack.GetType().Name + " center " + F(circleBack.CenterPoint) + " radius " + F(circleBack.Radius));
+    }
+
+    // Issue 13, job 1: solids through their hosts, and their faces, edges and vertices.
+    private static void Solids()
+    {
+        var cuboid = new CuboidHost(Cuboid.by_lengths(Point.by_coordinates(1, 2, 3), 2, 4, 6));
+        Console.WriteLine("cuboid width " + F(cuboid.Width) + " length " + F(cuboid.Length) + " height " + F(cuboid.Height) + ": volume " + F(cuboid.Volume) +
+                          " area " + F(cuboid.Area) + " centroid " + F(cuboid.Centroid()) + ", " + Topology(cuboid));
+        ITopologyEntity topology = cuboid;
+        IFaceEntity top = topology.Faces[0];
+        var topSurface = (SurfaceHost)top.SurfaceGeometry();
+        Console.WriteLine("  its first face: " + top.Edges.Length + " edges, vertices " + string.Join(" ", Array.ConvertAll(top.Vertices, v => F(v.PointGeometry))) +
+                          ", surface area " + F(topSurface.Surface.area()) + ", parent " + ((FaceHost)top).ParentGeometry.GetType().Name);
+        IEdgeEntity edge = topology.Edges[0];
+        Console.WriteLine("  its first edge: " + edge.CurveGeometry.GetType().Name + " from " + F(edge.StartVertex.PointGeometry) + " to " + F(edge.EndVertex.PointGeometry) +
+                          ", length " + F(edge.CurveGeometry.Length) + ", " + edge.AdjacentFaces.Length + " adjacent faces");
+        IVertexEntity vertex = topology.Vertices[0];
+        Console.WriteLine("  its first vertex: " + F(vertex.PointGeometry) + ", " + vertex.AdjacentEdges.Length + " edges, " + vertex.AdjacentFaces.Length + " faces");
+
+        var sphere = new SphereHost(Sphere.by_center_point_radius(Point.by_coordinates(0, 0, 1), 2));
+        Console.WriteLine("sphere center " + F(sphere.CenterPoint) + " radius " + F(sphere.Radius) + ": volume " + F(sphere.Volume) + " area " + F(sphere.Area) +
+                          " centroid " + F(sphere.Centroid()) + ", " + Topology(sphere));
+        var cylinder = new CylinderHost(Cylinder.by_radius_height(CoordinateSystem.identity(), 1, 3));
+        ITopologyEntity cylinderTopology = cylinder;
+        Console.WriteLine("cylinder radius " + F(cylinder.Radius) + " height " + F(cylinder.Height) + ": volume " + F(cylinder.Volume) + " area " + F(cylinder.Area) +
+                          " centroid " + F(cylinder.Centroid()) + ", " + Topology(cylinder) + "; its edges are " +
+                          string.Join(", ", Array.ConvertAll(cylinderTopology.Edges, e => e.CurveGeometry.GetType().Name + " of length " + F(e.CurveGeometry.Length))));
+        var cone = new ConeHost(Cone.by_points_radii(Point.by_coordinates(0, 0, 0), Point.by_coordinates(0, 0, 4), 2, 1));
+        Console.WriteLine("cone from " + F(cone.StartPoint) + " to " + F(cone.EndPoint) + " radii " + F(cone.StartRadius) + " and " + F(cone.EndRadius) +
+                          " (ratio " + F(cone.RadiusRatio) + ") height " + F(cone.Height) + " axis " + F(cone.Axis) + ": volume " + F(cone.Volume) +
+                          " area " + F(cone.Area) + " centroid " + F(cone.Centroid()) + ", " + Topology(cone));
+        var pointed = new ConeHost(Cone.by_points_radius(Point.by_coordinates(0, 0, 0), Point.by_coordinates(0, 0, 3), 1));
+        Console.WriteLine("cone to an apex: volume " + F(pointed.Volume) + " area " + F(pointed.Area) + " centroid " + F(pointed.Centroid()) + ", " + Topology(pointed));
+        try
+        {
+            new CuboidHost(Cuboid.by_lengths(0, 1, 1));
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("cuboid of width 0: " + e.GetType().Name + ": " + e.Message);
+        }
+    }
+
+    private static string Topology(ITopologyEntity t) => t.Faces.Length + " faces, " + t.Edges.Length + " edges, " + t.Vertices.Length + " vertices";
+
+    // Job 2: planar patches from a polygon and a rectangle, a poly-surface; PolygonHost and RectangleHost.
+    private static void Surfaces()
+    {
+        var corners = new IPointEntity[] { PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(4, 0, 0), PointHost.ByXYZ(4, 3, 0), PointHost.ByXYZ(2, 3, 0), PointHost.ByXYZ(2, 1, 0), PointHost.ByXYZ(0, 1, 0) };
+        var polygon = new PolygonHost(Polygon.by_points(PointHost.PointListFromIPointEntityArray(corners)));
+        Console.WriteLine("polygon corners " + string.Join(" ", Array.ConvertAll(polygon.Corners(), F)) + ", center " + F(polygon.Center()) + ", plane deviation " +
+                          F(polygon.PlaneDeviation) + ", plane normal " + F(polygon.Plane.Normal) + ", contains (3, 2, 0) " + polygon.ContainmentTest(PointHost.ByXYZ(3, 2, 0)) +
+                          ", (1, 2, 0) " + polygon.ContainmentTest(PointHost.ByXYZ(1, 2, 0)) + ", length " + F(polygon.Length));
+        var patch = new SurfaceHost(Surface.by_patch(polygon.PolyCurve));
+        using (var perimeter = patch.Surface.perimeter_curves())
+        {
+            Console.WriteLine("patch of the polygon: area " + F(patch.Surface.area()) + ", perimeter " + F(patch.Surface.perimeter()) + " in " + perimeter.Count + " curves, " +
+                              patch.Faces.Length + " face, " + patch.Edges.Length + " edges, " + patch.Vertices.Length + " vertices");
+        }
+        var rectangle = new RectangleHost(Rectangle.by_width_length(CoordinateSystem.by_origin_vectors(Point.by_coordinates(1, 1, 2), Vector.by_coordinates(0, 1, 0), Vector.by_coordinates(-1, 0, 0)), 4, 2));
+        Console.WriteLine("rectangle width " + F(rectangle.Width) + " height " + F(rectangle.Height) + " corners " + string.Join(" ", Array.ConvertAll(rectangle.Corners(), F)) +
+                          ", center " + F(rectangle.Center()));
+        var rectanglePatch = new SurfaceHost(Surface.by_patch(rectangle.PolyCurve));
+        using (var perimeter = rectanglePatch.Surface.perimeter_curves())
+        {
+            Console.WriteLine("patch of the rectangle: area " + F(rectanglePatch.Surface.area()) + ", perimeter curves " +
+                              string.Join(", ", System.Linq.Enumerable.Select(perimeter, c => c.type_name() + " " + F(c.length()))));
+        }
+        var box = new PolySurfaceHost(PolySurface.by_solid(Cuboid.by_lengths(1, 2, 3)));
+        Console.WriteLine("poly-surface of a 1 x 2 x 3 cuboid: " + box.SurfaceCount() + " surfaces (areas " +
+                          string.Join(" ", Array.ConvertAll(box.Surfaces(), s => F(((SurfaceHost)s).Surface.area()))) + ", in all " + F(box.PolySurface.area()) + "), " +
+                          box.EdgeCount() + " edges, " + box.VertexCount() + " vertices");
+        try
+        {
+            new SurfaceHost(Surface.by_patch(PolyCurve.by_points(PointHost.PointListFromIPointEntityArray(corners))));
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("patch of an open poly-curve: " + e.GetType().Name + ": " + e.Message);
+        }
+    }
+
+    // Job 6: a solid tessellated into a render package; the panels of a panel surface.
+    private static void SolidTessellationAndPanels()
+    {
+        var parameters = new TessellationParameters { Tolerance = 0.1, ScaleFactor = 10 };
+        var items = new (string, IGraphicItem)[]
+        {
+            ("cuboid", new CuboidHost(Cuboid.by_lengths(1, 2, 3))),
+            ("cylinder", new CylinderHost(Cylinder.by_radius_height(CoordinateSystem.identity(), 1, 3))),
+            ("sphere", new SphereHost(Sphere.by_center_point_radius(Point.by_coordinates(0, 0, 0), 1))),
+        };
+        foreach (var (name, item) in items)
+        {
+            var package = new ConsoleRenderPackage();
+            item.Tessellate(package, parameters);
+            Console.WriteLine(name + " tessellated: " + package);
+        }
+
+        var square = Surface.by_patch(Rectangle.by_width_length(4, 2));
+        var panels = new PanelSurfaceHost(PanelSurface.by_diamond_panels(square, 2, 1));
+        Console.WriteLine("diamond panels of a 4 x 2 patch in 2 x 1 cells: " + panels.NumPanels + " panels, " + panels.NumVertices + " vertices, vertex counts " +
+                          string.Join(" ", panels.GetNumPanelVertices(null)));
+        int[] asked = { 3, 4 };
+        var points = panels.GetPanelPoints(asked);
+        var vertices = panels.GetPanelVertices(asked);
+        for (int i = 0; i < asked.Length; i++)
+        {
+            Console.WriteLine("  panel " + asked[i] + ": points " + string.Join(" ", Array.ConvertAll(points[i], F)) + ", vertices " +
+                              string.Join(" ", Array.ConvertAll(vertices[i], v => F(v.PointGeometry))) + ", its polygon's corners " +
+                              string.Join(" ", Array.ConvertAll(panels.GetPanelPolygon(new[] { asked[i] })[0].Corners(), F)));
+        }
+        var outline = new ConsoleRenderPackage();
+        panels.Tessellate(outline, new TessellationParameters());
+        Console.WriteLine("panels tessellated: " + outline);
     }
 
     // 003: two frames made by the nodes and baked into the running SAP2000 model.
