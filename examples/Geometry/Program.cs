@@ -147,7 +147,7 @@ internal static class Program
     {
         var cuboid = new CuboidHost(Cuboid.by_lengths(Point.by_coordinates(1, 2, 3), 2, 4, 6));
         Console.WriteLine("cuboid width " + F(cuboid.Width) + " length " + F(cuboid.Length) + " height " + F(cuboid.Height) + ": volume " + F(cuboid.Volume) +
-                          " area " + F(cuboid.Area) + " centroid " + F(cuboid.Centroid()) + ", " + Topology(cuboid));
+                          " area " + F(cuboid.Area) + " centroid " + F(cuboid.Centroid()) + ", " + Counts(cuboid));
         ITopologyEntity topology = cuboid;
         IFaceEntity top = topology.Faces[0];
         var topSurface = (SurfaceHost)top.SurfaceGeometry();
@@ -161,18 +161,18 @@ internal static class Program
 
         var sphere = new SphereHost(Sphere.by_center_point_radius(Point.by_coordinates(0, 0, 1), 2));
         Console.WriteLine("sphere center " + F(sphere.CenterPoint) + " radius " + F(sphere.Radius) + ": volume " + F(sphere.Volume) + " area " + F(sphere.Area) +
-                          " centroid " + F(sphere.Centroid()) + ", " + Topology(sphere));
+                          " centroid " + F(sphere.Centroid()) + ", " + Counts(sphere));
         var cylinder = new CylinderHost(Cylinder.by_radius_height(CoordinateSystem.identity(), 1, 3));
         ITopologyEntity cylinderTopology = cylinder;
         Console.WriteLine("cylinder radius " + F(cylinder.Radius) + " height " + F(cylinder.Height) + ": volume " + F(cylinder.Volume) + " area " + F(cylinder.Area) +
-                          " centroid " + F(cylinder.Centroid()) + ", " + Topology(cylinder) + "; its edges are " +
+                          " centroid " + F(cylinder.Centroid()) + ", " + Counts(cylinder) + "; its edges are " +
                           string.Join(", ", Array.ConvertAll(cylinderTopology.Edges, e => e.CurveGeometry.GetType().Name + " of length " + F(e.CurveGeometry.Length))));
         var cone = new ConeHost(Cone.by_points_radii(Point.by_coordinates(0, 0, 0), Point.by_coordinates(0, 0, 4), 2, 1));
         Console.WriteLine("cone from " + F(cone.StartPoint) + " to " + F(cone.EndPoint) + " radii " + F(cone.StartRadius) + " and " + F(cone.EndRadius) +
                           " (ratio " + F(cone.RadiusRatio) + ") height " + F(cone.Height) + " axis " + F(cone.Axis) + ": volume " + F(cone.Volume) +
-                          " area " + F(cone.Area) + " centroid " + F(cone.Centroid()) + ", " + Topology(cone));
+                          " area " + F(cone.Area) + " centroid " + F(cone.Centroid()) + ", " + Counts(cone));
         var pointed = new ConeHost(Cone.by_points_radius(Point.by_coordinates(0, 0, 0), Point.by_coordinates(0, 0, 3), 1));
-        Console.WriteLine("cone to an apex: volume " + F(pointed.Volume) + " area " + F(pointed.Area) + " centroid " + F(pointed.Centroid()) + ", " + Topology(pointed));
+        Console.WriteLine("cone to an apex: volume " + F(pointed.Volume) + " area " + F(pointed.Area) + " centroid " + F(pointed.Centroid()) + ", " + Counts(pointed));
         try
         {
             new CuboidHost(Cuboid.by_lengths(0, 1, 1));
@@ -183,7 +183,7 @@ internal static class Program
         }
     }
 
-    private static string Topology(ITopologyEntity t) => t.Faces.Length + " faces, " + t.Edges.Length + " edges, " + t.Vertices.Length + " vertices";
+    private static string Counts(ITopologyEntity t) => t.Faces.Length + " faces, " + t.Edges.Length + " edges, " + t.Vertices.Length + " vertices";
 
     // Job 2: planar patches from a polygon and a rectangle, a poly-surface; PolygonHost and RectangleHost.
     private static void Surfaces()
