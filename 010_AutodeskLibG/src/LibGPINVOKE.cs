@@ -683,6 +683,9 @@ class LibGPINVOKE {
   [DllImport("LibG")] public static extern string ManifoldPolySurface_type_name(HandleRef a1);
   [DllImport("LibG")] public static extern IntPtr ManifoldPolySurface_uv_parameter_at_point(HandleRef a1, HandleRef a2);
   [DllImport("LibG")] public static extern string MeshExporter_export_meshes(string a1, HandleRef a2);
+  [DllImport("LibG")] public static extern void MeshList_Add(HandleRef a1, HandleRef a2);
+  [DllImport("LibG")] public static extern IntPtr MeshList_getitem(HandleRef a1, int a2);
+  [DllImport("LibG")] public static extern uint MeshList_size(HandleRef a1);
   [DllImport("LibG")] public static extern double Mesh_area(HandleRef a1);
   [DllImport("LibG")] public static extern IntPtr Mesh_boolean_difference(HandleRef a1, HandleRef a2);
   [DllImport("LibG")] public static extern IntPtr Mesh_boolean_intersection(HandleRef a1, HandleRef a2);
@@ -1624,6 +1627,7 @@ class LibGPINVOKE {
   [DllImport("LibG")] public static extern IntPtr new_ManifoldPolySurface__SWIG_1(HandleRef a1);
   [DllImport("LibG")] public static extern IntPtr new_Mesh();
   [DllImport("LibG")] public static extern IntPtr new_MeshExporter();
+  [DllImport("LibG")] public static extern IntPtr new_MeshList__SWIG_0();
   [DllImport("LibG")] public static extern IntPtr new_PointList__SWIG_0();
   [DllImport("LibG")] public static extern IntPtr new_PointList__SWIG_2(int a1);
   [DllImport("LibG")] public static extern IntPtr new_PointPtrList__SWIG_2(int a1);

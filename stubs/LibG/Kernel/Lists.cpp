@@ -53,6 +53,10 @@ LIBG_NUMBER_LIST(IntList, int)
 LIBG_NUMBER_LIST(UByteList, unsigned char)
 LIBG_NUMBER_LIST(SizeTList, unsigned)
 
+LIBG_OBJECT_LIST(TSplineVertexList)
+LIBG_OBJECT_LIST(TSplineEdgeList)
+LIBG_OBJECT_LIST(MeshList)
+
 LIBG_OBJECT_LIST(PointList)
 LIBG_OBJECT_LIST(PointPtrList)
 LIBG_OBJECT_LIST(VectorList)

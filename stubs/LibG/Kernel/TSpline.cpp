@@ -1,0 +1,270 @@
+// Plain stand-in of the native geometry kernel (libLibG.so), area: T-spline surfaces. A TSplineSurface record keeps its
+// control vertices as Point parts (so a transform moves them) and its numbers as [smooth mode, face count, then each
+// face's side count and vertex indices]; the stand-in's surface passes through its control vertices. Its edges are the
+// distinct vertex pairs along the face loops, in the order they first appear, and an edge of one face is a border edge.
+// A TSplineVertex, TSplineEdge or TSplineFace record holds its index and shares its surface record as its one part.
+#include "LibG.h"
+
+#include <array>
+#include <sstream>
+#include <utility>
+
+using namespace libg;
+
+static KindDef topology_kind("Topology", "Geometry"), vertex_kind("Vertex", "DSObject"), edge_kind("Edge", "DSObject"),
+    face_kind("Face", "DSObject"), ts_topology_kind("TSplineTopology", "Topology"),
+    ts_surface_kind("TSplineSurface", "TSplineTopology"), ts_vertex_kind("TSplineVertex", "Vertex"),
+    ts_edge_kind("TSplineEdge", "Edge"), ts_face_kind("TSplineFace", "Face");
+
+namespace {
+
+struct TSpline {
+    bool smooth = false;
+    std::vector<Vec3> verts;
+    std::vector<std::vector<unsigned>> faces;
+    std::vector<std::pair<unsigned, unsigned>> edges;
+    std::vector<int> edge_faces; // how many faces each edge bounds
+
+    explicit TSpline(const Obj& o) {
+        for (auto& p : o.parts) verts.push_back(p->at(0));
+        smooth = o.v[0] != 0;
+        for (size_t f = 0, i = 2; f < (size_t)o.v[1]; ++f) {
+            size_t n = (size_t)o.v[i++];
+            faces.emplace_back(o.v.begin() + i, o.v.begin() + i + n);
+            i += n;
+        }
+        for (auto& face : faces)
+            for (size_t k = 0; k < face.size(); ++k) {
+                unsigned a = face[k], b = face[(k + 1) % face.size()];
+                size_t e = 0;
+                while (e < edges.size() && edges[e] != std::make_pair(a, b) && edges[e] != std::make_pair(b, a)) ++e;
+                if (e == edges.size()) { edges.push_back({a, b}); edge_faces.push_back(0); }
+                ++edge_faces[e];
+            }
+    }
+    bool border_edge(size_t e) const { return edge_faces[e] == 1; }
+    int valence(unsigned v) const {
+        int n = 0;
+        for (auto& e : edges) n += e.first == v || e.second == v;
+        return n;
+    }
+    bool border_vertex(unsigned v) const {
+        for (size_t e = 0; e < edges.size(); ++e)
+            if (border_edge(e) && (edges[e].first == v || edges[e].second == v)) return true;
+        return false;
+    }
+    // An inner vertex where other than four faces meet.
+    bool star_point(unsigned v) const { return !border_vertex(v) && valence(v) != 4; }
+};
+
+void* lend_surface(const std::vector<Vec3>& verts, const std::vector<std::vector<unsigned>>& faces, bool smooth) {
+    Ref s = make("TSplineSurface", {smooth ? 1.0 : 0.0, (double)faces.size()});
+    for (auto& face : faces) {
+        s->v.push_back((double)face.size());
+        s->v.insert(s->v.end(), face.begin(), face.end());
+    }
+    for (Vec3 p : verts) s->parts.push_back(make("Point", {p.x, p.y, p.z}));
+    return lend(s);
+}
+
+void check_spans(std::initializer_list<int> spans) {
+    for (int s : spans)
+        if (s < 1) fail(Exc::ArgumentOutOfRange, "a T-spline needs at least one span each way", "spans");
+}
+
+// An element record (vertex, edge or face) of the surface, by its index.
+Ref element(void* surface, int index, size_t count, const char* kind) {
+    obj(surface, "TSplineTopology");
+    if (index < 0 || (size_t)index >= count) fail(Exc::ArgumentOutOfRange, "no such index on the T-spline", "index");
+    Ref e = make(kind, {(double)index});
+    e->parts.push_back(ref(surface, "TSplineTopology"));
+    return e;
+}
+
+TSpline surface_of(void* h) { return TSpline(obj(h, "TSplineTopology")); }
+unsigned index_of(void* h, const char* kind) { return (unsigned)obj(h, kind).v[0]; }
+TSpline owner_of(void* h, const char* kind) { return TSpline(*obj(h, kind).parts[0]); }
+
+} // namespace
+
+// Topology, Vertex, Edge and Face are the bases the solids' topology shares: weak, so one definition of each is kept.
+#define LIBG_SHARED_CLASS(Cls)                                                                                  \
+    extern "C" __attribute__((visibility("default"), weak)) void delete_##Cls(void* h) { delete static_cast<Ref*>(h); } \
+    extern "C" __attribute__((visibility("default"), weak)) void* Cls##_SWIGSmartPtrUpcast(void* h) {         \
+        return h ? new Ref(*static_cast<Ref*>(h)) : nullptr; }
+LIBG_SHARED_CLASS(Topology)
+LIBG_SHARED_CLASS(Vertex)
+LIBG_SHARED_CLASS(Edge)
+LIBG_SHARED_CLASS(Face)
+
+LIBG_CLASS(TSplineTopology)
+LIBG_CLASS(TSplineSurface)
+LIBG_CAST(TSplineSurface)
+LIBG_CLASS(TSplineVertex)
+LIBG_CLASS(TSplineEdge)
+LIBG_CLASS(TSplineFace)
+
+// A box about its center, with the given spans along x, y and z; its faces wind outwards.
+LIBG_EXPORT void* TSplineSurface_by_box_lengths__SWIG_14(void* origin, double w, double l, double h, int xs, int ys, int zs) {
+    return guard([&] {
+        Vec3 center = point_of(origin);
+        if (w < kTol || l < kTol || h < kTol) fail(Exc::Argument, "the box needs a positive width, length and height", "w");
+        check_spans({xs, ys, zs});
+        const int n[3] = {xs, ys, zs};
+        const double size[3] = {w, l, h};
+        std::vector<Vec3> verts;
+        std::map<std::array<int, 3>, unsigned> ids;
+        auto vertex = [&](std::array<int, 3> g) {
+            auto it = ids.find(g);
+            if (it != ids.end()) return it->second;
+            Vec3 p = center;
+            p = p + Vec3{size[0] * ((double)g[0] / n[0] - 0.5), size[1] * ((double)g[1] / n[1] - 0.5),
+                         size[2] * ((double)g[2] / n[2] - 0.5)};
+            verts.push_back(p);
+            return ids[g] = (unsigned)verts.size() - 1;
+        };
+        std::vector<std::vector<unsigned>> faces;
+        for (int a = 0; a < 3; ++a) {
+            int u = (a + 1) % 3, v = (a + 2) % 3;
+            for (int side : {0, n[a]})
+                for (int i = 0; i < n[u]; ++i)
+                    for (int j = 0; j < n[v]; ++j) {
+                        std::vector<unsigned> face;
+                        for (auto [du, dv] : {std::pair{0, 0}, {1, 0}, {1, 1}, {0, 1}}) {
+                            std::array<int, 3> g{};
+                            g[a] = side; g[u] = i + du; g[v] = j + dv;
+                            face.push_back(vertex(g));
+                        }
+                        if (side == 0) std::swap(face[1], face[3]);
+                        faces.push_back(face);
+                    }
+        }
+        return lend_surface(verts, faces, false);
+    });
+}
+
+// A plane patch through root with the normal: the corners' x and y are taken along the plane's default x and y axes.
+LIBG_EXPORT void* TSplineSurface_by_plane_origin_normal__SWIG_2(void* root, void* normal, void* min_corner,
+                                                              void* max_corner, int xs, int ys) {
+    return guard([&] {
+        Vec3 o = point_of(root), n = unit(vector_of(normal)), lo = point_of(min_corner), hi = point_of(max_corner);
+        if (hi.x - lo.x < kTol || hi.y - lo.y < kTol) fail(Exc::Argument, "the corners span no area", "max_corner");
+        check_spans({xs, ys});
+        Vec3 x = default_x_axis(n), y = n.cross(x);
+        std::vector<Vec3> verts;
+        for (int j = 0; j <= ys; ++j)
+            for (int i = 0; i <= xs; ++i)
+                verts.push_back(o + x * (lo.x + (hi.x - lo.x) * i / xs) + y * (lo.y + (hi.y - lo.y) * j / ys));
+        std::vector<std::vector<unsigned>> faces;
+        for (int j = 0; j < ys; ++j)
+            for (int i = 0; i < xs; ++i) {
+                unsigned a = (unsigned)(j * (xs + 1) + i);
+                faces.push_back({a, a + 1, a + 1 + (unsigned)(xs + 1), a + (unsigned)(xs + 1)});
+            }
+        return lend_surface(verts, faces, false);
+    });
+}
+
+LIBG_EXPORT void* TSplineSurface_clone(void* h) { return guard([&] { return lend(clone(obj(h, "TSplineSurface"))); }); }
+LIBG_EXPORT char* TSplineSurface_type_name(void* h) { return guard([&] { return out_string(obj(h, "TSplineSurface").kind); }); }
+LIBG_EXPORT int TSplineSurface_is_in_box_mode(void* h) { return guard([&] { return surface_of(h).smooth ? 0 : 1; }); }
+
+LIBG_EXPORT char* TSplineSurface_as_string(void* h) {
+    return guard([&] {
+        TSpline t = surface_of(h);
+        std::ostringstream s;
+        s << "TSplineSurface(" << t.verts.size() << " vertices, " << t.edges.size() << " edges, " << t.faces.size()
+          << " faces, " << (t.smooth ? "smooth" : "box") << " mode)";
+        return out_string(s.str());
+    });
+}
+
+// The stand-in's own plain tsm text: a header, the vertices (scaled), then each face's side count and vertex indices.
+LIBG_EXPORT char* TSplineSurface_serialize_as_tsm(void* h, double scale_factor) {
+    return guard([&] {
+        TSpline t = surface_of(h);
+        std::ostringstream s;
+        s << "TSM 1 " << (t.smooth ? "smooth" : "box") << "\nvertices " << t.verts.size() << "\n";
+        for (Vec3 p : t.verts) s << p.x * scale_factor << " " << p.y * scale_factor << " " << p.z * scale_factor << "\n";
+        s << "faces " << t.faces.size() << "\n";
+        for (auto& face : t.faces) {
+            s << face.size();
+            for (unsigned v : face) s << " " << v;
+            s << "\n";
+        }
+        return out_string(s.str());
+    });
+}
+
+// A new surface with the vertices moved by the vector. On the stand-in's surface, which passes through its control
+// vertices, moving on the surface and moving the control vertex are the same.
+LIBG_EXPORT void* TSplineSurface_move_vertices(void* h, void* vertices, void* vector, int on_surface) {
+    return guard([&] {
+        (void)on_surface;
+        Ref& surface = ref(h, "TSplineSurface");
+        Vec3 d = vector_of(vector);
+        Ref moved = clone(obj(h, "TSplineSurface"));
+        for (auto& v : items_of(vertices, "TSplineVertexList")) {
+            if (!v || !is_a(v->kind, "TSplineVertex") || v->parts[0] != surface)
+                fail(Exc::Argument, "a vertex to move is not a vertex of this T-spline", "vertices");
+            Obj& p = *moved->parts[(size_t)v->v[0]];
+            p.put(0, p.at(0) + d);
+        }
+        return lend(moved);
+    });
+}
+
+LIBG_EXPORT unsigned TSplineTopology_vertices_count(void* h) { return guard([&] { return (unsigned)surface_of(h).verts.size(); }); }
+LIBG_EXPORT unsigned TSplineTopology_edges_count(void* h) { return guard([&] { return (unsigned)surface_of(h).edges.size(); }); }
+LIBG_EXPORT unsigned TSplineTopology_faces_count(void* h) { return guard([&] { return (unsigned)surface_of(h).faces.size(); }); }
+
+LIBG_EXPORT void* TSplineTopology_vertex_by_index(void* h, int i) {
+    return guard([&] { return lend(element(h, i, surface_of(h).verts.size(), "TSplineVertex")); });
+}
+LIBG_EXPORT void* TSplineTopology_edge_by_index(void* h, int i) {
+    return guard([&] { return lend(element(h, i, surface_of(h).edges.size(), "TSplineEdge")); });
+}
+LIBG_EXPORT void* TSplineTopology_face_by_index(void* h, int i) {
+    return guard([&] { return lend(element(h, i, surface_of(h).faces.size(), "TSplineFace")); });
+}
+
+LIBG_EXPORT void* TSplineTopology_star_point_vertices(void* h) {
+    return guard([&] {
+        TSpline t = surface_of(h);
+        Ref list = make("TSplineVertexList");
+        for (unsigned v = 0; v < t.verts.size(); ++v)
+            if (t.star_point(v)) list->parts.push_back(element(h, (int)v, t.verts.size(), "TSplineVertex"));
+        return lend(list);
+    });
+}
+
+LIBG_EXPORT void* TSplineTopology_border_edges(void* h) {
+    return guard([&] {
+        TSpline t = surface_of(h);
+        Ref list = make("TSplineEdgeList");
+        for (size_t e = 0; e < t.edges.size(); ++e)
+            if (t.border_edge(e)) list->parts.push_back(element(h, (int)e, t.edges.size(), "TSplineEdge"));
+        return lend(list);
+    });
+}
+
+LIBG_EXPORT unsigned TSplineVertex_index(void* h) { return guard([&] { return index_of(h, "TSplineVertex"); }); }
+LIBG_EXPORT void* TSplineVertex_point_geometry(void* h) {
+    return guard([&] { return new_point(owner_of(h, "TSplineVertex").verts[index_of(h, "TSplineVertex")]); });
+}
+LIBG_EXPORT unsigned TSplineVertex_valence(void* h) {
+    return guard([&] { return (unsigned)owner_of(h, "TSplineVertex").valence(index_of(h, "TSplineVertex")); });
+}
+LIBG_EXPORT int TSplineVertex_is_star_point(void* h) {
+    return guard([&] { return owner_of(h, "TSplineVertex").star_point(index_of(h, "TSplineVertex")) ? 1 : 0; });
+}
+
+LIBG_EXPORT int TSplineEdge_index(void* h) { return guard([&] { return (int)index_of(h, "TSplineEdge"); }); }
+LIBG_EXPORT int TSplineEdge_is_border(void* h) {
+    return guard([&] { return owner_of(h, "TSplineEdge").border_edge(index_of(h, "TSplineEdge")) ? 1 : 0; });
+}
+
+LIBG_EXPORT int TSplineFace_index(void* h) { return guard([&] { return (int)index_of(h, "TSplineFace"); }); }
+LIBG_EXPORT int TSplineFace_sides(void* h) {
+    return guard([&] { return (int)owner_of(h, "TSplineFace").faces[index_of(h, "TSplineFace")].size(); });
+}

@@ -1,0 +1,65 @@
+using System;
+using Autodesk.DesignScript.Interfaces;
+using Autodesk.LibG;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+// Issue 13, job 4: T-spline surfaces through TSplineSurfaceHost and its vertex, edge and face hosts.
+public class TSplineSurfaceHostTests
+{
+    internal static TSplineSurface Plane(int xSpans, int ySpans)
+    {
+        using var origin = Point.by_coordinates(0, 0, 0);
+        using var normal = Vector.by_coordinates(0, 0, 1);
+        using var min = Point.by_coordinates(0, 0, 0);
+        using var max = Point.by_coordinates(2, 1, 0);
+        return TSplineSurface.by_plane_origin_normal(origin, normal, min, max, xSpans, ySpans);
+    }
+
+    [Fact]
+    public void BoxAndPlaneCountTheirTopologyAndAMovedVertexShowsInTheTsm()
+    {
+        using var center = Point.by_coordinates(0, 0, 0);
+        using var box = new TSplineSurfaceHost(TSplineSurface.by_box_lengths(center, 2, 2, 2, 2, 2, 2));
+        Assert.Equal((26, 48, 24), (box.VerticesCount, box.EdgesCount, box.FacesCount));
+        Assert.Equal(8, box.StarPointVertices.Length);
+
+        using var plane = new TSplineSurfaceHost(Plane(2, 1));
+        Assert.Equal((6, 7, 2), (plane.VerticesCount, plane.EdgesCount, plane.FacesCount));
+        Assert.Equal(6, plane.BorderEdges.Length);
+        Assert.Equal(4, plane.FaceByIndex(1).Sides);
+        var vertex = plane.VertexByIndex(4);
+        Assert.Equal(3, vertex.Valence);
+
+        using var up = new VectorHost(Vector.by_coordinates(0, 0, 1));
+        using var moved = (TSplineSurfaceHost)plane.MoveVertices(new[] { vertex }, up, false);
+        var json = JObject.Parse(moved.ToJson(10));
+        Assert.Equal("dynamo.geometry:tsm-1.0.0", (string)json["$typeid"]);
+        Assert.False((bool)json["smooth"]);
+        Assert.Contains("\n10 10 10\n", (string)json["tsm"]);
+        Assert.Contains("\n10 10 0\n", JObject.Parse(plane.ToJson(10))["tsm"].ToString());
+        var p = ((IVertexEntity)moved.VertexByIndex(4)).PointGeometry;
+        Assert.Equal((1.0, 1.0, 1.0), (p.X, p.Y, p.Z));
+    }
+
+    [Fact]
+    public void CloneIsASeparateSurfaceWhoseVerticesTheOriginalCannotMove()
+    {
+        using var plane = new TSplineSurfaceHost(Plane(1, 1));
+        using var clone = (TSplineSurfaceHost)plane.Clone();
+        using var up = new VectorHost(Vector.by_coordinates(0, 0, 1));
+
+        Assert.Equal(plane.ToJson(1), clone.ToJson(1));
+        Assert.Throws<ArgumentException>(() => plane.MoveVertices(new[] { clone.VertexByIndex(0) }, up, false));
+    }
+
+    [Fact]
+    public void OutOfRangeIndicesAndSpansRaiseTheWrappersExceptions()
+    {
+        using var plane = new TSplineSurfaceHost(Plane(1, 1));
+
+        Assert.Throws<ArgumentOutOfRangeException>(() => plane.VertexByIndex(4));
+        Assert.Throws<ArgumentOutOfRangeException>(() => plane.EdgeByIndex(-1));
+        Assert.Throws<ArgumentOutOfRangeException>(() => Plane(0, 1));
+    }
+}
