@@ -72,14 +72,6 @@ std::string path_of(void* filename) {
     return path;
 }
 
-Affine scaling(double s) {
-    Affine m;
-    m.c0 = {s, 0, 0};
-    m.c1 = {0, s, 0};
-    m.c2 = {0, 0, s};
-    return m;
-}
-
 } // namespace
 
 LIBG_EXPORT void ASMExporter_export_geometry__SWIG_0(void* filename, void* objects, double scale_factor) {
@@ -89,7 +81,7 @@ LIBG_EXPORT void ASMExporter_export_geometry__SWIG_0(void* filename, void* objec
         for (auto& g : items_of(objects, "GeometryList")) {
             if (!g) fail(Exc::ArgumentNull, "an item to export is null", "objects_to_export");
             scaled.push_back(clone(*g));
-            apply(*scaled.back(), scaling(scale_factor));
+            apply(*scaled.back(), scaling({}, scale_factor, scale_factor, scale_factor));
         }
         write_file(path_of(filename), "geometry", scaled);
     });
@@ -100,7 +92,8 @@ LIBG_EXPORT void* ASMImporter_load_sat(void* filename, double scale_factor, doub
         if (scale_factor <= 0 || mm_per_unit <= 0) fail(Exc::ArgumentOutOfRange, "the scale and units must be positive", "scaleFactor");
         double units_mm = 1;
         auto records = read_file(path_of(filename), "geometry", "Geometry", units_mm);
-        for (auto& r : records) apply(*r, scaling(units_mm / mm_per_unit / scale_factor));
+        double s = units_mm / mm_per_unit / scale_factor;
+        for (auto& r : records) apply(*r, scaling({}, s, s, s));
         return lend(object_list("GeometryList", records));
     });
 }
