@@ -1,6 +1,6 @@
 // Plain stand-in of the native geometry kernel (libLibG.so), area: triangle meshes. A Mesh record keeps its numbers as
 // [vertex count, triangle count, quad pair count, x y z of each vertex, the three vertex indices of each triangle, the
-// ids of the triangles that pair into quads]. Counts, area, volume, normals and the transforms are computed from them;
+// ids of the triangles that pair into quads]. Counts, area, normals and the transforms are computed from them;
 // each operation gives a new mesh. An IndexGroup record (a mesh face) keeps [count, a, b, c, d].
 #include "LibG.h"
 
@@ -91,8 +91,6 @@ template <class F> void* mapped(void* h, F f) {
 
 LIBG_DELETE(Mesh)
 
-LIBG_EXPORT void* new_Mesh() { return lend_mesh({}); }
-
 LIBG_EXPORT void* Mesh_by_vertices_and_indices(void* vertices, void* indices) {
     return guard([&] { return lend_mesh(build(vertices, indices, nullptr)); });
 }
@@ -100,8 +98,6 @@ LIBG_EXPORT void* Mesh_by_vertices_and_indices(void* vertices, void* indices) {
 LIBG_EXPORT void* Mesh_by_vertices_and_indices_quadpairs(void* vertices, void* indices, void* quad_pairs) {
     return guard([&] { return lend_mesh(build(vertices, indices, quad_pairs)); });
 }
-
-LIBG_EXPORT void* Mesh_clone_mesh(void* h) { return guard([&] { return lend_mesh(mesh_of(h)); }); }
 
 LIBG_EXPORT int Mesh_vertex_count(void* h) { return guard([&] { return (int)mesh_of(h).verts.size(); }); }
 LIBG_EXPORT int Mesh_triangle_count(void* h) { return guard([&] { return (int)mesh_of(h).count(); }); }
@@ -114,16 +110,6 @@ LIBG_EXPORT double Mesh_area(void* h) {
         double area = 0;
         for (size_t t = 0; t < m.count(); ++t) area += m.normal(t).length() / 2;
         return area;
-    });
-}
-
-// The volume the triangles enclose (the sum of the signed tetrahedra to the origin).
-LIBG_EXPORT double Mesh_volume(void* h) {
-    return guard([&] {
-        MeshData m = mesh_of(h);
-        double volume = 0;
-        for (size_t t = 0; t < m.count(); ++t) volume += m.corner(t, 0).dot(m.corner(t, 1).cross(m.corner(t, 2))) / 6;
-        return std::fabs(volume);
     });
 }
 
@@ -187,10 +173,6 @@ LIBG_EXPORT void* Mesh_rotate(void* h, double x, double y, double z, double degr
         unit({x, y, z});
         return mapped(h, [&](Vec3 p) { return libg::rotate(p, {x, y, z}, rad(degrees)); });
     });
-}
-
-LIBG_EXPORT void* Mesh_scale__SWIG_0(void* h, double amount) {
-    return guard([&] { return mapped(h, [&](Vec3 p) { return p * amount; }); });
 }
 
 // ---- IndexGroup: the three or four vertex indices of a face ----

@@ -255,16 +255,7 @@ LIBG_EXPORT void* TSplineVertex_point_geometry(void* h) {
 LIBG_EXPORT unsigned TSplineVertex_valence(void* h) {
     return guard([&] { return (unsigned)owner_of(h, "TSplineVertex").valence(index_of(h, "TSplineVertex")); });
 }
-LIBG_EXPORT int TSplineVertex_is_star_point(void* h) {
-    return guard([&] { return owner_of(h, "TSplineVertex").star_point(index_of(h, "TSplineVertex")) ? 1 : 0; });
-}
 
-LIBG_EXPORT int TSplineEdge_index(void* h) { return guard([&] { return (int)index_of(h, "TSplineEdge"); }); }
-LIBG_EXPORT int TSplineEdge_is_border(void* h) {
-    return guard([&] { return owner_of(h, "TSplineEdge").border_edge(index_of(h, "TSplineEdge")) ? 1 : 0; });
-}
-
-LIBG_EXPORT int TSplineFace_index(void* h) { return guard([&] { return (int)index_of(h, "TSplineFace"); }); }
 LIBG_EXPORT int TSplineFace_sides(void* h) {
     return guard([&] { return (int)owner_of(h, "TSplineFace").faces[index_of(h, "TSplineFace")].size(); });
 }
