@@ -17,6 +17,7 @@ internal static class Program
     private static readonly (IExternalApplication AddIn, Action<Document, string> FillDocument)[] AddIns =
     {
         (new Autodesk.CoordinationModelUI.CoordinationModelUIApplication(), CoordinationModelLinks.Fill),
+        (new TwinmotionForRevit.TwinmotionApplication(), TwinmotionLink.Fill),
     };
 
     private static int Main(string[] args)
@@ -48,6 +49,10 @@ internal static class Program
         PrintChanges(new List<string>(), Describe(document));
 
         var commands = LinksCommands.Create();
+        foreach (var command in TwinmotionLink.Create())
+        {
+            commands.Add(command.Key, command.Value);
+        }
         foreach (string arg in args)
         {
             string[] parts = arg.Split(':', 2);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit
 {
-    public static class StandInHost
+    public static partial class StandInHost
     {
         /// <summary>Dialogs, warnings and redraws of the host, in order; the start prints them.</summary>
         public static List<string> Log { get; } = new List<string>();

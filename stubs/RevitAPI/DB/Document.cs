@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class Document
+    public partial class Document
     {
         private readonly SortedDictionary<ElementId, Element> m_elements = new SortedDictionary<ElementId, Element>();
         private long m_lastId;
@@ -14,7 +14,7 @@ namespace Autodesk.Revit.DB
             PathName = pathName ?? "";
         }
 
-        public string PathName { get; }
+        public string PathName { get; private set; }
 
         /// <summary>The project's shared position: what takes its coordinates to the shared ones.</summary>
         public Transform ProjectPosition { get; set; } = Transform.Identity;
@@ -43,14 +43,14 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class Element
+    public partial class Element
     {
         public ElementId Id { get; internal set; }
         public Document Document { get; internal set; }
         public string Name { get; set; }
     }
 
-    public class View : Element
+    public partial class View : Element
     {
         /// <summary>The elements the view was last zoomed to, by UIDocument.ShowElements.</summary>
         public ICollection<ElementId> ShownElementIds { get; internal set; } = new SortedSet<ElementId>();

@@ -19,14 +19,14 @@ namespace Autodesk.Revit.UI
     }
 
     /// <summary>What the host hands each add-in at startup and shutdown.</summary>
-    public class UIControlledApplication
+    public partial class UIControlledApplication
     {
         public UIControlledApplication()
         {
         }
     }
 
-    public class UIDocument
+    public partial class UIDocument
     {
         public UIDocument(Document document)
         {
@@ -52,7 +52,7 @@ namespace Autodesk.Revit.UI
         }
     }
 
-    public class TaskDialog
+    public partial class TaskDialog
     {
         public static void Show(string title, string mainInstruction)
         {
