@@ -24,8 +24,8 @@ internal static class ManageLinksCommands
 
     private static void Manage(Document document, string arg)
     {
-        var uiApp = new UIApplication(new Autodesk.Revit.ApplicationServices.Application());
-        uiApp.ActiveUIDocument = arg == "nodoc" ? null : new UIDocument(document);
+        // The host's session shows the document; "nodoc" asks in a session with none open.
+        UIApplication uiApp = arg == "nodoc" ? new UIApplication(new Autodesk.Revit.ApplicationServices.Application()) : App.UIControlApp.getUIApplication();
         document.IsReadOnly = arg == "readonly";
         document.LinkCommandsDisabled = arg == "linksoff";
         try
@@ -34,7 +34,7 @@ internal static class ManageLinksCommands
             Console.WriteLine("  " + ManageLinks + (enabled ? " enabled: clicked" : " disabled"));
             if (enabled)
             {
-                StandInHost.Execute(App.UIControlApp, uiApp, ManageLinks);
+                StandInHost.ClickCommand(uiApp, ManageLinks);
             }
         }
         catch (InvalidOperationException e)

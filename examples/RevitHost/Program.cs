@@ -18,6 +18,7 @@ internal static class Program
     {
         (new ExternalDataMgrUI.App(), (document, folder) => { }),
         (new Autodesk.CoordinationModelUI.CoordinationModelUIApplication(), CoordinationModelLinks.Fill),
+        (new TwinmotionForRevit.TwinmotionApplication(), TwinmotionLink.Fill),
     };
 
     private static int Main(string[] args)
@@ -50,6 +51,10 @@ internal static class Program
 
         var commands = LinksCommands.Create();
         ManageLinksCommands.AddTo(commands);
+        foreach (var command in TwinmotionLink.Create())
+        {
+            commands.Add(command.Key, command.Value);
+        }
         foreach (string arg in args)
         {
             string[] parts = arg.Split(':', 2);

@@ -1,5 +1,7 @@
-// Plain stand-in of the host application as add-ins see it: language, product, journal, analytics, document events.
+// Plain stand-in of the host application as add-ins see it while the host starts them: language, product, journal,
+// library paths, analytics and the events of documents (those of the application the host runs).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autodesk.ADPDesktopSDK.Facets;
@@ -20,19 +22,19 @@ namespace Autodesk.Revit.ApplicationServices
         RevitLT
     }
 
-    public partial class Application
-    {
-        public ProductType Product { get; set; } = ProductType.Revit;
-
-        public void WriteJournalComment(string comment, bool timeStamp)
-        {
-            StandInHost.Log.Add("journal: " + comment);
-        }
-    }
-
     /// <summary>The application an add-in gets at startup, before any document is open.</summary>
     public class ControlledApplication
     {
+        private readonly Application m_application;
+
+        internal ControlledApplication(Application application)
+        {
+            m_application = application;
+        }
+
+        /// <summary>The id the host gave the add-in it starts.</summary>
+        public AddInId ActiveAddInId { get; } = new AddInId(Guid.NewGuid());
+
         public LanguageType Language { get; set; } = LanguageType.English_USA;
 
         /// <summary>The journal the host is writing; its folder is where the host looks for its debug settings.</summary>
@@ -42,12 +44,29 @@ namespace Autodesk.Revit.ApplicationServices
             Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "AddinsData");
 
         /// <summary>Raised by the host after each change committed to a document.</summary>
-        public event EventHandler<DocumentChangedEventArgs> DocumentChanged;
-
-        public void WriteJournalComment(string comment, bool timeStamp)
+        public event EventHandler<DocumentChangedEventArgs> DocumentChanged
         {
-            StandInHost.Log.Add("journal: " + comment);
+            add => m_application.DocumentChanged += value;
+            remove => m_application.DocumentChanged -= value;
         }
+
+        public event EventHandler<DocumentClosingEventArgs> DocumentClosing
+        {
+            add => m_application.DocumentClosing += value;
+            remove => m_application.DocumentClosing -= value;
+        }
+
+        public event EventHandler<DocumentSavedAsEventArgs> DocumentSavedAs
+        {
+            add => m_application.DocumentSavedAs += value;
+            remove => m_application.DocumentSavedAs -= value;
+        }
+
+        public IDictionary<string, string> GetLibraryPaths() => m_application.GetLibraryPaths();
+
+        public void SetLibraryPaths(IDictionary<string, string> paths) => m_application.SetLibraryPaths(paths);
+
+        public void WriteJournalComment(string comment, bool timeStamp) => m_application.WriteJournalComment(comment, timeStamp);
 
         /// <summary>Sends the analytics event of the add-in; the host logs what it sends.</summary>
         public void SendAdpData(AddInId addInId, Core core)
@@ -56,41 +75,5 @@ namespace Autodesk.Revit.ApplicationServices
                 + string.Concat(c.Attributes.Select(a => " " + a.Key + "=" + a.Value))));
             StandInHost.Log.Add("analytics: " + core.Scope + " " + core.Type + facets);
         }
-
-        internal int RaiseDocumentChanged(Document document)
-        {
-            Delegate[] handlers = DocumentChanged?.GetInvocationList() ?? Array.Empty<Delegate>();
-            DocumentChanged?.Invoke(this, new DocumentChangedEventArgs(document));
-            return handlers.Length;
-        }
-    }
-}
-
-namespace Autodesk.Revit.DB
-{
-    /// <summary>Names an add-in.</summary>
-    public class AddInId
-    {
-        public AddInId(Guid id)
-        {
-            Id = id;
-        }
-
-        public Guid Id { get; }
-    }
-}
-
-namespace Autodesk.Revit.DB.Events
-{
-    public class DocumentChangedEventArgs : EventArgs
-    {
-        private readonly Document m_document;
-
-        public DocumentChangedEventArgs(Document document)
-        {
-            m_document = document;
-        }
-
-        public Document GetDocument() => m_document;
     }
 }

@@ -26,7 +26,7 @@ namespace Autodesk.Revit.UI
         }
     }
 
-    public class UIDocument
+    public partial class UIDocument
     {
         public UIDocument(Document document)
         {
@@ -52,7 +52,7 @@ namespace Autodesk.Revit.UI
         }
     }
 
-    public class TaskDialog
+    public partial class TaskDialog
     {
         public static void Show(string title, string mainInstruction)
         {
