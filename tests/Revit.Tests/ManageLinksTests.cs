@@ -40,7 +40,11 @@ public class ManageLinksTests : IDisposable
 
     private bool CanClick(Document active)
     {
-        var session = new UIApplication(new Application()) { ActiveUIDocument = active == null ? null : new UIDocument(active) };
+        var session = new UIApplication(new Application());
+        if (active != null)
+        {
+            StandInHost.OpenDocument(session, active);
+        }
         return StandInHost.CanExecute(m_host, session, ManageLinks);
     }
 

@@ -1,36 +1,65 @@
-// Plain stand-in of the host's commands as add-ins rebind them: command ids looked up by name, and the bindings an
-// add-in makes at startup to run a host command its own way (the host asks the binding whether it can run, then runs it).
+// Plain stand-in of the host's commands: the ribbon commands add-ins may take over (by name), their bindings (the host
+// asks the binding whether it can run, then runs it), and the external command contract.
 using System;
-using System.Collections.Generic;
-using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.DB;
 using Autodesk.Revit.UI.Events;
+
+namespace Autodesk.Revit.Attributes
+{
+    public enum TransactionMode
+    {
+        Manual,
+        ReadOnly
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public class TransactionAttribute : Attribute
+    {
+        public TransactionAttribute(TransactionMode mode)
+        {
+            Mode = mode;
+        }
+
+        public TransactionMode Mode { get; }
+    }
+}
 
 namespace Autodesk.Revit.UI
 {
+    public interface IExternalCommand
+    {
+        Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements);
+    }
+
+    public class ExternalCommandData
+    {
+        public UIApplication Application { get; set; }
+    }
+
     public class RevitCommandId
     {
-        private static readonly Dictionary<string, RevitCommandId> s_ids = new Dictionary<string, RevitCommandId>();
-
-        private RevitCommandId(string name)
+        // The host's ribbon commands that add-ins may take over: the renderer link's buttons and Manage Links.
+        private static readonly string[] s_hostCommands =
         {
+            "ID_OPEN_IN_TWINMOTION", "ID_TWINMOTION_DIRECT_LINK_AUTOSYNC_ENABLE", "ID_TWINMOTION_DIRECT_LINK_AUTOSYNC_DISABLE",
+            "ID_TWINMOTION_DIRECT_LINK_SYNCHRONIZE", "ID_TWINMOTION_DIRECT_LINK_CONNECTIONS", "ID_TWINMOTION_EXPORT_TO_DATASMITH_FILE",
+            "ID_TWINMOTION_MESSAGES", "ID_TWINMOTION_SETTINGS", "ID_TWINMOTION_SUB_SETTINGS", "ID_LINKED_DWG",
+        };
+
+        private RevitCommandId(uint id, string name)
+        {
+            Id = id;
             Name = name;
         }
 
+        public uint Id { get; }
         public string Name { get; }
 
-        /// <returns>The id of the host's command of that name (one id per name); null for no name.</returns>
+        /// <returns>The host's command of that name, or null when the host has none.</returns>
         public static RevitCommandId LookupCommandId(string name)
         {
-            if (string.IsNullOrEmpty(name))
-            {
-                return null;
-            }
-            if (!s_ids.TryGetValue(name, out RevitCommandId id))
-            {
-                id = new RevitCommandId(name);
-                s_ids[name] = id;
-            }
-            return id;
+            int index = Array.IndexOf(s_hostCommands, name);
+            return index < 0 ? null : new RevitCommandId(35000 + (uint)index, name);
         }
     }
 
@@ -38,76 +67,23 @@ namespace Autodesk.Revit.UI
     {
         internal AddInCommandBinding(RevitCommandId commandId)
         {
-            RevitCommandId = commandId;
+            CommandId = commandId;
         }
 
-        public RevitCommandId RevitCommandId { get; }
+        public RevitCommandId CommandId { get; }
 
-        public event EventHandler<ExecutedEventArgs> Executed;
         public event EventHandler<CanExecuteEventArgs> CanExecute;
+        public event EventHandler<ExecutedEventArgs> Executed;
 
-        /// <summary>Asks the add-in; with no CanExecute handler the command can run.</summary>
-        internal bool RaiseCanExecute(UIApplication uiApp)
+        /// <summary>Asks the add-in whether the command can run now (the host greys the button when not).</summary>
+        internal bool AskCanExecute(UIApplication application)
         {
-            var args = new CanExecuteEventArgs { CanExecute = true };
-            CanExecute?.Invoke(uiApp, args);
+            var args = new CanExecuteEventArgs();
+            CanExecute?.Invoke(application, args);
             return args.CanExecute;
         }
 
-        internal void RaiseExecuted(UIApplication uiApp)
-        {
-            Executed?.Invoke(uiApp, new ExecutedEventArgs());
-        }
-    }
-
-    public partial class UIControlledApplication
-    {
-        private readonly Dictionary<RevitCommandId, AddInCommandBinding> m_bindings = new Dictionary<RevitCommandId, AddInCommandBinding>();
-
-        public ControlledApplication ControlledApplication { get; } = new ControlledApplication();
-
-        /// <summary>Raised by the host when the user picks another theme.</summary>
-        public event EventHandler<ThemeChangedEventArgs> ThemeChanged;
-
-        /// <exception cref="Autodesk.Revit.Exceptions.ApplicationException">The command is bound already.</exception>
-        public AddInCommandBinding CreateAddInCommandBinding(RevitCommandId commandId)
-        {
-            if (m_bindings.ContainsKey(commandId))
-            {
-                throw new Autodesk.Revit.Exceptions.ApplicationException("The command " + commandId.Name + " is bound by an add-in already.");
-            }
-            var binding = new AddInCommandBinding(commandId);
-            m_bindings.Add(commandId, binding);
-            return binding;
-        }
-
-        internal AddInCommandBinding GetBinding(string commandName)
-        {
-            RevitCommandId id = RevitCommandId.LookupCommandId(commandName);
-            return id != null && m_bindings.TryGetValue(id, out AddInCommandBinding binding) ? binding : null;
-        }
-
-        internal int RaiseThemeChanged()
-        {
-            Delegate[] handlers = ThemeChanged?.GetInvocationList() ?? Array.Empty<Delegate>();
-            ThemeChanged?.Invoke(this, new ThemeChangedEventArgs());
-            return handlers.Length;
-        }
-    }
-}
-
-namespace Autodesk.Revit.UI.Events
-{
-    public class ExecutedEventArgs : EventArgs
-    {
-    }
-
-    public class CanExecuteEventArgs : EventArgs
-    {
-        public bool CanExecute { get; set; }
-    }
-
-    public class ThemeChangedEventArgs : EventArgs
-    {
+        internal void RaiseExecuted(UIApplication application) =>
+            Executed?.Invoke(application, new ExecutedEventArgs(CommandId));
     }
 }
