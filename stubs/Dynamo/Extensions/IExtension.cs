@@ -9,7 +9,6 @@ namespace Dynamo.Extensions
     /// </summary>
     public partial interface IExtension : IDisposable
     {
-        string UniqueId { get; }
         string Name { get; }
         void Startup(StartupParams sp);
         void Ready(ReadyParams sp);

@@ -9,9 +9,7 @@ namespace Dynamo.Graph
     /// </summary>
     public enum SaveContext
     {
-        File,
-        Copy,
-        Undo
+        File
     }
 
     public abstract partial class ModelBase

@@ -1,18 +1,15 @@
-// Plain stand-in of the host's Dynamo.Logging.LogMessage: an error message for the host's log; whoever makes one hands it to a logger.
+// Plain stand-in of the host's Dynamo.Logging.LogMessage: an error message for the host's log. The parts make one and hand it to no logger, so it keeps nothing.
 namespace Dynamo.Logging
 {
     public partial class LogMessage
     {
-        private LogMessage(string message)
+        private LogMessage()
         {
-            Message = message;
         }
-
-        public string Message { get; }
 
         public static LogMessage Error(string message)
         {
-            return new LogMessage(message);
+            return new LogMessage();
         }
     }
 }

@@ -21,15 +21,13 @@ namespace Dynamo.Models
             public OpenFileCommand(string filePath, bool forceManualExecutionMode = false)
             {
                 FilePath = filePath;
-                ForceManualExecutionMode = forceManualExecutionMode;
             }
 
             public string FilePath { get; }
-            public bool ForceManualExecutionMode { get; }
 
             protected override void ExecuteCore(DynamoModel dynamoModel)
             {
-                dynamoModel.OpenFileFromPath(FilePath, ForceManualExecutionMode);
+                dynamoModel.OpenFileFromPath(FilePath);
             }
         }
 

@@ -23,7 +23,6 @@ namespace Dynamo.ViewModels
                     Nodes.Remove(viewModel);
                 }
             };
-            model.NodesCleared += () => Nodes.Clear();
         }
 
         public WorkspaceModel Model { get; }
@@ -43,7 +42,7 @@ namespace Dynamo.ViewModels
         }
 
         /// <summary>
-        /// Reads the "View" section of a .dyn's JSON: its "Notes", each with "Id", "Text" and the "PinnedNode" id.
+        /// Reads the "View" section of a .dyn's JSON: its "Notes", each with its "Text" and the "PinnedNode" id.
         /// </summary>
         public static ExtraWorkspaceViewInfo ExtraWorkspaceViewInfoFromJson(string json)
         {
@@ -53,7 +52,6 @@ namespace Dynamo.ViewModels
             {
                 info.Notes.Add(new ExtraNoteViewInfo
                 {
-                    Id = (string)note["Id"],
                     Text = (string)note["Text"],
                     PinnedNode = (string)note["PinnedNode"]
                 });

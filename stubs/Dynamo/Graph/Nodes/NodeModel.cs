@@ -1,7 +1,6 @@
 // Plain stand-in of the host's Dynamo.Graph.Nodes.NodeModel: a node of a graph, its input/output flags, its AI-change mark and the value a run left on it.
 using System.Collections;
 using System.Collections.Generic;
-using Dynamo.Graph.Workspaces;
 using Newtonsoft.Json.Linq;
 using ProtoCore.Mirror;
 
@@ -14,8 +13,7 @@ namespace Dynamo.Graph.Nodes
     {
         Dead,
         Active,
-        Warning,
-        Error
+        Warning
     }
 
     /// <summary>
@@ -23,14 +21,12 @@ namespace Dynamo.Graph.Nodes
     /// </summary>
     public sealed class AIChangeMark
     {
-        public AIChangeMark(string turnId, AIChangeKind kind)
+        public AIChangeMark(string turnId)
         {
             TurnId = turnId;
-            Kind = kind;
         }
 
         public string TurnId { get; }
-        public AIChangeKind Kind { get; }
     }
 
     public abstract partial class NodeModel : ModelBase

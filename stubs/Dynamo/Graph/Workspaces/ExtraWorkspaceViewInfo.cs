@@ -10,7 +10,6 @@ namespace Dynamo.Graph.Workspaces
 
     public partial class ExtraNoteViewInfo
     {
-        public string Id { get; set; }
         public string Text { get; set; }
 
         /// <summary>

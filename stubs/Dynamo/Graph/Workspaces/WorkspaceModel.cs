@@ -26,7 +26,11 @@ namespace Dynamo.Graph.Workspaces
 
         public event Action<NodeModel> NodeAdded;
         public event Action<NodeModel> NodeRemoved;
-        public event Action NodesCleared;
+
+        /// <summary>
+        /// Raised when the graph is cleared; nothing clears one here, so it keeps no handler.
+        /// </summary>
+        public event Action NodesCleared { add { } remove { } }
 
         /// <summary>
         /// Raised when an AI turn is recorded or the AI changes are cleared.
@@ -61,17 +65,6 @@ namespace Dynamo.Graph.Workspaces
         }
 
         /// <summary>
-        /// Removes every node, connector and note.
-        /// </summary>
-        public void Clear()
-        {
-            nodes.Clear();
-            connectors.Clear();
-            notes.Clear();
-            NodesCleared?.Invoke();
-        }
-
-        /// <summary>
         /// Records an AI turn: marks each node it added or changed with the turn and keeps its summary as the latest.
         /// </summary>
         public void RecordAITurn(string turnId, IEnumerable<KeyValuePair<NodeModel, AIChangeKind>> changes, int deletedNodeCount)
@@ -79,7 +72,7 @@ namespace Dynamo.Graph.Workspaces
             var touched = new List<AITurnNode>();
             foreach (var change in changes)
             {
-                change.Key.AIChange = new AIChangeMark(turnId, change.Value);
+                change.Key.AIChange = new AIChangeMark(turnId);
                 touched.Add(new AITurnNode(change.Key.GUID, change.Value));
             }
 
@@ -125,12 +118,7 @@ namespace Dynamo.Graph.Workspaces
                 var pinned = Guid.TryParse(note.PinnedNode, out var pinnedId)
                     ? nodes.FirstOrDefault(n => n.GUID == pinnedId)
                     : null;
-                var model = new NoteModel(note.Text, pinned);
-                if (Guid.TryParse(note.Id, out var noteId))
-                {
-                    model.GUID = noteId;
-                }
-                notes.Add(model);
+                notes.Add(new NoteModel(note.Text, pinned));
             }
         }
     }
