@@ -1,4 +1,4 @@
-// Plain stand-in of the host's Dynamo.Models.DynamoModel: the preferences and the current graph, which it opens from a .dyn file.
+// Plain stand-in of the host's Dynamo.Models.DynamoModel: the preferences and the current graph, which it opens from a .dyn file or its JSON text.
 using System.IO;
 using Dynamo.Configuration;
 using Dynamo.Graph.Workspaces;
@@ -23,12 +23,15 @@ namespace Dynamo.Models
         /// </summary>
         public void OpenFileFromPath(string filePath, bool forceManualExecutionMode = false)
         {
-            OpenFromJson(File.ReadAllText(filePath), filePath);
+            CurrentWorkspace = HomeWorkspaceModel.FromJson(File.ReadAllText(filePath), filePath);
         }
 
-        private void OpenFromJson(string json, string fileName)
+        /// <summary>
+        /// Opens the .dyn graph given as JSON as the current workspace, with no file behind it (011's runner).
+        /// </summary>
+        public void OpenFileFromJson(string json)
         {
-            CurrentWorkspace = HomeWorkspaceModel.FromJson(json, fileName);
+            CurrentWorkspace = HomeWorkspaceModel.FromJson(json, null);
         }
     }
 }
