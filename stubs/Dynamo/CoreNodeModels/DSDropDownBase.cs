@@ -48,15 +48,12 @@ namespace CoreNodeModels
         /// <summary>
         /// Takes the index at the head of the text, as in "1" or "1:Floor"; -1 or below chooses none.
         /// </summary>
-        protected override bool UpdateValueCore(string name, string value)
+        protected internal override void UpdateValue(string name, string value)
         {
-            if (name != "Value" || !int.TryParse((value ?? string.Empty).Split(':')[0], out var index) || index >= Items.Count)
+            if (name == "Value" && int.TryParse((value ?? string.Empty).Split(':')[0], out var index) && index < Items.Count)
             {
-                return false;
+                SelectedIndex = index < 0 ? -1 : index;
             }
-
-            SelectedIndex = index < 0 ? -1 : index;
-            return true;
         }
 
         protected internal override object Evaluate(IList<object> inputs)

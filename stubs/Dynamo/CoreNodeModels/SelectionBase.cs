@@ -36,15 +36,12 @@ namespace CoreNodeModels
                 .ToList();
         }
 
-        protected override bool UpdateValueCore(string name, string value)
+        protected internal override void UpdateValue(string name, string value)
         {
-            if (name != "Value")
+            if (name == "Value")
             {
-                return false;
+                Select(value);
             }
-
-            Select(value);
-            return true;
         }
 
         /// <summary>

@@ -38,15 +38,12 @@ namespace UnitsUI
 
         public override bool IsInputNode => true;
 
-        protected override bool UpdateValueCore(string name, string value)
+        protected internal override void UpdateValue(string name, string value)
         {
-            if (name != "Value" || !double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var length))
+            if (name == "Value" && double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var length))
             {
-                return false;
+                Measure = new DynamoUnits.Length(length);
             }
-
-            Measure = new DynamoUnits.Length(length);
-            return true;
         }
 
         protected internal override object Evaluate(IList<object> inputs)
@@ -72,15 +69,12 @@ namespace UnitsUI
             base.ReadJson(node);
         }
 
-        protected override bool UpdateValueCore(string name, string value)
+        protected internal override void UpdateValue(string name, string value)
         {
-            if (name != "Value" || !double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var number))
+            if (name == "Value" && double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var number))
             {
-                return false;
+                Value = number;
             }
-
-            Value = number;
-            return true;
         }
 
         protected internal override object Evaluate(IList<object> inputs)

@@ -14,15 +14,12 @@ namespace CoreNodeModels.Input
 
         public override bool IsInputNode => true;
 
-        protected override bool UpdateValueCore(string name, string value)
+        protected internal override void UpdateValue(string name, string value)
         {
-            if (name != "Value")
+            if (name == "Value")
             {
-                return false;
+                Value = value;
             }
-
-            Value = value;
-            return true;
         }
 
         protected internal override object Evaluate(IList<object> inputs)
@@ -37,15 +34,12 @@ namespace CoreNodeModels.Input
 
         public override bool IsInputNode => true;
 
-        protected override bool UpdateValueCore(string name, string value)
+        protected internal override void UpdateValue(string name, string value)
         {
-            if (name != "Value")
+            if (name == "Value")
             {
-                return false;
+                Value = value ?? string.Empty;
             }
-
-            Value = value ?? string.Empty;
-            return true;
         }
 
         protected internal override object Evaluate(IList<object> inputs)
@@ -60,15 +54,12 @@ namespace CoreNodeModels.Input
 
         public override bool IsInputNode => true;
 
-        protected override bool UpdateValueCore(string name, string value)
+        protected internal override void UpdateValue(string name, string value)
         {
-            if (name != "Value" || !bool.TryParse(value, out var flag))
+            if (name == "Value" && bool.TryParse(value, out var flag))
             {
-                return false;
+                Value = flag;
             }
-
-            Value = flag;
-            return true;
         }
 
         protected internal override object Evaluate(IList<object> inputs)

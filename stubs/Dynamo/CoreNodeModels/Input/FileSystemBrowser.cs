@@ -13,15 +13,12 @@ namespace CoreNodeModels.Input
 
         public override bool IsInputNode => true;
 
-        protected override bool UpdateValueCore(string name, string value)
+        protected internal override void UpdateValue(string name, string value)
         {
-            if (name != "Value")
+            if (name == "Value")
             {
-                return false;
+                Value = value ?? string.Empty;
             }
-
-            Value = value ?? string.Empty;
-            return true;
         }
 
         protected internal override object Evaluate(IList<object> inputs)

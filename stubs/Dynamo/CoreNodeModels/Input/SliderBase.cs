@@ -27,21 +27,17 @@ namespace CoreNodeModels.Input
             base.ReadJson(node);
         }
 
-        protected override bool UpdateValueCore(string name, string value)
+        protected internal override void UpdateValue(string name, string value)
         {
-            if (name != "Value")
-            {
-                return false;
-            }
-
             try
             {
-                Value = (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
-                return true;
+                if (name == "Value")
+                {
+                    Value = (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
+                }
             }
             catch (Exception e) when (e is FormatException || e is OverflowException || e is InvalidCastException)
             {
-                return false;
             }
         }
 

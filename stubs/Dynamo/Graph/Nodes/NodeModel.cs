@@ -66,20 +66,14 @@ namespace Dynamo.Graph.Nodes
         /// <summary>
         /// An input lacks its value when it has none to give; any other node when the last run left it without one.
         /// </summary>
-        protected virtual bool LacksValue => IsInputNode ? Evaluate(new object[0]) == null : lacksValueAfterRun;
+        private bool LacksValue => IsInputNode ? Evaluate(new object[0]) == null : lacksValueAfterRun;
 
         /// <summary>
-        /// Sets a value of the node from its text form; returns false when the node has no such value or the text
-        /// does not fit it.
+        /// Sets a value of the node from its text form; a name the node has no value for, or a text that does not fit
+        /// the value, changes nothing.
         /// </summary>
-        public bool UpdateValue(string name, string value)
+        protected internal virtual void UpdateValue(string name, string value)
         {
-            return UpdateValueCore(name, value);
-        }
-
-        protected virtual bool UpdateValueCore(string name, string value)
-        {
-            return false;
         }
 
         /// <summary>
