@@ -8,7 +8,7 @@ namespace Dynamo.ViewModels
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public virtual void RaisePropertyChanged(string propertyName)
+        public void RaisePropertyChanged(string propertyName)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }

@@ -43,7 +43,7 @@ namespace Dynamo.Graph.Nodes
         /// <summary>
         /// Whether the node gives a value that can be shown as an output.
         /// </summary>
-        public virtual bool IsOutputNode => !IsInputNode;
+        public bool IsOutputNode => !IsInputNode;
 
         public bool IsSetAsInput { get; set; }
         public bool IsSetAsOutput { get; set; }
