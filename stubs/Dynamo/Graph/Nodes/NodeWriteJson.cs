@@ -8,13 +8,15 @@ namespace Dynamo.Graph.Nodes
     public abstract partial class NodeModel
     {
         /// <summary>
-        /// Writes the node's "Value": the value the last run left on it, when it has one.
+        /// Writes the node's "Value", when it has one: an input its own, any other node the one the last run left on
+        /// it. A node that keeps more than that value writes it itself.
         /// </summary>
         protected internal virtual void WriteJson(JObject node)
         {
-            if (CachedValue?.Data != null)
+            var value = IsInputNode ? Evaluate(new object[0]) : CachedValue?.Data;
+            if (value != null)
             {
-                node["Value"] = JToken.FromObject(CachedValue.Data);
+                node["Value"] = JToken.FromObject(value);
             }
         }
     }
@@ -23,30 +25,6 @@ namespace Dynamo.Graph.Nodes
 namespace CoreNodeModels.Input
 {
     public partial class DoubleInput
-    {
-        protected internal override void WriteJson(JObject node)
-        {
-            node["Value"] = Value;
-        }
-    }
-
-    public partial class StringInput
-    {
-        protected internal override void WriteJson(JObject node)
-        {
-            node["Value"] = Value;
-        }
-    }
-
-    public partial class BoolSelector
-    {
-        protected internal override void WriteJson(JObject node)
-        {
-            node["Value"] = Value;
-        }
-    }
-
-    public abstract partial class FileSystemBrowser
     {
         protected internal override void WriteJson(JObject node)
         {
@@ -88,14 +66,6 @@ namespace CoreNodeModels
 
 namespace UnitsUI
 {
-    public partial class LengthFromString
-    {
-        protected internal override void WriteJson(JObject node)
-        {
-            node["Value"] = Measure.UnitValue;
-        }
-    }
-
     public partial class UnitInput
     {
         protected internal override void WriteJson(JObject node)
