@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -40,10 +39,6 @@ internal static class ManageLinksCommands
         catch (InvalidOperationException e)
         {
             Console.WriteLine("  " + e.Message + " The host shows its own dialog.");
-        }
-        catch (FileNotFoundException e) when (e.FileName != null && e.FileName.StartsWith("PresentationFramework"))
-        {
-            Console.WriteLine("  the Manage Links dialog is WPF and is not shown here (" + e.FileName.Split(',')[0] + " is not on this machine)");
         }
         finally
         {

@@ -66,7 +66,15 @@ internal static class Program
             Console.WriteLine("> " + arg);
             int logged = StandInHost.Log.Count;
             List<string> before = Describe(document);
-            run(document, parts.Length > 1 ? parts[1] : "");
+            try
+            {
+                run(document, parts.Length > 1 ? parts[1] : "");
+            }
+            catch (FileNotFoundException e) when (e.FileName != null && e.FileName.StartsWith("PresentationFramework"))
+            {
+                // An add-in's window is WPF: followed through the code, not run here.
+                Console.WriteLine("  the window is WPF and is not shown here (" + e.FileName.Split(',')[0] + " is not on this machine)");
+            }
             foreach (string line in StandInHost.Log.Skip(logged))
             {
                 Console.WriteLine("  host " + line);
