@@ -5,10 +5,13 @@ using System.Linq;
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using DatasmithRevitExporter;
+using UserInterfaceUtility.Framework.Processes;
 
 // The add-ins' start: does the host's part only. It starts each add-in on the RevitAPI stand-in, opens a
 // small document made in code, runs the commands named on its command line and prints what the add-ins did:
-// the host's dialogs and warnings, and each element of the document that changed (- before, + after).
+// the renderer link's messages, the pages opened, the host's dialogs and warnings, and each element of the document
+// that changed (- before, + after).
 // Usage: dotnet run --project examples/RevitHost -- <command>...   (commands: see LinksCommands)
 internal static class Program
 {
@@ -51,10 +54,7 @@ internal static class Program
 
         var commands = LinksCommands.Create();
         ManageLinksCommands.AddTo(commands);
-        foreach (var command in TwinmotionLink.Create())
-        {
-            commands.Add(command.Key, command.Value);
-        }
+        TwinmotionLink.AddTo(commands);
         foreach (string arg in args)
         {
             string[] parts = arg.Split(':', 2);
@@ -64,7 +64,7 @@ internal static class Program
                 return 2;
             }
             Console.WriteLine("> " + arg);
-            int logged = StandInHost.Log.Count;
+            int logged = StandInHost.Log.Count, messages = DatasmithRevitApplication.Messages.Count, opened = ProcessUtils.Started.Count;
             List<string> before = Describe(document);
             try
             {
@@ -75,10 +75,9 @@ internal static class Program
                 // An add-in's window is WPF: followed through the code, not run here.
                 Console.WriteLine("  the window is WPF and is not shown here (" + e.FileName.Split(',')[0] + " is not on this machine)");
             }
-            foreach (string line in StandInHost.Log.Skip(logged))
-            {
-                Console.WriteLine("  host " + line);
-            }
+            PrintNew("  renderer link: ", DatasmithRevitApplication.Messages, messages);
+            PrintNew("  opened ", ProcessUtils.Started, opened);
+            PrintNew("  host ", StandInHost.Log, logged);
             PrintChanges(before, Describe(document));
         }
 
@@ -107,6 +106,14 @@ internal static class Program
                 return "view " + view.Id + " " + view.Name + " shows [" + string.Join(", ", view.ShownElementIds) + "]";
             default:
                 return "element " + element.Id + " " + element.Name;
+        }
+    }
+
+    private static void PrintNew(string prefix, List<string> lines, int printed)
+    {
+        foreach (string line in lines.Skip(printed))
+        {
+            Console.WriteLine(prefix + line);
         }
     }
 

@@ -8,12 +8,10 @@ using Autodesk.Revit.UI;
 using DatasmithRevitExporter;
 using DatasmithRevitExporter.Substitution;
 using TwinmotionForRevit;
-using UserInterfaceUtility.Framework.Processes;
 
 // 008's part of the start. Fill installs what the add-in finds on a machine (the engine folder named by the registry
 // stand-in's file, the renderer's asset library), adds views and two family types to the document as saved (one with
-// a substitution chosen, substitution on) and opens it in the host. The commands act as the host's user; after each,
-// the renderer link's new messages and the pages it was asked to open are printed.
+// a substitution chosen, substitution on) and opens it in the host. The commands act as the host's user.
 internal static class TwinmotionLink
 {
     private static readonly Guid Oak = new Guid("6f1d2c3b-0000-4000-8000-000000000001");
@@ -54,21 +52,18 @@ internal static class TwinmotionLink
         StandInHost.OpenDocument(application, document);
     }
 
-    public static Dictionary<string, Action<Document, string>> Create()
+    public static void AddTo(Dictionary<string, Action<Document, string>> commands)
     {
-        return new Dictionary<string, Action<Document, string>>
-        {
-            ["buttons"] = Printed(Buttons),     // buttons               the renderer link's buttons of the host, enabled or not
-            ["click"] = Printed(Click),         // click:<command id>    clicks the button (ID_TWINMOTION_DIRECT_LINK_SYNCHRONIZE...)
-            ["view"] = Printed(ActivateView),   // view:<name>           shows the view
-            ["delete"] = Printed(Delete),       // delete:<name>         deletes the element
-            ["idle"] = Printed(Idle),           // idle                  the host idles
-            ["saveas"] = Printed(SaveAs),       // saveas:<path>         saves the document under another name
-            ["close"] = Printed(Close),         // close                 closes the document
-            ["param"] = Printed(Parameter),     // param:<element name>  the substitution parameter as the properties palette shows it
-            ["answer"] = Answer,                // answer:<button>       the button clicked in the next task dialogs (CommandLink1, Close); answer: their default
-            ["set"] = Set,                      // set:<name>=<value>    sets an environment variable (TWINMOTION_EXE, DATASMITH_GPU_MEMORY_MB, options)
-        };
+        commands["buttons"] = Buttons;     // buttons               the renderer link's buttons of the host, enabled or not
+        commands["click"] = Click;         // click:<command id>    clicks the button (ID_TWINMOTION_DIRECT_LINK_SYNCHRONIZE...)
+        commands["view"] = ActivateView;   // view:<name>           shows the view
+        commands["delete"] = Delete;       // delete:<name>         deletes the element
+        commands["idle"] = Idle;           // idle                  the host idles
+        commands["saveas"] = SaveAs;       // saveas:<path>         saves the document under another name
+        commands["close"] = Close;         // close                 closes the document
+        commands["param"] = Parameter;     // param:<element name>  the substitution parameter as the properties palette shows it
+        commands["answer"] = Answer;       // answer:<button>       the button clicked in the next task dialogs (CommandLink1, Close); answer: their default
+        commands["set"] = Set;             // set:<name>=<value>    sets an environment variable (TWINMOTION_EXE, DATASMITH_GPU_MEMORY_MB, options)
     }
 
     private static UIApplication Host => TwinmotionApplication.RevitApp.getUIApplication();
@@ -135,23 +130,5 @@ internal static class TwinmotionLink
     private static T Named<T>(Document document, string name) where T : Element
     {
         return document.Elements.OfType<T>().FirstOrDefault(e => e.Name == name) ?? throw new ArgumentException("No element is named " + name);
-    }
-
-    private static Action<Document, string> Printed(Action<Document, string> action)
-    {
-        return (document, arg) =>
-        {
-            int messages = DatasmithRevitApplication.Messages.Count;
-            int opened = ProcessUtils.Started.Count;
-            action(document, arg);
-            foreach (string message in DatasmithRevitApplication.Messages.Skip(messages))
-            {
-                Console.WriteLine("  renderer link: " + message);
-            }
-            foreach (string page in ProcessUtils.Started.Skip(opened))
-            {
-                Console.WriteLine("  opened " + page);
-            }
-        };
     }
 }
