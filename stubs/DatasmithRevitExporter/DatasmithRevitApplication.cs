@@ -13,9 +13,6 @@ namespace DatasmithRevitExporter
         /// <summary>What the exporter did, in order, as its Messages window lists it.</summary>
         public static List<string> Messages { get; } = new List<string>();
 
-        /// <summary>The engine folder Datasmith was initialized from; null when it is not.</summary>
-        public static string EngineDir { get; private set; }
-
         /// <exception cref="DllNotFoundException">The engine's Binaries folder holds no facade library.</exception>
         public static bool InitializeDatasmith(string engineDir)
         {
@@ -23,7 +20,6 @@ namespace DatasmithRevitExporter
             {
                 throw new DllNotFoundException("Unable to load DLL '" + FacadeLibrary + "' or one of its dependencies: The specified module could not be found.");
             }
-            EngineDir = engineDir;
             Messages.Add("Datasmith initialized from " + engineDir);
             return true;
         }
@@ -31,7 +27,6 @@ namespace DatasmithRevitExporter
         public static void Shutdown()
         {
             FDocument.DestroyAll();
-            EngineDir = null;
             Messages.Add("Datasmith shut down");
         }
     }

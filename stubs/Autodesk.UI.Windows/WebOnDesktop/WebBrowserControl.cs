@@ -54,12 +54,9 @@ namespace Autodesk.UI.Windows.WebOnDesktop.Controls
 
         public WebBrowserControl(WebBrowserControlSettings settings)
         {
-            Settings = settings;
         }
 
         public static bool EnableDevTools { get; set; }
-
-        public WebBrowserControlSettings Settings { get; }
 
         public System.Drawing.Color BackgroundColor { get; set; }
 

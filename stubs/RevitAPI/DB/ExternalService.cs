@@ -31,13 +31,6 @@ namespace Autodesk.Revit.DB.ExternalService
 
     public class ExternalService
     {
-        internal ExternalService(ExternalServiceId id)
-        {
-            ServiceId = id;
-        }
-
-        public ExternalServiceId ServiceId { get; }
-
         internal Dictionary<Guid, IExternalServer> Servers { get; } = new Dictionary<Guid, IExternalServer>();
 
         /// <summary>Adds the server; one added again under the same server id takes the place of the first.</summary>
@@ -51,8 +44,7 @@ namespace Autodesk.Revit.DB.ExternalService
     {
         private static readonly Dictionary<ExternalServiceId, ExternalService> s_services = new Dictionary<ExternalServiceId, ExternalService>
         {
-            [ExternalServices.BuiltInExternalServices.ExternalDataManagerService] =
-                new ExternalService(ExternalServices.BuiltInExternalServices.ExternalDataManagerService)
+            [ExternalServices.BuiltInExternalServices.ExternalDataManagerService] = new ExternalService()
         };
 
         /// <returns>The host's service with that id, or null when the host has none.</returns>

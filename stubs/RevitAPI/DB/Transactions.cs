@@ -1,5 +1,5 @@
-// Plain stand-in of the host's transactions: they keep their status (started, committed, rolled back when disposed
-// unfinished) and undo nothing.
+// Plain stand-in of the host's transactions: each change to the in-memory document is final at once, so a transaction
+// or a group of them starts and ends and undoes nothing.
 using System;
 
 namespace Autodesk.Revit.DB
@@ -18,26 +18,12 @@ namespace Autodesk.Revit.DB
         {
         }
 
-        public TransactionStatus Status { get; private set; }
+        public TransactionStatus Start(string name) => TransactionStatus.Started;
 
-        public TransactionStatus Start(string name)
-        {
-            Status = TransactionStatus.Started;
-            return Status;
-        }
-
-        public TransactionStatus Commit()
-        {
-            Status = TransactionStatus.Committed;
-            return Status;
-        }
+        public TransactionStatus Commit() => TransactionStatus.Committed;
 
         public void Dispose()
         {
-            if (Status == TransactionStatus.Started)
-            {
-                Status = TransactionStatus.RolledBack;
-            }
         }
     }
 
@@ -47,27 +33,13 @@ namespace Autodesk.Revit.DB
         {
         }
 
-        public TransactionStatus Status { get; private set; }
-
-        public TransactionStatus Start()
-        {
-            Status = TransactionStatus.Started;
-            return Status;
-        }
+        public TransactionStatus Start() => TransactionStatus.Started;
 
         /// <summary>Merges the group's transactions into one.</summary>
-        public TransactionStatus Assimilate()
-        {
-            Status = TransactionStatus.Committed;
-            return Status;
-        }
+        public TransactionStatus Assimilate() => TransactionStatus.Committed;
 
         public void Dispose()
         {
-            if (Status == TransactionStatus.Started)
-            {
-                Status = TransactionStatus.RolledBack;
-            }
         }
     }
 }
