@@ -8,7 +8,7 @@ namespace DatasmithRevitExporter
 {
     public static class FUtils
     {
-        public const string TwinmotionExeVariable = "TWINMOTION_EXE";
+        private const string TwinmotionExeVariable = "TWINMOTION_EXE";
 
         /// <returns>The install's folder name and the executable's path, or null when none is installed.</returns>
         public static Tuple<string, string> GetFirstCompatibleTMExePath()

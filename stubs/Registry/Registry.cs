@@ -11,7 +11,7 @@ namespace Microsoft.Win32
 {
     public static class Registry
     {
-        public const string FileVariable = "REGISTRY_STANDIN_FILE";
+        private const string FileVariable = "REGISTRY_STANDIN_FILE";
 
         public static RegistryKey LocalMachine => new RegistryKey("HKEY_LOCAL_MACHINE", new Dictionary<string, object>());
 

@@ -38,9 +38,9 @@ namespace DatasmithRevitExporter.Substitution
     public static class DatasmithRevitExporterHelper
     {
         /// <summary>The graphics memory of the machine's GPU in MB (none here unless a run sets it).</summary>
-        public const string GpuMemoryVariable = "DATASMITH_GPU_MEMORY_MB";
+        private const string GpuMemoryVariable = "DATASMITH_GPU_MEMORY_MB";
 
-        public const int RequiredGpuMemoryMB = 4096;
+        private const int RequiredGpuMemoryMB = 4096;
 
         public static bool IsGPUMemoryEnough() =>
             int.TryParse(Environment.GetEnvironmentVariable(GpuMemoryVariable), out int megabytes) && megabytes >= RequiredGpuMemoryMB;
