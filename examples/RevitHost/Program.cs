@@ -12,11 +12,10 @@ using UserInterfaceUtility.Framework.Processes;
 // small document made in code, runs the commands named on its command line and prints what the add-ins did:
 // the renderer link's messages, the pages opened, the host's dialogs and warnings, and each element of the document
 // that changed (- before, + after).
-// Usage: dotnet run --project examples/RevitHost -- <command>...   (commands: see LinksCommands)
+// Usage: dotnet run --project examples/RevitHost -- <command>...   (commands: LinksCommands, ManageLinksCommands, TwinmotionLink)
 internal static class Program
 {
     // One line per add-in: its IExternalApplication and what it puts in the document made in code.
-    // 006 and 008 add theirs here (and their own commands in a file of their own, like LinksCommands).
     private static readonly (IExternalApplication AddIn, Action<Document, string> FillDocument)[] AddIns =
     {
         (new ExternalDataMgrUI.App(), (document, folder) => { }),
