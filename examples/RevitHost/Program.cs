@@ -5,15 +5,17 @@ using System.Linq;
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using DatasmithRevitExporter;
+using UserInterfaceUtility.Framework.Processes;
 
 // The add-ins' start: does the host's part only. It starts each add-in on the RevitAPI stand-in, opens a
 // small document made in code, runs the commands named on its command line and prints what the add-ins did:
-// the host's dialogs and warnings, and each element of the document that changed (- before, + after).
-// Usage: dotnet run --project examples/RevitHost -- <command>...   (commands: see LinksCommands)
+// the renderer link's messages, the pages opened, the host's dialogs and warnings, and each element of the document
+// that changed (- before, + after).
+// Usage: dotnet run --project examples/RevitHost -- <command>...   (commands: LinksCommands, ManageLinksCommands, TwinmotionLink)
 internal static class Program
 {
     // One line per add-in: its IExternalApplication and what it puts in the document made in code.
-    // 006 and 008 add theirs here (and their own commands in a file of their own, like LinksCommands).
     private static readonly (IExternalApplication AddIn, Action<Document, string> FillDocument)[] AddIns =
     {
         (new ExternalDataMgrUI.App(), (document, folder) => { }),
@@ -51,10 +53,7 @@ internal static class Program
 
         var commands = LinksCommands.Create();
         ManageLinksCommands.AddTo(commands);
-        foreach (var command in TwinmotionLink.Create())
-        {
-            commands.Add(command.Key, command.Value);
-        }
+        TwinmotionLink.AddTo(commands);
         foreach (string arg in args)
         {
             string[] parts = arg.Split(':', 2);
@@ -64,13 +63,20 @@ internal static class Program
                 return 2;
             }
             Console.WriteLine("> " + arg);
-            int logged = StandInHost.Log.Count;
+            int logged = StandInHost.Log.Count, messages = DatasmithRevitApplication.Messages.Count, opened = ProcessUtils.Started.Count;
             List<string> before = Describe(document);
-            run(document, parts.Length > 1 ? parts[1] : "");
-            foreach (string line in StandInHost.Log.Skip(logged))
+            try
             {
-                Console.WriteLine("  host " + line);
+                run(document, parts.Length > 1 ? parts[1] : "");
             }
+            catch (FileNotFoundException e) when (e.FileName != null && e.FileName.StartsWith("PresentationFramework"))
+            {
+                // An add-in's window is WPF: followed through the code, not run here.
+                Console.WriteLine("  the window is WPF and is not shown here (" + e.FileName.Split(',')[0] + " is not on this machine)");
+            }
+            PrintNew("  renderer link: ", DatasmithRevitApplication.Messages, messages);
+            PrintNew("  opened ", ProcessUtils.Started, opened);
+            PrintNew("  host ", StandInHost.Log, logged);
             PrintChanges(before, Describe(document));
         }
 
@@ -99,6 +105,14 @@ internal static class Program
                 return "view " + view.Id + " " + view.Name + " shows [" + string.Join(", ", view.ShownElementIds) + "]";
             default:
                 return "element " + element.Id + " " + element.Name;
+        }
+    }
+
+    private static void PrintNew(string prefix, List<string> lines, int printed)
+    {
+        foreach (string line in lines.Skip(printed))
+        {
+            Console.WriteLine(prefix + line);
         }
     }
 
