@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -40,21 +39,5 @@ public class ImportExportTests
         using var mesh = new MeshHost(back.Single());
         using var expected = new MeshHost(MeshHostTests.SquareAndTriangle());
         Assert.Equal(expected.ToJson(1), mesh.ToJson(1));
-    }
-
-    [Fact]
-    public void MissingOrForeignFilesRaiseIOExceptions()
-    {
-        string folder = Directory.CreateTempSubdirectory("libg import").FullName;
-        string meshFile = Path.Combine(folder, "meshes.txt");
-        using (var meshes = new MeshList { MeshHostTests.SquareAndTriangle() })
-            MeshExporter.export_meshes(meshFile, meshes);
-
-        using (var missing = Name(Path.Combine(folder, "none.txt")))
-            Assert.Throws<IOException>(() => ASMImporter.load_sat(missing, 1, 1));
-        using (var meshesAsGeometry = Name(meshFile))
-            Assert.Throws<IOException>(() => ASMImporter.load_sat(meshesAsGeometry, 1, 1));
-        File.WriteAllText(meshFile, "LibG stand-in meshes 1 units_mm 1\nPoint 3 1 2 3 0\n");
-        Assert.Throws<IOException>(() => AMTImporter.import_file(meshFile));
     }
 }

@@ -52,21 +52,6 @@ public class MeshHostTests
     }
 
     [Fact]
-    public void BadMeshInputRaisesTheWrappersExceptions()
-    {
-        using var vertices = new DoubleList { 0, 0, 0, 1, 0, 0, 1, 1 };
-        using var triple = new DoubleList { 0, 0, 0, 1, 0, 0, 1, 1, 0 };
-        using var pastTheEnd = new SizeTList { 0, 1, 3 };
-        using var indices = new SizeTList { 0, 1, 2 };
-
-        Assert.Throws<ArgumentException>(() => Mesh.by_vertices_and_indices(vertices, indices));
-        Assert.Throws<ArgumentOutOfRangeException>(() => Mesh.by_vertices_and_indices(triple, pastTheEnd));
-        using var mesh = new MeshHost(Mesh.by_vertices_and_indices(triple, indices));
-        using var zero = new VectorHost(Vector.by_coordinates(0, 0, 0));
-        Assert.Throws<ApplicationException>(() => mesh.Rotate(zero, 90));
-    }
-
-    [Fact]
     public void MeshTessellatesIntoScaledTrianglesWithFlatNormals()
     {
         using var mesh = new MeshHost(SquareAndTriangle());

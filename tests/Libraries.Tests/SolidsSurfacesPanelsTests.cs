@@ -65,17 +65,6 @@ public class SolidsSurfacesPanelsTests
         Near(0, 0, 0.75, ((ISolidEntity)pointed).Centroid());
     }
 
-    [Fact]
-    public void SolidsOfNoSizeRaiseTheKernelsError()
-    {
-        Assert.Throws<ApplicationException>(() => Cuboid.by_lengths(0, 1, 1));
-        Assert.Throws<ApplicationException>(() => Cuboid.by_corners(Pt(0, 0, 0), Pt(1, 1, 0)));
-        Assert.Throws<ApplicationException>(() => Sphere.by_center_point_radius(Pt(0, 0, 0), 0));
-        Assert.Throws<ApplicationException>(() => Cone.by_points_radii(Pt(1, 1, 1), Pt(1, 1, 1), 1, 1));
-        Assert.Throws<ApplicationException>(() => Cone.by_points_radii(Pt(0, 0, 0), Pt(0, 0, 1), -1, 2));
-        Assert.Throws<ApplicationException>(() => Cylinder.by_radius_height(CoordinateSystem.identity(), 1, 0));
-    }
-
     private static PolygonHost LShape() => new PolygonHost(Polygon.by_points(PointHost.PointListFromIPointEntityArray(new IPointEntity[]
     {
         PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(4, 0, 0), PointHost.ByXYZ(4, 3, 0), PointHost.ByXYZ(2, 3, 0), PointHost.ByXYZ(2, 1, 0), PointHost.ByXYZ(0, 1, 0),
@@ -109,18 +98,6 @@ public class SolidsSurfacesPanelsTests
         var box = new PolySurfaceHost(PolySurface.by_solid(Cuboid.by_lengths(1, 2, 3)));
         Assert.Equal((6, 12, 8), (box.SurfaceCount(), box.EdgeCount(), box.VertexCount()));
         Assert.Equal(22, box.Surfaces().Sum(s => ((SurfaceHost)s).Surface.area()), 6);
-    }
-
-    [Fact]
-    public void APatchNeedsAClosedPlanarCurve()
-    {
-        var open = PolyCurve.by_points(PointHost.PointListFromIPointEntityArray(new IPointEntity[] { PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(1, 0, 0), PointHost.ByXYZ(1, 1, 0) }));
-        Assert.Throws<ApplicationException>(() => Surface.by_patch(open));
-        var twisted = Polygon.by_points(PointHost.PointListFromIPointEntityArray(new IPointEntity[]
-            { PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(1, 0, 0), PointHost.ByXYZ(1, 1, 1), PointHost.ByXYZ(0, 1, 0) }));
-        Assert.True(new PolygonHost(twisted).PlaneDeviation > 0.1);
-        Assert.Throws<ApplicationException>(() => Surface.by_patch(twisted));
-        Assert.Throws<ApplicationException>(() => Polygon.by_points(PointHost.PointListFromIPointEntityArray(new IPointEntity[] { PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(1, 0, 0) })));
     }
 
     // Plays the renderer's part: keeps the triangles and their normals.

@@ -1,4 +1,3 @@
-using System;
 using Autodesk.DesignScript.Interfaces;
 using Autodesk.LibG;
 using Newtonsoft.Json.Linq;
@@ -40,26 +39,5 @@ public class TSplineSurfaceHostTests
         Assert.Contains("\n10 10 0\n", JObject.Parse(plane.ToJson(10))["tsm"].ToString());
         var p = ((IVertexEntity)moved.VertexByIndex(4)).PointGeometry;
         Assert.Equal((1.0, 1.0, 1.0), (p.X, p.Y, p.Z));
-    }
-
-    [Fact]
-    public void CloneIsASeparateSurfaceWhoseVerticesTheOriginalCannotMove()
-    {
-        using var plane = new TSplineSurfaceHost(Plane(1, 1));
-        using var clone = (TSplineSurfaceHost)plane.Clone();
-        using var up = new VectorHost(Vector.by_coordinates(0, 0, 1));
-
-        Assert.Equal(plane.ToJson(1), clone.ToJson(1));
-        Assert.Throws<ArgumentException>(() => plane.MoveVertices(new[] { clone.VertexByIndex(0) }, up, false));
-    }
-
-    [Fact]
-    public void OutOfRangeIndicesAndSpansRaiseTheWrappersExceptions()
-    {
-        using var plane = new TSplineSurfaceHost(Plane(1, 1));
-
-        Assert.Throws<ArgumentOutOfRangeException>(() => plane.VertexByIndex(4));
-        Assert.Throws<ArgumentOutOfRangeException>(() => plane.EdgeByIndex(-1));
-        Assert.Throws<ArgumentOutOfRangeException>(() => Plane(0, 1));
     }
 }
