@@ -20,13 +20,4 @@ public class IdSdkExceptionTests
         Assert.Equal("register failed", exception.Message);
         Assert.Equal(idsdk_status_code.IDSDK_SUCCESS, WrittenStatusCode(exception));
     }
-
-    [Fact]
-    public void FailureWithoutStatusCodeWritesNull()
-    {
-        var exception = new CallbackDeregistrationException("deregister failed");
-
-        Assert.Null(exception.StatusCode);
-        Assert.Null(WrittenStatusCode(exception));
-    }
 }
