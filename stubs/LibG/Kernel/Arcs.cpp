@@ -118,14 +118,11 @@ LIBG_EXPORT void* Arc_by_center_point_start_point_sweep_angle(void* center, void
     LIBG_EXPORT void* Cls##_normal(void* h) { return guard([&] { return new_vector(obj(h, #Cls).at(3)); }); } \
     LIBG_EXPORT double Cls##_radius(void* h) { return guard([&] { return obj(h, #Cls).v[9]; }); }           \
     LIBG_EXPORT void* Cls##_major_axis(void* h) {                                                              \
-        return guard([&] { Obj& a = obj(h, #Cls); return new_vector(a.at(6) * a.v[9]); }); }                 \
-    LIBG_EXPORT void* Cls##_start_point(void* h) {                                                             \
-        return guard([&] { Obj& a = obj(h, #Cls); return new_point(curve_ops(a).at(a, 0)); }); }             \
-    LIBG_EXPORT void* Cls##_end_point(void* h) {                                                               \
-        return guard([&] { Obj& a = obj(h, #Cls); return new_point(curve_ops(a).at(a, 1)); }); }
+        return guard([&] { Obj& a = obj(h, #Cls); return new_vector(a.at(6) * a.v[9]); }); }
 
 LIBG_ARC_COMMON(Arc)
-LIBG_EXPORT int Arc_is_closed(void* h) { return guard([&] { obj(h, "Arc"); return 0; }); }
+LIBG_EXPORT void* Arc_start_point(void* h) { return guard([&] { Obj& a = obj(h, "Arc"); return new_point(curve_ops(a).at(a, 0)); }); }
+LIBG_EXPORT void* Arc_end_point(void* h) { return guard([&] { Obj& a = obj(h, "Arc"); return new_point(curve_ops(a).at(a, 1)); }); }
 LIBG_EXPORT double Arc_sweep_angle(void* h) { return guard([&] { return deg(obj(h, "Arc").v[10]); }); }
 // Measured from the x axis a plane with the arc's normal has by default.
 LIBG_EXPORT double Arc_start_angle(void* h) {
@@ -140,12 +137,6 @@ LIBG_EXPORT int Circle_is_closed(void* h) { return guard([&] { obj(h, "Circle");
 
 LIBG_EXPORT void* Circle_by_center_point_radius(void* center, double radius) {
     return guard([&] { return lend(make_arc("Circle", point_of(center), {0, 0, 1}, {1, 0, 0}, radius, 2 * kPi)); });
-}
-LIBG_EXPORT void* Circle_by_center_point_radius_normal(void* center, double radius, void* normal) {
-    return guard([&] {
-        Vec3 n = vector_of(normal);
-        return lend(make_arc("Circle", point_of(center), n, default_x_axis(n), radius, 2 * kPi));
-    });
 }
 LIBG_EXPORT void* Circle_by_plane_radius(void* plane, double radius) {
     return guard([&] { Obj& p = obj(plane, "Plane"); return lend(make_arc("Circle", p.at(0), p.at(3), p.at(6), radius, 2 * kPi)); });

@@ -70,17 +70,8 @@ LIBG_CLASS(BoundingBox)
 LIBG_EXPORT void* BoundingBox_by_geometry__SWIG_0(void* geometry) { return guard([&] { return box_of({ref(geometry, "Geometry")}); }); }
 LIBG_EXPORT void* BoundingBox_by_geometry__SWIG_1(void* geometries) { return guard([&] { return box_of(items_of(geometries, "GeometryList")); }); }
 
-LIBG_EXPORT void* BoundingBox_by_corners(void* min, void* max) {
-    return guard([&] {
-        Vec3 a = point_of(min), b = point_of(max);
-        return lend(make("BoundingBox", {std::fmin(a.x, b.x), std::fmin(a.y, b.y), std::fmin(a.z, b.z),
-                                         std::fmax(a.x, b.x), std::fmax(a.y, b.y), std::fmax(a.z, b.z)}));
-    });
-}
-
 LIBG_EXPORT void* BoundingBox_min_point(void* h) { return guard([&] { return new_point(obj(h, "BoundingBox").at(0)); }); }
 LIBG_EXPORT void* BoundingBox_max_point(void* h) { return guard([&] { return new_point(obj(h, "BoundingBox").at(3)); }); }
-LIBG_EXPORT int BoundingBox_is_oriented(void* h) { return guard([&] { obj(h, "BoundingBox"); return 0; }); }
 
 LIBG_EXPORT int BoundingBox_contains(void* h, void* point) {
     return guard([&] {

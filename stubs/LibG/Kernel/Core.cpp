@@ -5,7 +5,6 @@
 #include <cstdio>
 #include <cstdlib>
 #include <cstring>
-#include <sstream>
 
 namespace libg {
 
@@ -143,30 +142,3 @@ LIBG_EXPORT void SWIGRegisterStringCallback_LibG(StringCallback callback) { stri
 
 // ---- DSObject ----
 LIBG_DELETE(DSObject)
-
-LIBG_EXPORT int DSObject_hash_code_get(void* h) {
-    return guard([&] { return static_cast<int>(std::hash<const Obj*>()(&obj(h, "DSObject"))); });
-}
-
-LIBG_EXPORT int DSObject_is_text(void* h) {
-    return guard([&] { return obj(h, "DSObject").kind == "Text" ? 1 : 0; });
-}
-
-// "Kind(n0, n1, ...)", the numbers of the record and of its parts.
-static void describe(const Obj& o, std::ostringstream& s) {
-    s << o.kind << "(";
-    for (size_t i = 0; i < o.v.size(); ++i) s << (i ? ", " : "") << o.v[i];
-    for (size_t i = 0; i < o.parts.size(); ++i) {
-        s << (i || !o.v.empty() ? ", " : "");
-        if (o.parts[i]) describe(*o.parts[i], s);
-    }
-    s << ")";
-}
-
-LIBG_EXPORT char* DSObject_as_string(void* h) {
-    return guard([&] {
-        std::ostringstream s;
-        describe(obj(h, "DSObject"), s);
-        return out_string(s.str());
-    });
-}

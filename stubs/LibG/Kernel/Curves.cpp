@@ -61,38 +61,6 @@ static const Obj& segment_at(const Obj& pc, double t, double& local) {
 static Vec3 start_of(const Obj& c) { return curve_ops(c).at(c, 0); }
 static Vec3 end_of(const Obj& c) { return curve_ops(c).at(c, 1); }
 
-// Orders the curves so that each starts where the one before ends, turning those that run the other way.
-static Ref join(std::vector<Ref> pending, double tolerance) {
-    std::vector<Ref> segments;
-    for (auto& c : pending) {
-        if (!c) fail(Exc::ArgumentNull, "Curve reference is null", "Curve");
-        curve_ops(*c);
-    }
-    std::vector<Ref> flat;
-    for (auto& c : pending)
-        if (c->kind == "PolyCurve") for (auto& s : c->parts) flat.push_back(clone(*s));
-        else flat.push_back(clone(*c));
-    if (flat.empty()) fail(Exc::Application, "no curves to join");
-    std::vector<Ref> chain{flat.front()};
-    flat.erase(flat.begin());
-    while (!flat.empty()) {
-        bool joined = false;
-        for (size_t i = 0; i < flat.size() && !joined; ++i) {
-            Ref c = flat[i];
-            Vec3 head = start_of(*chain.front()), tail = end_of(*chain.back());
-            if ((start_of(*c) - tail).length() <= tolerance) chain.push_back(c);
-            else if ((end_of(*c) - tail).length() <= tolerance) chain.push_back(curve_ops(*c).reversed(*c));
-            else if ((end_of(*c) - head).length() <= tolerance) chain.insert(chain.begin(), c);
-            else if ((start_of(*c) - head).length() <= tolerance) chain.insert(chain.begin(), curve_ops(*c).reversed(*c));
-            else continue;
-            flat.erase(flat.begin() + i);
-            joined = true;
-        }
-        if (!joined) fail(Exc::Application, "the curves do not join into one poly-curve");
-    }
-    return object_list("PolyCurve", chain);
-}
-
 static struct PolyCurveCurve {
     PolyCurveCurve() {
         CurveOps ops;
@@ -146,7 +114,6 @@ using namespace libg;
 
 // ---- every curve ----
 LIBG_CLASS(Curve)
-LIBG_CAST(Curve)
 
 #define LIBG_CURVE_POINT(Name, expr) \
     LIBG_EXPORT void* Name(void* h) { return guard([&] { Obj& c = curve_of(h); return new_point(expr); }); }
@@ -159,12 +126,6 @@ static double length_of(void* h) { Obj& c = curve_of(h); return curve_ops(c).len
 LIBG_EXPORT double Curve_length(void* h) { return guard([&] { return length_of(h); }); }
 LIBG_EXPORT double PolyCurve_length(void* h) { return guard([&] { return length_of(h); }); }
 
-static int closed(void* h) { Obj& c = curve_of(h); return (curve_ops(c).at(c, 0) - curve_ops(c).at(c, 1)).length() < kTol ? 1 : 0; }
-LIBG_EXPORT int Curve_is_closed(void* h) { return guard([&] { return closed(h); }); }
-LIBG_EXPORT int PolyCurve_is_closed(void* h) { return guard([&] { return closed(h); }); }
-
-LIBG_EXPORT double Curve_start_parameter(void* h) { return guard([&] { curve_of(h); return 0.0; }); }
-LIBG_EXPORT double Curve_end_parameter(void* h) { return guard([&] { curve_of(h); return 1.0; }); }
 LIBG_EXPORT double Curve_asm_range_low(void* h) { return guard([&] { curve_of(h); return 0.0; }); }
 LIBG_EXPORT double Curve_asm_range_high(void* h) { return guard([&] { Obj& c = curve_of(h); return curve_ops(c).range_high(c); }); }
 
@@ -203,24 +164,8 @@ static void* by_points(void* points, bool connect_first_to_last) {
     for (size_t i = 1; i < p.size(); ++i) lines.push_back(make_line(p[i - 1], p[i]));
     return lend(object_list("PolyCurve", lines));
 }
-LIBG_EXPORT void* PolyCurve_by_points__SWIG_0(void* points, int connect) { return guard([&] { return by_points(points, connect != 0); }); }
 LIBG_EXPORT void* PolyCurve_by_points__SWIG_1(void* points) { return guard([&] { return by_points(points, false); }); }
 
-LIBG_EXPORT void* PolyCurve_by_joined_curves__SWIG_2(void* curves, double tolerance) {
-    return guard([&] { return lend(join(items_of(curves, "CurveList"), tolerance)); });
-}
-LIBG_EXPORT void* PolyCurve_by_joined_curves__SWIG_3(void* curves) {
-    return guard([&] { return lend(join(items_of(curves, "CurveList"), 1e-3)); });
-}
-
-// Copies of the segments, in order.
-LIBG_EXPORT void* PolyCurve_curves(void* h) {
-    return guard([&] {
-        std::vector<Ref> segments;
-        for (auto& s : obj(h, "PolyCurve").parts) segments.push_back(clone(*s));
-        return lend(object_list("CurveList", segments));
-    });
-}
 LIBG_EXPORT unsigned PolyCurve_number_of_curves(void* h) { return guard([&] { return (unsigned)obj(h, "PolyCurve").parts.size(); }); }
 
 // The segments' start points and the last end point.

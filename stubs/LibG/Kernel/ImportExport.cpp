@@ -81,7 +81,7 @@ LIBG_EXPORT void ASMExporter_export_geometry__SWIG_0(void* filename, void* objec
         for (auto& g : items_of(objects, "GeometryList")) {
             if (!g) fail(Exc::ArgumentNull, "an item to export is null", "objects_to_export");
             scaled.push_back(clone(*g));
-            apply(*scaled.back(), scaling({}, scale_factor, scale_factor, scale_factor));
+            apply(*scaled.back(), scaling(scale_factor));
         }
         write_file(path_of(filename), "geometry", scaled);
     });
@@ -93,7 +93,7 @@ LIBG_EXPORT void* ASMImporter_load_sat(void* filename, double scale_factor, doub
         double units_mm = 1;
         auto records = read_file(path_of(filename), "geometry", "Geometry", units_mm);
         double s = units_mm / mm_per_unit / scale_factor;
-        for (auto& r : records) apply(*r, scaling({}, s, s, s));
+        for (auto& r : records) apply(*r, scaling(s));
         return lend(object_list("GeometryList", records));
     });
 }

@@ -107,9 +107,7 @@ std::vector<Ref>& items_of(void* list, const char* cls);
 // Transform: an affine map applied to a record by its layout (Transform.cpp).
 struct Affine { Vec3 c0{1, 0, 0}, c1{0, 1, 0}, c2{0, 0, 1}, t{}; Vec3 linear(Vec3 v) const { return c0 * v.x + c1 * v.y + c2 * v.z; } };
 void apply(Obj& o, const Affine& m);
-Affine translation(Vec3 t);
-Affine rotation(Vec3 origin, Vec3 axis, double degrees);
-Affine scaling(Vec3 origin, double x, double y, double z);
+Affine scaling(double f);
 // Planes and coordinate systems (PlaneCoordinateSystem.cpp): a coordinate system's map, and the frame of a kind,
 // which context_coordinate_system answers.
 Affine affine_of(const Obj& cs);

@@ -167,14 +167,6 @@ LIBG_EXPORT void* Mesh_translate__SWIG_0(void* h, double x, double y, double z) 
     return guard([&] { return mapped(h, [&](Vec3 p) { return p + Vec3{x, y, z}; }); });
 }
 
-// About an axis through the origin.
-LIBG_EXPORT void* Mesh_rotate(void* h, double x, double y, double z, double degrees) {
-    return guard([&] {
-        unit({x, y, z});
-        return mapped(h, [&](Vec3 p) { return libg::rotate(p, {x, y, z}, rad(degrees)); });
-    });
-}
-
 // ---- IndexGroup: the three or four vertex indices of a face ----
 LIBG_DELETE(IndexGroup)
 

@@ -106,9 +106,6 @@ LIBG_EXPORT void* PanelSurface_get_num_panel_vertices(void* h, void* indices) {
     });
 }
 
-LIBG_EXPORT void* PanelSurface_get_vertex(void* h, unsigned i) {
-    return guard([&] { Ref& ps = ref(h, "PanelSurface"); return lend(element("Vertex", vertex_index(brep_of(panels_of(h)), i), ps)); });
-}
 LIBG_EXPORT void* PanelSurface_get_point(void* h, unsigned i) {
     return guard([&] { Brep b = brep_of(panels_of(h)); return new_point(b.vertices[vertex_index(b, i)]); });
 }

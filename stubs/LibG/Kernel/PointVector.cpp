@@ -11,28 +11,21 @@ LIBG_CLASS(Point)
 LIBG_CAST(Point)
 
 LIBG_EXPORT void* Point_by_coordinates__SWIG_0(double x, double y, double z) { return new_point({x, y, z}); }
-LIBG_EXPORT void* Point_by_coordinates__SWIG_1(double x, double y) { return new_point({x, y, 0}); }
 LIBG_EXPORT double Point_x(void* p) { return guard([&] { return point_of(p).x; }); }
 LIBG_EXPORT double Point_y(void* p) { return guard([&] { return point_of(p).y; }); }
 LIBG_EXPORT double Point_z(void* p) { return guard([&] { return point_of(p).z; }); }
 LIBG_EXPORT void* Point_add(void* p, void* v) { return guard([&] { return new_point(point_of(p) + vector_of(v)); }); }
 LIBG_EXPORT void* Point_subtract(void* p, void* v) { return guard([&] { return new_point(point_of(p) - vector_of(v)); }); }
-LIBG_EXPORT void* Point_as_vector(void* p) { return guard([&] { return new_vector(point_of(p)); }); }
 
 // ---- Vector ----
 LIBG_CLASS(Vector)
 LIBG_CAST(Vector)
 
 LIBG_EXPORT void* Vector_by_coordinates__SWIG_0(double x, double y, double z) { return new_vector({x, y, z}); }
-LIBG_EXPORT void* Vector_by_two_points(void* start, void* end) {
-    return guard([&] { return new_vector(point_of(end) - point_of(start)); });
-}
 LIBG_EXPORT double Vector_x(void* v) { return guard([&] { return vector_of(v).x; }); }
 LIBG_EXPORT double Vector_y(void* v) { return guard([&] { return vector_of(v).y; }); }
 LIBG_EXPORT double Vector_z(void* v) { return guard([&] { return vector_of(v).z; }); }
 LIBG_EXPORT double Vector_length(void* v) { return guard([&] { return vector_of(v).length(); }); }
-LIBG_EXPORT void* Vector_add(void* a, void* b) { return guard([&] { return new_vector(vector_of(a) + vector_of(b)); }); }
-LIBG_EXPORT void* Vector_subtract(void* a, void* b) { return guard([&] { return new_vector(vector_of(a) - vector_of(b)); }); }
 LIBG_EXPORT void* Vector_cross(void* a, void* b) { return guard([&] { return new_vector(vector_of(a).cross(vector_of(b))); }); }
 LIBG_EXPORT double Vector_dot(void* a, void* b) { return guard([&] { return vector_of(a).dot(vector_of(b)); }); }
 LIBG_EXPORT void* Vector_normalized(void* v) { return guard([&] { return new_vector(unit(vector_of(v))); }); }
@@ -59,10 +52,6 @@ LIBG_EXPORT double Vector_angle_about_axis(void* a, void* b, void* axis) {
         double angle = deg(std::atan2(n.dot(u.cross(w)), u.dot(w)));
         return angle < -kTol ? angle + 360 : std::fmax(angle, 0.0);
     });
-}
-
-LIBG_EXPORT int Vector_is_parallel(void* a, void* b) {
-    return guard([&] { return unit(vector_of(a)).cross(unit(vector_of(b))).length() < kTol ? 1 : 0; });
 }
 
 LIBG_EXPORT int Vector_is_almost_equal_to(void* a, void* b) {

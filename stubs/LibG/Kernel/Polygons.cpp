@@ -88,7 +88,6 @@ using namespace libg;
 
 // ---- Polygon ----
 LIBG_CLASS(Polygon)
-LIBG_CAST(Polygon)
 
 // Closed from the last point to the first (a last point repeating the first is dropped).
 LIBG_EXPORT void* Polygon_by_points(void* points) {
@@ -109,7 +108,6 @@ LIBG_EXPORT void* Polygon_corners(void* h) {
 }
 LIBG_EXPORT void* Polygon_center(void* h) { return guard([&] { return new_point(mean(polygon_corners(h))); }); }
 LIBG_EXPORT double Polygon_plane_deviation(void* h) { return guard([&] { return deviation(polygon_corners(h)); }); }
-LIBG_EXPORT void* Polygon_normal(void* h) { return guard([&] { return new_vector(unit(newell(polygon_corners(h)))); }); }
 
 // Even-odd test of the point projected onto the polygon's plane.
 LIBG_EXPORT int Polygon_containment_test(void* h, void* point) {
@@ -141,16 +139,12 @@ LIBG_EXPORT void* PolyCurve_base_plane(void* h) {
 
 // ---- Rectangle ----
 LIBG_CLASS(Rectangle)
-LIBG_CAST(Rectangle)
 
 LIBG_EXPORT void* Rectangle_by_width_length__SWIG_0(double w, double h) {
     return guard([&] { return lend(make_rectangle({}, {1, 0, 0}, {0, 1, 0}, w, h)); });
 }
 LIBG_EXPORT void* Rectangle_by_width_length__SWIG_1(void* cs, double w, double h) {
     return guard([&] { Affine m = affine_of(obj(cs, "CoordinateSystem")); return lend(make_rectangle(m.t, m.c0, m.c1, w, h)); });
-}
-LIBG_EXPORT void* Rectangle_by_width_length__SWIG_2(void* plane, double w, double h) {
-    return guard([&] { Obj& p = obj(plane, "Plane"); return lend(make_rectangle(p.at(0), p.at(6), p.at(3).cross(p.at(6)), w, h)); });
 }
 LIBG_EXPORT double Rectangle_width(void* h) { return guard([&] { return segment_length(h, 1); }); }
 LIBG_EXPORT double Rectangle_height(void* h) { return guard([&] { return segment_length(h, 0); }); }

@@ -92,7 +92,6 @@ using namespace libg;
 
 // ---- Solid ----
 LIBG_CLASS(Solid)
-LIBG_CAST(Solid)
 
 LIBG_EXPORT double Solid_area(void* h) {
     return guard([&] {
@@ -111,19 +110,9 @@ LIBG_CAST(Cuboid)
 LIBG_EXPORT void* Cuboid_by_lengths__SWIG_0(double w, double l, double h) {
     return guard([&] { return lend(make_cuboid({}, {1, 0, 0}, {0, 1, 0}, w, l, h)); });
 }
-// Centered on the coordinate system's origin, along its axes.
-LIBG_EXPORT void* Cuboid_by_lengths__SWIG_1(void* cs, double w, double l, double h) {
-    return guard([&] { Affine m = affine_of(obj(cs, "CoordinateSystem")); return lend(make_cuboid(m.t, m.c0, m.c1, w, l, h)); });
-}
 // Centered on the point, along the world axes.
 LIBG_EXPORT void* Cuboid_by_lengths__SWIG_2(void* origin, double w, double l, double h) {
     return guard([&] { return lend(make_cuboid(point_of(origin), {1, 0, 0}, {0, 1, 0}, w, l, h)); });
-}
-LIBG_EXPORT void* Cuboid_by_corners(void* low, void* high) {
-    return guard([&] {
-        Vec3 a = point_of(low), b = point_of(high), d = b - a;
-        return lend(make_cuboid((a + b) * 0.5, {1, 0, 0}, {0, 1, 0}, std::fabs(d.x), std::fabs(d.y), std::fabs(d.z)));
-    });
 }
 LIBG_EXPORT double Cuboid_width(void* h) { return guard([&] { return obj(h, "Cuboid").v[12]; }); }
 LIBG_EXPORT double Cuboid_length(void* h) { return guard([&] { return obj(h, "Cuboid").v[13]; }); }
@@ -131,7 +120,6 @@ LIBG_EXPORT double Cuboid_height(void* h) { return guard([&] { return obj(h, "Cu
 
 // ---- Sphere ----
 LIBG_CLASS(Sphere)
-LIBG_CAST(Sphere)
 
 LIBG_EXPORT void* Sphere_by_center_point_radius(void* center, double radius) {
     return guard([&] {
@@ -145,20 +133,12 @@ LIBG_EXPORT double Sphere_radius(void* h) { return guard([&] { return obj(h, "Sp
 
 // ---- Cone ----
 LIBG_CLASS(Cone)
-LIBG_CAST(Cone)
 
 LIBG_EXPORT void* Cone_by_points_radius(void* start, void* end, double r) {
     return guard([&] { return lend(make_cone("Cone", point_of(start), point_of(end), r, 0)); });
 }
 LIBG_EXPORT void* Cone_by_points_radii(void* start, void* end, double r0, double r1) {
     return guard([&] { return lend(make_cone("Cone", point_of(start), point_of(end), r0, r1)); });
-}
-// From the coordinate system's origin along its z axis.
-LIBG_EXPORT void* Cone_by_coordinate_system_height_radius(void* cs, double h, double r) {
-    return guard([&] { return lend(cone_from_cs("Cone", obj(cs, "CoordinateSystem"), h, r, 0)); });
-}
-LIBG_EXPORT void* Cone_by_coordinate_system_height_radii(void* cs, double h, double r0, double r1) {
-    return guard([&] { return lend(cone_from_cs("Cone", obj(cs, "CoordinateSystem"), h, r0, r1)); });
 }
 LIBG_EXPORT double Cone_start_radius(void* h) { return guard([&] { return obj(h, "Cone").v[9]; }); }
 LIBG_EXPORT double Cone_end_radius(void* h) { return guard([&] { return obj(h, "Cone").v[10]; }); }
@@ -170,7 +150,6 @@ LIBG_EXPORT void* Cone_axis(void* h) { return guard([&] { Obj& c = obj(h, "Cone"
 
 // ---- Cylinder ----
 LIBG_CLASS(Cylinder)
-LIBG_CAST(Cylinder)
 
 LIBG_EXPORT void* Cylinder_by_radius_height(void* cs, double radius, double height) {
     return guard([&] {

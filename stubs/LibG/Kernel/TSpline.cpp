@@ -155,8 +155,6 @@ LIBG_EXPORT void* TSplineSurface_by_plane_origin_normal__SWIG_2(void* root, void
     });
 }
 
-LIBG_EXPORT void* TSplineSurface_clone(void* h) { return guard([&] { return lend(clone(obj(h, "TSplineSurface"))); }); }
-LIBG_EXPORT char* TSplineSurface_type_name(void* h) { return guard([&] { return out_string(obj(h, "TSplineSurface").kind); }); }
 LIBG_EXPORT int TSplineSurface_is_in_box_mode(void* h) { return guard([&] { return surface_of(h).smooth ? 0 : 1; }); }
 
 LIBG_EXPORT char* TSplineSurface_as_string(void* h) {
@@ -210,9 +208,6 @@ LIBG_EXPORT unsigned TSplineTopology_faces_count(void* h) { return guard([&] { r
 
 LIBG_EXPORT void* TSplineTopology_vertex_by_index(void* h, int i) {
     return guard([&] { return lend(element(h, i, surface_of(h).verts.size(), "TSplineVertex")); });
-}
-LIBG_EXPORT void* TSplineTopology_edge_by_index(void* h, int i) {
-    return guard([&] { return lend(element(h, i, surface_of(h).edges.size(), "TSplineEdge")); });
 }
 LIBG_EXPORT void* TSplineTopology_face_by_index(void* h, int i) {
     return guard([&] { return lend(element(h, i, surface_of(h).faces.size(), "TSplineFace")); });

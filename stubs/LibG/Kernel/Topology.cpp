@@ -151,7 +151,6 @@ LIBG_EXPORT void* Edge_start_vertex(void* h) {
 LIBG_EXPORT void* Edge_end_vertex(void* h) {
     return guard([&] { Element e = element_of(h, "Edge"); return lend(element("Vertex", e.brep.edges[e.index].v1, e.owner)); });
 }
-LIBG_EXPORT void* Edge_parent(void* h) { return guard([&] { return lend(element_of(h, "Edge").owner); }); }
 
 // ---- Vertex ----
 LIBG_CLASS(Vertex)
@@ -178,4 +177,3 @@ LIBG_EXPORT void* Vertex_adjacent_faces(void* h) {
         return list_of("FaceList", "Face", faces, v.owner);
     });
 }
-LIBG_EXPORT void* Vertex_parent(void* h) { return guard([&] { return lend(element_of(h, "Vertex").owner); }); }

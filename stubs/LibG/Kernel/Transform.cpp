@@ -1,6 +1,6 @@
 // Plain stand-in of the native geometry kernel (libLibG.so), area: what every transformable item and geometry
-// answers: clone, translate, rotate, scale (applied in place to the record by its kind's layout), its type name and
-// almost-equality.
+// answers: clone, an affine map applied in place to the record by its kind's layout (a transform, an export's or
+// import's scale), its type name and almost-equality.
 #include "LibG.h"
 
 namespace libg {
@@ -28,23 +28,11 @@ void apply(Obj& o, const Affine& m) {
         if (p) apply(*p, m);
 }
 
-Affine translation(Vec3 t) { Affine m; m.t = t; return m; }
-
-Affine rotation(Vec3 origin, Vec3 axis, double degrees) {
+Affine scaling(double f) {
     Affine m;
-    m.c0 = rotate({1, 0, 0}, axis, rad(degrees));
-    m.c1 = rotate({0, 1, 0}, axis, rad(degrees));
-    m.c2 = rotate({0, 0, 1}, axis, rad(degrees));
-    m.t = origin - m.linear(origin);
-    return m;
-}
-
-Affine scaling(Vec3 origin, double x, double y, double z) {
-    Affine m;
-    m.c0 = {x, 0, 0};
-    m.c1 = {0, y, 0};
-    m.c2 = {0, 0, z};
-    m.t = origin - m.linear(origin);
+    m.c0 = {f, 0, 0};
+    m.c1 = {0, f, 0};
+    m.c2 = {0, 0, f};
     return m;
 }
 
@@ -55,38 +43,8 @@ using namespace libg;
 LIBG_CLASS(TransformableItem)
 LIBG_CLASS(GraphicItem)
 LIBG_CLASS(Geometry)
-LIBG_CAST(Geometry)
 
 LIBG_EXPORT void* TransformableItem_clone(void* h) { return guard([&] { return lend(clone(obj(h, "TransformableItem"))); }); }
-
-LIBG_EXPORT void TransformableItem_translate__SWIG_0(void* h, double x, double y, double z) {
-    guard([&] { apply(obj(h, "TransformableItem"), translation({x, y, z})); });
-}
-LIBG_EXPORT void TransformableItem_translate__SWIG_1(void* h, void* v) {
-    guard([&] { apply(obj(h, "TransformableItem"), translation(vector_of(v))); });
-}
-LIBG_EXPORT void TransformableItem_translate__SWIG_2(void* h, void* v, double distance) {
-    guard([&] { apply(obj(h, "TransformableItem"), translation(unit(vector_of(v)) * distance)); });
-}
-
-// About the plane's origin and normal.
-LIBG_EXPORT void TransformableItem_rotate__SWIG_0(void* h, void* plane, double degrees) {
-    guard([&] { Obj& p = obj(plane, "Plane"); apply(obj(h, "TransformableItem"), rotation(p.at(0), p.at(3), degrees)); });
-}
-LIBG_EXPORT void TransformableItem_rotate__SWIG_1(void* h, void* origin, void* axis, double degrees) {
-    guard([&] { apply(obj(h, "TransformableItem"), rotation(point_of(origin), vector_of(axis), degrees)); });
-}
-
-LIBG_EXPORT void TransformableItem_scale__SWIG_0(void* h, double f) {
-    guard([&] { apply(obj(h, "TransformableItem"), scaling({}, f, f, f)); });
-}
-LIBG_EXPORT void TransformableItem_scale__SWIG_1(void* h, void* origin, double f) {
-    guard([&] { apply(obj(h, "TransformableItem"), scaling(point_of(origin), f, f, f)); });
-}
-// Non-uniform scaling gives a new item.
-LIBG_EXPORT void* TransformableItem_scale__SWIG_3(void* h, double x, double y, double z) {
-    return guard([&] { Ref c = clone(obj(h, "TransformableItem")); apply(*c, scaling({}, x, y, z)); return lend(c); });
-}
 
 LIBG_EXPORT char* Geometry_type_name(void* h) { return guard([&] { return out_string(obj(h, "Geometry").kind); }); }
 
