@@ -178,21 +178,11 @@ internal static class Program
         Console.WriteLine("cone from " + F(cone.StartPoint) + " to " + F(cone.EndPoint) + " radii " + F(cone.StartRadius) + " and " + F(cone.EndRadius) +
                           " (ratio " + F(cone.RadiusRatio) + ") height " + F(cone.Height) + " axis " + F(cone.Axis) + ": volume " + F(cone.Volume) +
                           " area " + F(cone.Area) + " centroid " + F(cone.Centroid()) + ", " + Counts(cone));
-        var pointed = new ConeHost(Cone.by_points_radius(Point.by_coordinates(0, 0, 0), Point.by_coordinates(0, 0, 3), 1));
-        Console.WriteLine("cone to an apex: volume " + F(pointed.Volume) + " area " + F(pointed.Area) + " centroid " + F(pointed.Centroid()) + ", " + Counts(pointed));
-        try
-        {
-            new CuboidHost(Cuboid.by_lengths(0, 1, 1));
-        }
-        catch (Exception e)
-        {
-            Console.WriteLine("cuboid of width 0: " + e.GetType().Name + ": " + e.Message);
-        }
     }
 
     private static string Counts(ITopologyEntity t) => t.Faces.Length + " faces, " + t.Edges.Length + " edges, " + t.Vertices.Length + " vertices";
 
-    // Job 2: planar patches from a polygon and a rectangle, a poly-surface; PolygonHost and RectangleHost.
+    // Job 2: the planar patch of a polygon, a poly-surface; PolygonHost and RectangleHost.
     private static void Surfaces()
     {
         var corners = new IPointEntity[] { PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(4, 0, 0), PointHost.ByXYZ(4, 3, 0), PointHost.ByXYZ(2, 3, 0), PointHost.ByXYZ(2, 1, 0), PointHost.ByXYZ(0, 1, 0) };
@@ -209,42 +199,18 @@ internal static class Program
         var rectangle = new RectangleHost(Rectangle.by_width_length(CoordinateSystem.by_origin_vectors(Point.by_coordinates(1, 1, 2), Vector.by_coordinates(0, 1, 0), Vector.by_coordinates(-1, 0, 0)), 4, 2));
         Console.WriteLine("rectangle width " + F(rectangle.Width) + " height " + F(rectangle.Height) + " corners " + string.Join(" ", Array.ConvertAll(rectangle.Corners(), F)) +
                           ", center " + F(rectangle.Center()));
-        var rectanglePatch = new SurfaceHost(Surface.by_patch(rectangle.PolyCurve));
-        using (var perimeter = rectanglePatch.Surface.perimeter_curves())
-        {
-            Console.WriteLine("patch of the rectangle: area " + F(rectanglePatch.Surface.area()) + ", perimeter curves " +
-                              string.Join(", ", System.Linq.Enumerable.Select(perimeter, c => c.type_name() + " " + F(c.length()))));
-        }
         var box = new PolySurfaceHost(PolySurface.by_solid(Cuboid.by_lengths(1, 2, 3)));
         Console.WriteLine("poly-surface of a 1 x 2 x 3 cuboid: " + box.SurfaceCount() + " surfaces (areas " +
                           string.Join(" ", Array.ConvertAll(box.Surfaces(), s => F(((SurfaceHost)s).Surface.area()))) + ", in all " + F(box.PolySurface.area()) + "), " +
                           box.EdgeCount() + " edges, " + box.VertexCount() + " vertices");
-        try
-        {
-            new SurfaceHost(Surface.by_patch(PolyCurve.by_points(PointHost.PointListFromIPointEntityArray(corners))));
-        }
-        catch (Exception e)
-        {
-            Console.WriteLine("patch of an open poly-curve: " + e.GetType().Name + ": " + e.Message);
-        }
     }
 
     // Job 6: a solid tessellated into a render package; the panels of a panel surface.
     private static void SolidTessellationAndPanels()
     {
-        var parameters = new TessellationParameters { Tolerance = 0.1, ScaleFactor = 10 };
-        var items = new (string, IGraphicItem)[]
-        {
-            ("cuboid", new CuboidHost(Cuboid.by_lengths(1, 2, 3))),
-            ("cylinder", new CylinderHost(Cylinder.by_radius_height(CoordinateSystem.identity(), 1, 3))),
-            ("sphere", new SphereHost(Sphere.by_center_point_radius(Point.by_coordinates(0, 0, 0), 1))),
-        };
-        foreach (var (name, item) in items)
-        {
-            var package = new ConsoleRenderPackage();
-            item.Tessellate(package, parameters);
-            Console.WriteLine(name + " tessellated: " + package);
-        }
+        var package = new ConsoleRenderPackage();
+        new SphereHost(Sphere.by_center_point_radius(Point.by_coordinates(0, 0, 0), 1)).Tessellate(package, new TessellationParameters { Tolerance = 0.1, ScaleFactor = 10 });
+        Console.WriteLine("sphere tessellated: " + package);
 
         var square = Surface.by_patch(Rectangle.by_width_length(4, 2));
         var panels = new PanelSurfaceHost(PanelSurface.by_diamond_panels(square, 2, 1));
