@@ -33,7 +33,7 @@ namespace Autodesk.GeometryPrimitives.Dynamo.Geometry
         /// <summary>
         /// Reads a curve written with its "$typeid"; an unknown or missing id throws.
         /// </summary>
-        public static Curve FromJSON(JToken token)
+        internal static Curve FromJSON(JToken token)
         {
             var typeId = (string)token["$typeid"];
             if (typeId == null || !readers.TryGetValue(typeId, out var read))

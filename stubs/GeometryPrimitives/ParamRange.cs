@@ -35,9 +35,9 @@ namespace Autodesk.GeometryPrimitives.Dynamo.Geometry
         {
         }
 
-        public RangeType Type { get; set; }
-        public double Low { get; set; }
-        public double High { get; set; }
+        public RangeType Type { get; }
+        public double Low { get; }
+        public double High { get; }
 
         protected override string TypeIdOf => TypeId;
 

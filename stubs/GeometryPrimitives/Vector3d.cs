@@ -19,9 +19,9 @@ namespace Autodesk.GeometryPrimitives.Dynamo.Math
         {
         }
 
-        public double X { get; set; }
-        public double Y { get; set; }
-        public double Z { get; set; }
+        public double X { get; }
+        public double Y { get; }
+        public double Z { get; }
 
         protected override string TypeIdOf => TypeId;
 
