@@ -149,7 +149,7 @@ internal static class Program
         Console.WriteLine("circle " + json + " reads back " + circleBack.GetType().Name + " center " + F(circleBack.CenterPoint) + " radius " + F(circleBack.Radius));
     }
 
-    // Issue 13, job 1: solids through their hosts, and their faces, edges and vertices.
+    // Solids through their hosts, and their faces, edges and vertices.
     private static void Solids()
     {
         var cuboid = new CuboidHost(Cuboid.by_lengths(Point.by_coordinates(1, 2, 3), 2, 4, 6));

@@ -5,7 +5,7 @@ using Autodesk.DesignScript.Interfaces;
 using Autodesk.LibG;
 using Xunit;
 
-// Issue 13, job 5: geometry and meshes exported to a file and imported back through 010's exporter and importers.
+// Geometry and meshes exported to a file and imported back through 010's exporter and importers.
 public class ImportExportTests
 {
     private static UByteList Name(string file) => new UByteList(Encoding.UTF8.GetBytes(file));

@@ -6,7 +6,7 @@ using Autodesk.LibG;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-// Issue 13, jobs 3 and 6 (the mesh half): meshes through MeshHost over 010's wrappers on the kernel stand-in.
+// Meshes through MeshHost over 010's wrappers on the kernel stand-in.
 public class MeshHostTests
 {
     // The unit square as two triangles paired into a quad, and a triangle beside it.

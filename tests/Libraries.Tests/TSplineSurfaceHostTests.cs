@@ -3,7 +3,7 @@ using Autodesk.LibG;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-// Issue 13, job 4: T-spline surfaces through TSplineSurfaceHost and its vertex, edge and face hosts.
+// T-spline surfaces through TSplineSurfaceHost and its vertex, edge and face hosts.
 public class TSplineSurfaceHostTests
 {
     internal static TSplineSurface Plane(int xSpans, int ySpans)
