@@ -9,7 +9,10 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Threading;
+using CoreNodeModels.Input;
 using Dynamo.Extensions;
+using Dynamo.Graph.Nodes;
+using Dynamo.Graph.Workspaces;
 using Dynamo.Models;
 using Dynamo.ViewModels;
 using DynamoPlayer;
@@ -22,9 +25,11 @@ using Newtonsoft.Json;
 // "text"), sends the app's pid, then the requests on its command line, and prints each reply.
 // With --ui the host instead shows its UI (the stand-in draws nothing): it leaves test mode, opens the graph
 // given after --ui as its current graph and makes the server and the extension's host itself, with its view
-// model and a player app process.
-// Usage: mono DynamoHost.exe [--ui <graph.dyn>] [--wait <seconds>] <request> [+ <request>]...
-//   a request is <action> [<path>] [<key>=<value>]... (id and path filled in) or a whole JSON object.
+// model and a player app process. With the UI it also makes 009's change summary chip over the graph's workspace view
+// model, as the workspace's view does, and before the requests does each --chip step, printing what the chip shows.
+// Usage: mono DynamoHost.exe [--ui <graph.dyn> [--chip <step>]...] [--wait <seconds>] [<request> [+ <request>]...]
+//   a request is <action> [<path>] [<key>=<value>]... (id and path filled in) or a whole JSON object;
+//   a step is an AI turn on the graph, "added=<id>,... changed=<id>,... deleted=<count>", or show or dismiss.
 internal static class Program
 {
     private static int Main(string[] args)
@@ -32,10 +37,15 @@ internal static class Program
         var options = args.ToList();
         string uiGraph = TakeOption(options, "--ui");
         double wait = double.Parse(TakeOption(options, "--wait") ?? "3", System.Globalization.CultureInfo.InvariantCulture);
-        var requests = Requests(options);
-        if (requests.Count == 0)
+        var chipSteps = new List<string>();
+        for (string step; (step = TakeOption(options, "--chip")) != null;)
         {
-            Console.Error.WriteLine("usage: DynamoHost.exe [--ui <graph.dyn>] [--wait <seconds>] <action> [<path>] [<key>=<value>]... [+ <request>]...");
+            chipSteps.Add(step);
+        }
+        var requests = Requests(options);
+        if (requests.Count + chipSteps.Count == 0 || (chipSteps.Count > 0 && uiGraph == null))
+        {
+            Console.Error.WriteLine("usage: DynamoHost.exe [--ui <graph.dyn> [--chip <step>]...] [--wait <seconds>] [<action> [<path>] [<key>=<value>]... [+ <request>]...]");
             return 2;
         }
 
@@ -58,9 +68,11 @@ internal static class Program
             model.OpenFileFromPath(Path.GetFullPath(uiGraph));
             app = new PlayerAppProcess();
             server = new PlayerServer(app);
-            server.HostClient = new PlayerHostDynamoDefault(server, new DynamoViewModel(model), model, Dispatcher.CurrentDispatcher);
+            var viewModel = new DynamoViewModel(model);
+            server.HostClient = new PlayerHostDynamoDefault(server, viewModel, model, Dispatcher.CurrentDispatcher);
             server.Start(PlayerServer.Owner.Dynamo);
             Console.WriteLine("host: UI shown, current graph " + model.CurrentWorkspace.FileName);
+            Chip(new WorkspaceViewModel(model.CurrentWorkspace, viewModel), chipSteps);
         }
         if (server == null || !server.IsRunning)
         {
@@ -90,6 +102,50 @@ internal static class Program
         extension?.Shutdown();
         extension?.Dispose();
         return exitCode;
+    }
+
+    /// <summary>
+    /// What the workspace's view does with 009's chip, on the Dispatcher's thread: makes it over the workspace view
+    /// model, then for each step records an AI turn on the graph or executes the chip's show or dismiss command, lets
+    /// the Dispatcher run the refresh the chip queued and prints what the chip shows (after show, the nodes the view
+    /// was fitted to). A turn's id the graph lacks is a node outside it: the chip counts it but cannot show it.
+    /// </summary>
+    private static void Chip(WorkspaceViewModel workspaceViewModel, List<string> steps)
+    {
+        var workspace = workspaceViewModel.Model;
+        var chip = new AIChangeSummaryChipViewModel(workspaceViewModel);
+        int turns = 0;
+        foreach (var step in steps)
+        {
+            if (step == "show") chip.ShowCommand.Execute(null);
+            else if (step == "dismiss") chip.DismissCommand.Execute(null);
+            else
+            {
+                var changes = new List<KeyValuePair<NodeModel, AIChangeKind>>();
+                int deleted = 0;
+                foreach (var item in step.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(i => i.Split('=')))
+                {
+                    if (item[0] == "deleted")
+                    {
+                        deleted = int.Parse(item[1]);
+                        continue;
+                    }
+                    var kind = (AIChangeKind)Enum.Parse(typeof(AIChangeKind), item[0], true);
+                    foreach (var id in item[1].Split(',').Select(Guid.Parse))
+                    {
+                        var node = workspace.Nodes.FirstOrDefault(n => n.GUID == id) ?? new StringInput { GUID = id };
+                        changes.Add(new KeyValuePair<NodeModel, AIChangeKind>(node, kind));
+                    }
+                }
+                workspace.RecordAITurn("turn" + ++turns, changes, deleted);
+            }
+
+            var frame = new DispatcherFrame();
+            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.SystemIdle, (Action)(() => frame.Continue = false));
+            Dispatcher.PushFrame(frame);
+            Console.WriteLine("chip after '" + step + "': \"" + chip.Message + "\", visible " + chip.IsVisible + ", can show " + chip.CanShow
+                + (step == "show" ? ", view fitted to [" + string.Join(" ", workspaceViewModel.NodesInView.Select(n => n.GUID)) + "]" : ""));
+        }
     }
 
     /// <summary>
