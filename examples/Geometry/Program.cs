@@ -36,6 +36,7 @@ internal static class Program
         TSplines();
         ImportExport();
         MeshTessellation();
+        EllipsesHelices();
         return 0;
     }
 
@@ -321,6 +322,28 @@ internal static class Program
         var package = new ConsoleRenderPackage();
         mesh.Tessellate(package, new TessellationParameters { ScaleFactor = 2 });
         Console.WriteLine("mesh tessellated: " + package);
+    }
+
+    // 014 over 010, an ellipse, an elliptical arc and a helix through their hosts; the ellipses' JSON at scale 10 read back.
+    private static void EllipsesHelices()
+    {
+        using var plane = Plane.by_origin_normal_x_axis(Point.by_coordinates(1, 1, 0), Vector.by_coordinates(0, 0, 1), Vector.by_coordinates(1, 0, 0));
+        var ellipse = new EllipseHost(Ellipse.by_plane_radii(plane, 3, 2));
+        Console.WriteLine("ellipse center " + F(ellipse.CenterPoint) + " major " + F(ellipse.MajorAxis) + " minor " + F(ellipse.MinorAxis) +
+                          ", at 0.25 " + F(ellipse.PointAtParameter(0.25)) + " length " + F(ellipse.Length));
+        var arc = new EllipseArcHost(EllipseArc.by_plane_radii_angles(plane, 3, 2, 30, 90));
+        Console.WriteLine("ellipse arc center " + F(arc.CenterPoint) + " plane normal " + F(arc.Plane.Normal) + " start " + F(arc.StartAngle) + " sweep " + F(arc.SweepAngle) +
+                          ", at 0.5 " + F(arc.PointAtParameter(0.5)) + " length " + F(arc.Length));
+        foreach (ICurveEntity curve in new ICurveEntity[] { ellipse, arc })
+        {
+            string json = ((CurveHost)curve).ToJson(10);
+            var back = (ICurveEntity)GeometryHost.WrapAsEntity(EllipseHost.FromJsonEllipse(JToken.Parse(json), 10));
+            Console.WriteLine(curve.GetType().Name + " " + json);
+            Console.WriteLine("  reads back " + back.GetType().Name + " from " + F(back.StartPoint) + " to " + F(back.EndPoint) + " length " + F(back.Length));
+        }
+        var helix = new HelixHost(Helix.by_axis(Point.by_coordinates(0, 0, 0), Vector.by_coordinates(0, 0, 1), Point.by_coordinates(2, 0, 0), 1, 2));
+        Console.WriteLine("helix angle " + F(helix.Angle) + " axis " + F(helix.AxisPoint) + " " + F(helix.AxisDirection) + " pitch " + F(helix.Pitch) +
+                          " radius " + F(helix.Radius) + ", at 0.25 " + F(helix.PointAtParameter(0.25)) + " length " + F(helix.Length));
     }
 }
 

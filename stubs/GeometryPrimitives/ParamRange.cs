@@ -10,7 +10,8 @@ namespace Autodesk.GeometryPrimitives.Dynamo.Geometry
         internal const string TypeId = "autodesk.geometry:paramrange-1.0.0";
 
         /// <summary>
-        /// Each kind is its own value; none stands for another.
+        /// Each kind is its own value, but for RANGE_EXPLICIT: an explicit range over the curve's own parameter, the
+        /// same kind as Param under its other name (an elliptical arc writes it, and the ellipse reader takes back Param).
         /// </summary>
         public enum RangeType
         {
@@ -20,7 +21,7 @@ namespace Autodesk.GeometryPrimitives.Dynamo.Geometry
             Manual,
             Implicit,
             UnclosedRange,
-            RANGE_EXPLICIT
+            RANGE_EXPLICIT = Param
         }
 
         public ParamRange(RangeType type, double low, double high)

@@ -126,7 +126,9 @@ static double length_of(void* h) { Obj& c = curve_of(h); return curve_ops(c).len
 LIBG_EXPORT double Curve_length(void* h) { return guard([&] { return length_of(h); }); }
 LIBG_EXPORT double PolyCurve_length(void* h) { return guard([&] { return length_of(h); }); }
 
-LIBG_EXPORT double Curve_asm_range_low(void* h) { return guard([&] { curve_of(h); return 0.0; }); }
+LIBG_EXPORT double Curve_asm_range_low(void* h) {
+    return guard([&] { Obj& c = curve_of(h); return curve_ops(c).range_low ? curve_ops(c).range_low(c) : 0.0; });
+}
 LIBG_EXPORT double Curve_asm_range_high(void* h) { return guard([&] { Obj& c = curve_of(h); return curve_ops(c).range_high(c); }); }
 
 static void* point_at(void* h, double t) { Obj& c = curve_of(h); return new_point(curve_ops(c).at(c, clamp01(t))); }

@@ -1,7 +1,7 @@
 // Plain stand-in of the native geometry kernel (libLibG.so): what the curve area offers other areas. Every curve
 // kind defines its evaluation with define_curve; the generic Curve entry points (length, points and tangents at a
 // parameter, reverse, render buffers, bounding box) work on any of them. A curve's parameter runs from 0 to 1 in
-// proportion to its length.
+// proportion to its length (an ellipse's in proportion to its angle).
 #pragma once
 #include "LibG.h"
 
@@ -12,7 +12,8 @@ struct CurveOps {
     std::function<Vec3(const Obj&, double t)> tangent; // the unit tangent at t
     std::function<double(const Obj&)> length;
     std::function<Ref(const Obj&)> reversed;           // a new curve running the other way
-    std::function<double(const Obj&)> range_high;      // the kernel's own parameter range [0, range_high]
+    std::function<double(const Obj&)> range_high;      // the kernel's own parameter range [range_low, range_high]
+    std::function<double(const Obj&)> range_low;       // 0 when not set
     std::function<int(const Obj&, double tolerance)> pieces; // straight pieces its render strip needs
 };
 void define_curve(const std::string& kind, CurveOps ops);
