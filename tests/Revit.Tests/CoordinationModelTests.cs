@@ -241,7 +241,8 @@ public class CoordinationModelTests : IDisposable
         StandInHost.PickedFile = SiteFile;
         Run(BuiltIn.ReloadFrom, missing);
         Assert.Equal(SiteFile, Type(missing).DataSource);
-        Assert.Equal(LinkedFileStatus.Loaded, Rows().Single().Status);
+        ExternalDataManagerDataItem row = Rows().Single();
+        Assert.Equal((SiteFile, "AbsolutePathType", LinkedFileStatus.Loaded), (row.Path, row.PathType, row.Status));
     }
 
     [Fact]
@@ -262,12 +263,15 @@ public class CoordinationModelTests : IDisposable
     public void AddOpensTheHostsLocalOrCloudDialogForCoordinationModels()
     {
         StandInHost.PickedFile = SiteFile;
-
         Run(Provider.AddLocal);
+        StandInHost.PickedFile = "Project A/Tower.nwc";
         Run(Provider.AddCloud);
 
         Assert.Equal(new[] { "local", "cloud" }, StandInHost.Log.Select(line => line.Split(' ')[2]));
-        Assert.Equal(2, ExternalDataTypeManager.GetExternalDataTypes(m_document, BIM360ExternalDataTypeServer.Id).Count);
+        IList<ExternalDataManagerDataItem> rows = Rows();
+        Assert.Equal(("site.nwc", SiteFile, "AbsolutePathType"), (rows[0].Name, rows[0].Path, rows[0].PathType));
+        Assert.Equal("0 MB", Type(new ElementId(rows[0].Id)).GetProperty("size"));
+        Assert.Equal(("Tower.nwc", "Autodesk Docs://Project A/Tower.nwc", "Cloud"), (rows[1].Name, rows[1].Path, rows[1].PathType));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // Plain stand-in of the host's external data: link types a server owns (a data source and the server's
-// properties), their placed instances, and the manager that loads, places, reloads, unloads and removes them.
+// properties), their placed instances, and the manager that loads, places, reloads, unloads and removes them (a link
+// loaded from a file picked in its dialogs gets the file's path, path type and size as properties).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -112,7 +113,7 @@ namespace Autodesk.Revit.DB
             document.AddElement(new ExternalDataInstance(type.Id, type.InitialTransform ?? Transform.Identity) { Name = type.Name });
         }
 
-        /// <summary>Loads the link again; reload from first asks the user for the file to read instead.</summary>
+        /// <summary>Loads the link again; reload from first asks the user for a local file to read instead.</summary>
         public static void ReloadLink(Document document, ElementId id, bool reloadFrom)
         {
             if (document.GetElement(id) is not ExternalDataType type)
@@ -126,7 +127,7 @@ namespace Autodesk.Revit.DB
                 {
                     return;
                 }
-                type.DataSource = picked;
+                LoadFrom(type, picked, "Absolute");
             }
             type.IsLoaded = true;
         }
@@ -160,14 +161,29 @@ namespace Autodesk.Revit.DB
 
         /// <summary>
         /// The host's Add dialog for the server's links: local files when isImplicit, else the cloud. The file
-        /// picked becomes a loaded link type of that server; its server properties are the server's to write.
+        /// picked becomes a loaded link type of that server, its id the file's name.
         /// </summary>
         public static void OnAddLink_Click(Document document, Guid serverId, bool isImplicit)
         {
             string picked = StandInHost.AskForFile("Add " + (isImplicit ? "local" : "cloud") + " link for server " + serverId);
             if (picked != null)
             {
-                document.AddElement(new ExternalDataType(serverId, picked, null) { Name = Path.GetFileName(picked), IsLoaded = true });
+                string name = Path.GetFileName(picked);
+                var type = new ExternalDataType(serverId, picked, new Dictionary<string, string> { ["id"] = name }) { Name = name, IsLoaded = true };
+                LoadFrom(type, picked, isImplicit ? "Absolute" : "Cloud");
+                document.AddElement(type);
+            }
+        }
+
+        /// <summary>The link reads the file: its path, path type and, where the file exists, its size follow it.</summary>
+        private static void LoadFrom(ExternalDataType type, string file, string pathType)
+        {
+            type.DataSource = file;
+            type.SetProperty("path", file);
+            type.SetProperty("pathType", pathType);
+            if (File.Exists(file))
+            {
+                type.SetProperty("size", (new FileInfo(file).Length / 1048576.0).ToString("0.#") + " MB");
             }
         }
     }
