@@ -1099,6 +1099,7 @@ class LibGPINVOKE {
   [DllImport("LibG")] public static extern uint TSplineReflectionList_size(HandleRef a1);
   [DllImport("LibG")] public static extern IntPtr TSplineReflection_SWIGSmartPtrUpcast(IntPtr a1);
   [DllImport("LibG")] public static extern IntPtr TSplineReflection_axis(HandleRef a1);
+  [DllImport("LibG")] public static extern IntPtr TSplineReflection_by_axial(HandleRef a1);
   [DllImport("LibG")] public static extern bool TSplineReflection_is_radial(HandleRef a1);
   [DllImport("LibG")] public static extern IntPtr TSplineReflection_plane(HandleRef a1);
   [DllImport("LibG")] public static extern double TSplineReflection_segment_angle(HandleRef a1);

@@ -32,6 +32,13 @@ public class TSplineReflection : DSObject {
     }
   }
 
+  public static TSplineReflection by_axial(Plane plane) {
+    IntPtr cPtr = LibGPINVOKE.TSplineReflection_by_axial(Plane.getCPtr(plane));
+    TSplineReflection ret = (cPtr == IntPtr.Zero) ? null : new TSplineReflection(cPtr, true);
+    if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
+    return ret;
+  }
+
   public bool is_radial() {
     bool ret = LibGPINVOKE.TSplineReflection_is_radial(swigCPtr);
     if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();

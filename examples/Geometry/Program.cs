@@ -36,6 +36,8 @@ internal static class Program
         TSplines();
         ImportExport();
         MeshTessellation();
+        LoopsAndCoEdges();
+        TSplineReflectionsAndFrames();
         return 0;
     }
 
@@ -321,6 +323,38 @@ internal static class Program
         var package = new ConsoleRenderPackage();
         mesh.Tessellate(package, new TessellationParameters { ScaleFactor = 2 });
         Console.WriteLine("mesh tessellated: " + package);
+    }
+
+    // A cuboid's first face: its loop, and the loop's coedges walked to their neighbours, edge and vertices.
+    private static void LoopsAndCoEdges()
+    {
+        IFaceEntity face = ((ITopologyEntity)new CuboidHost(Cuboid.by_lengths(Point.by_coordinates(1, 2, 3), 2, 4, 6))).Faces[0];
+        var loops = face.Loops;
+        ILoopEntity loop = loops[0];
+        var coedges = loop.CoEdges;
+        Console.WriteLine($"cuboid face: {loops.Length} loop, external {loop.IsExternal}, its face has {loop.Face.Edges.Length} edges; " +
+                          $"{coedges.Length} coedges, reversed " + string.Join(" ", coedges.Select(c => c.Reversed)));
+        ICoEdgeEntity first = coedges[0];
+        Console.WriteLine("  coedge " + F(first.StartVertex.PointGeometry) + " to " + F(first.EndVertex.PointGeometry) + ", its edge " +
+                          F(first.Edge.StartVertex.PointGeometry) + " to " + F(first.Edge.EndVertex.PointGeometry));
+        Console.WriteLine("  next starts at " + F(first.Next.StartVertex.PointGeometry) + ", previous ends at " + F(first.Previous.EndVertex.PointGeometry) +
+                          ", partner " + F(first.Partner.StartVertex.PointGeometry) + " to " + F(first.Partner.EndVertex.PointGeometry) + " reversed " + first.Partner.Reversed);
+    }
+
+    // A T-spline plane's reflections added, read back and removed; the UVN frame of one of its vertices.
+    private static void TSplineReflectionsAndFrames()
+    {
+        using var center = Point.by_coordinates(0, 0, 0);
+        using var normal = Vector.by_coordinates(0, 0, 1);
+        using var max = Point.by_coordinates(2, 1, 0);
+        using var plane = new TSplineSurfaceHost(TSplineSurface.by_plane_origin_normal(center, normal, center, max, 2, 1));
+        using var across = Plane.by_origin_normal_x_axis(center, Vector.by_coordinates(1, 0, 0), Vector.by_coordinates(0, 1, 0));
+        var reflected = plane.AddReflections(new[] { new TSplineReflectionHost(TSplineReflection.by_axial(across)) }, false, 0);
+        var reflection = reflected.Reflections[0];
+        Console.WriteLine($"T-spline plane reflections: {reflected.Reflections.Length} added (radial {reflection.IsRadial}, across the plane through " +
+                          F(reflection.Plane.Origin) + " normal " + F(reflection.Plane.Normal) + $"), {reflected.RemoveReflections().Reflections.Length} after removing");
+        var frame = ((ITSplineVertexEntity)plane.VertexByIndex(4)).UVNFrame;
+        Console.WriteLine("T-spline vertex 4 UVN frame: at " + F(frame.Position) + ", U " + F(frame.U) + ", V " + F(frame.V) + ", N " + F(frame.Normal));
     }
 }
 

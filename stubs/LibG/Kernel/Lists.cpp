@@ -60,6 +60,7 @@ LIBG_LIST(SizeTList) LIBG_LIST_NEW(SizeTList) LIBG_NUMBER_ADD(SizeTList, unsigne
 
 LIBG_LIST(TSplineVertexList) LIBG_LIST_NEW(TSplineVertexList) LIBG_OBJECT_ADD(TSplineVertexList) LIBG_OBJECT_READ(TSplineVertexList)
 LIBG_LIST(TSplineEdgeList) LIBG_OBJECT_READ(TSplineEdgeList)
+LIBG_LIST(TSplineReflectionList) LIBG_LIST_NEW(TSplineReflectionList) LIBG_OBJECT_ADD(TSplineReflectionList) LIBG_OBJECT_READ(TSplineReflectionList)
 LIBG_LIST(MeshList) LIBG_LIST_NEW(MeshList) LIBG_OBJECT_ADD(MeshList) LIBG_OBJECT_READ(MeshList)
 
 LIBG_LIST(PointList) LIBG_LIST_NEW_CAPACITY(PointList) LIBG_OBJECT_ADD(PointList)
@@ -69,5 +70,7 @@ LIBG_LIST(CurveList) LIBG_OBJECT_READ(CurveList)
 LIBG_LIST(VertexList) LIBG_OBJECT_READ(VertexList)
 LIBG_LIST(EdgeList) LIBG_OBJECT_READ(EdgeList)
 LIBG_LIST(FaceList) LIBG_OBJECT_READ(FaceList)
+LIBG_LIST(LoopList) LIBG_OBJECT_READ(LoopList)
+LIBG_LIST(CoEdgeList) LIBG_OBJECT_READ(CoEdgeList)
 LIBG_LIST(SurfaceList) LIBG_OBJECT_READ(SurfaceList)
 LIBG_LIST(PolygonList) LIBG_OBJECT_READ(PolygonList)

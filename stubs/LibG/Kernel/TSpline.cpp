@@ -3,8 +3,12 @@
 // face's side count and vertex indices]; the stand-in's surface passes through its control vertices. Its edges are the
 // distinct vertex pairs along the face loops, in the order they first appear, and an edge of one face is a border edge.
 // A TSplineVertex, TSplineEdge or TSplineFace record holds its index and shares its surface record as its one part.
+// Reflections added to a surface follow its control vertices as TSplineReflection parts: [radial] and the Plane
+// reflected across as its part. A vertex's UVN frame is its position, the unit directions of the first and the last
+// side of the first face it bounds (the surface's U and V on that face) and their cross product.
 #include "LibG.h"
 
+#include <algorithm>
 #include <array>
 #include <sstream>
 #include <utility>
@@ -14,7 +18,8 @@ using namespace libg;
 // Topology, Vertex, Edge and Face, the bases T-splines share with the solids' topology, are defined in Topology.cpp.
 static KindDef ts_topology_kind("TSplineTopology", "Topology"),
     ts_surface_kind("TSplineSurface", "TSplineTopology"), ts_vertex_kind("TSplineVertex", "Vertex"),
-    ts_edge_kind("TSplineEdge", "Edge"), ts_face_kind("TSplineFace", "Face");
+    ts_edge_kind("TSplineEdge", "Edge"), ts_face_kind("TSplineFace", "Face"),
+    ts_reflection_kind("TSplineReflection", "DSObject", "n"), ts_frame_kind("TSplineUVNFrame", "DSObject", "puua");
 
 namespace {
 
@@ -26,7 +31,8 @@ struct TSpline {
     std::vector<int> edge_faces; // how many faces each edge bounds
 
     explicit TSpline(const Obj& o) {
-        for (auto& p : o.parts) verts.push_back(p->at(0));
+        for (auto& p : o.parts)
+            if (p->kind == "Point") verts.push_back(p->at(0));
         smooth = o.v[0] != 0;
         for (size_t f = 0, i = 2; f < (size_t)o.v[1]; ++f) {
             size_t n = (size_t)o.v[i++];
@@ -93,6 +99,8 @@ LIBG_CAST(TSplineSurface)
 LIBG_CLASS(TSplineVertex)
 LIBG_CLASS(TSplineEdge)
 LIBG_CLASS(TSplineFace)
+LIBG_CLASS(TSplineReflection)
+LIBG_CLASS(TSplineUVNFrame)
 
 // A box about its center, with the given spans along x, y and z; its faces wind outwards.
 LIBG_EXPORT void* TSplineSurface_by_box_lengths__SWIG_14(void* origin, double w, double l, double h, int xs, int ys, int zs) {
@@ -244,3 +252,61 @@ LIBG_EXPORT unsigned TSplineVertex_valence(void* h) {
 LIBG_EXPORT int TSplineFace_sides(void* h) {
     return guard([&] { return (int)owner_of(h, "TSplineFace").faces[index_of(h, "TSplineFace")].size(); });
 }
+
+// ---- reflections ----
+LIBG_EXPORT void* TSplineReflection_by_axial(void* plane) {
+    return guard([&] {
+        Ref r = make("TSplineReflection", {0});
+        r->parts.push_back(clone(obj(plane, "Plane")));
+        return lend(r);
+    });
+}
+LIBG_EXPORT int TSplineReflection_is_radial(void* h) { return guard([&] { return obj(h, "TSplineReflection").v[0] != 0; }); }
+LIBG_EXPORT void* TSplineReflection_plane(void* h) { return guard([&] { return lend(clone(*obj(h, "TSplineReflection").parts[0])); }); }
+
+// A new surface with the reflections added to those it has; the stand-in keeps them and does not weld.
+LIBG_EXPORT void* TSplineSurface_add_reflections(void* h, void* reflections, int weld, double weld_tolerance) {
+    return guard([&] {
+        (void)weld; (void)weld_tolerance;
+        Ref s = clone(obj(h, "TSplineSurface"));
+        for (auto& r : items_of(reflections, "TSplineReflectionList")) {
+            if (!r || r->kind != "TSplineReflection") fail(Exc::Argument, "an item to add is no reflection", "reflections");
+            s->parts.push_back(clone(*r));
+        }
+        return lend(s);
+    });
+}
+LIBG_EXPORT void* TSplineSurface_reflections(void* h) {
+    return guard([&] {
+        Ref list = make("TSplineReflectionList");
+        for (auto& p : obj(h, "TSplineSurface").parts)
+            if (p->kind == "TSplineReflection") list->parts.push_back(clone(*p));
+        return lend(list);
+    });
+}
+LIBG_EXPORT void* TSplineSurface_remove_reflections(void* h) {
+    return guard([&] {
+        Ref s = clone(obj(h, "TSplineSurface"));
+        auto& parts = s->parts;
+        parts.erase(std::remove_if(parts.begin(), parts.end(), [](const Ref& p) { return p->kind == "TSplineReflection"; }), parts.end());
+        return lend(s);
+    });
+}
+
+LIBG_EXPORT void* TSplineVertex_uv_n_frame(void* h) {
+    return guard([&] {
+        TSpline t = owner_of(h, "TSplineVertex");
+        unsigned v = index_of(h, "TSplineVertex");
+        for (auto& f : t.faces)
+            if (std::find(f.begin(), f.end(), v) != f.end()) {
+                Vec3 p = t.verts[v], u = unit(t.verts[f[1]] - t.verts[f[0]]), w = unit(t.verts[f.back()] - t.verts[f[0]]);
+                Vec3 n = unit(u.cross(w));
+                return lend(make("TSplineUVNFrame", {p.x, p.y, p.z, u.x, u.y, u.z, w.x, w.y, w.z, n.x, n.y, n.z}));
+            }
+        fail(Exc::InvalidOperation, "the vertex bounds no face", "vertex");
+    });
+}
+LIBG_EXPORT void* TSplineUVNFrame_position(void* h) { return guard([&] { return new_point(obj(h, "TSplineUVNFrame").at(0)); }); }
+LIBG_EXPORT void* TSplineUVNFrame_u(void* h) { return guard([&] { return new_vector(obj(h, "TSplineUVNFrame").at(3)); }); }
+LIBG_EXPORT void* TSplineUVNFrame_v(void* h) { return guard([&] { return new_vector(obj(h, "TSplineUVNFrame").at(6)); }); }
+LIBG_EXPORT void* TSplineUVNFrame_normal(void* h) { return guard([&] { return new_vector(obj(h, "TSplineUVNFrame").at(9)); }); }

@@ -1,11 +1,12 @@
 // Plain stand-in of the native geometry kernel (libLibG.so), area: topology. Sews the B-rep of a topology owner from
-// the faces it names, and answers the entry points of Topology and of its Face, Edge and Vertex records. See Topology.h.
+// the faces it names, and answers the entry points of Topology and of its Face, Edge, Vertex, Loop and CoEdge records.
+// See Topology.h.
 #include "Topology.h"
 
 namespace libg {
 
 static KindDef topology_kind("Topology", "Geometry"), face_kind("Face", "DSObject"), edge_kind("Edge", "DSObject"),
-    vertex_kind("Vertex", "DSObject");
+    vertex_kind("Vertex", "DSObject"), loop_kind("Loop", "DSObject"), coedge_kind("CoEdge", "DSObject");
 
 static std::map<std::string, FacesFn>& faces_table() {
     static std::map<std::string, FacesFn> table;
@@ -51,6 +52,14 @@ Brep brep_of(const Obj& owner) {
                 b.edges.push_back({v0, v1, c, {}});
                 e = (int)b.edges.size() - 1;
             }
+            if (face.loops.empty() || b.coedges.back().v1 != v0) {
+                face.loops.push_back((int)b.loops.size());
+                b.loops.push_back({f, {}});
+            }
+            const Obj& ec = *b.edges[e].curve;
+            bool reversed = ops.tangent(*c, 0.5).dot(curve_ops(ec).tangent(ec, 0.5)) < 0;
+            b.loops.back().coedges.push_back((int)b.coedges.size());
+            b.coedges.push_back({e, (int)b.loops.size() - 1, v0, v1, reversed});
             add(b.edges[e].faces, f);
             add(face.edges, e);
             add(face.vertices, v0);
@@ -86,7 +95,9 @@ struct Element {
 static Element element_of(void* h, const char* kind) {
     Obj& e = obj(h, kind);
     Element el{e.parts.at(0), brep_of(*e.parts.at(0)), (int)e.v.at(0)};
-    size_t count = std::string(kind) == "Face" ? el.brep.faces.size() : std::string(kind) == "Edge" ? el.brep.edges.size() : el.brep.vertices.size();
+    const std::string k = kind;
+    size_t count = k == "Face" ? el.brep.faces.size() : k == "Edge" ? el.brep.edges.size() : k == "Loop" ? el.brep.loops.size()
+                 : k == "CoEdge" ? el.brep.coedges.size() : el.brep.vertices.size();
     if (el.index < 0 || (size_t)el.index >= count) fail(Exc::InvalidOperation, std::string("the ") + kind + " is no longer in its owner");
     return el;
 }
@@ -135,6 +146,57 @@ LIBG_EXPORT void* Face_surface_geometry(void* h) {
     return guard([&] { Element f = element_of(h, "Face"); return lend(clone(*f.brep.faces[f.index].surface)); });
 }
 LIBG_EXPORT void* Face_parent(void* h) { return guard([&] { return lend(element_of(h, "Face").owner); }); }
+LIBG_EXPORT void* Face_loops(void* h) {
+    return guard([&] { Element f = element_of(h, "Face"); return list_of("LoopList", "Loop", f.brep.faces[f.index].loops, f.owner); });
+}
+
+// ---- Loop ----
+LIBG_CLASS(Loop)
+
+LIBG_EXPORT void* Loop_face(void* h) {
+    return guard([&] { Element l = element_of(h, "Loop"); return lend(element("Face", l.brep.loops[l.index].face, l.owner)); });
+}
+LIBG_EXPORT void* Loop_co_edges(void* h) {
+    return guard([&] { Element l = element_of(h, "Loop"); return list_of("CoEdgeList", "CoEdge", l.brep.loops[l.index].coedges, l.owner); });
+}
+LIBG_EXPORT int Loop_is_external(void* h) {
+    return guard([&] { Element l = element_of(h, "Loop"); return l.brep.faces[l.brep.loops[l.index].face].loops[0] == l.index; });
+}
+
+// ---- CoEdge ----
+LIBG_CLASS(CoEdge)
+
+// The coedge `step` places on from this one around its loop.
+static void* coedge_around(void* h, int step) {
+    Element c = element_of(h, "CoEdge");
+    auto& loop = c.brep.loops[c.brep.coedges[c.index].loop].coedges;
+    int n = (int)loop.size(), i = 0;
+    while (loop[i] != c.index) ++i;
+    return lend(element("CoEdge", loop[((i + step) % n + n) % n], c.owner));
+}
+LIBG_EXPORT void* CoEdge_next(void* h) { return guard([&] { return coedge_around(h, 1); }); }
+LIBG_EXPORT void* CoEdge_previous(void* h) { return guard([&] { return coedge_around(h, -1); }); }
+// The other face's coedge on the same edge; none on an edge of one face.
+LIBG_EXPORT void* CoEdge_partner(void* h) {
+    return guard([&] {
+        Element c = element_of(h, "CoEdge");
+        for (size_t i = 0; i < c.brep.coedges.size(); ++i)
+            if ((int)i != c.index && c.brep.coedges[i].edge == c.brep.coedges[c.index].edge) return lend(element("CoEdge", (int)i, c.owner));
+        return lend(nullptr);
+    });
+}
+LIBG_EXPORT void* CoEdge_edge(void* h) {
+    return guard([&] { Element c = element_of(h, "CoEdge"); return lend(element("Edge", c.brep.coedges[c.index].edge, c.owner)); });
+}
+LIBG_EXPORT void* CoEdge_start_vertex(void* h) {
+    return guard([&] { Element c = element_of(h, "CoEdge"); return lend(element("Vertex", c.brep.coedges[c.index].v0, c.owner)); });
+}
+LIBG_EXPORT void* CoEdge_end_vertex(void* h) {
+    return guard([&] { Element c = element_of(h, "CoEdge"); return lend(element("Vertex", c.brep.coedges[c.index].v1, c.owner)); });
+}
+LIBG_EXPORT int CoEdge_reversed(void* h) {
+    return guard([&] { Element c = element_of(h, "CoEdge"); return c.brep.coedges[c.index].reversed; });
+}
 
 // ---- Edge ----
 LIBG_CLASS(Edge)

@@ -1,7 +1,9 @@
 // Plain stand-in of the native geometry kernel (libLibG.so): what the topology areas (solids, surfaces, panels) share.
 // A topology owner (a solid, a surface, a poly-surface, a panel surface) names its faces as surfaces (define_faces);
 // its B-rep is sewn from them on each query: vertices and edges that coincide are one, in the order they first appear
-// along the faces' perimeters. A Face, Edge or Vertex record holds its index and, as its part, the owner it belongs to.
+// along the faces' perimeters. Each perimeter curve of a face is a coedge of the face's loops: a loop is a run of
+// coedges each starting where the one before ends, and a face's first loop is its external one. A Face, Edge, Vertex,
+// Loop or CoEdge record holds its index and, as its part, the owner it belongs to.
 #pragma once
 #include "Curves.h"
 
@@ -26,13 +28,17 @@ void define_faces(const std::string& kind, FacesFn f);
 
 struct Brep {
     struct Edge { int v0, v1; Ref curve; std::vector<int> faces; };
-    struct Face { Ref surface; std::vector<int> edges, vertices; };
+    struct Face { Ref surface; std::vector<int> edges, vertices, loops; };
+    struct Loop { int face; std::vector<int> coedges; };
+    struct CoEdge { int edge, loop, v0, v1; bool reversed; }; // reversed: it runs against its edge's curve
     std::vector<Vec3> vertices;
     std::vector<Edge> edges;
     std::vector<Face> faces;
+    std::vector<Loop> loops;
+    std::vector<CoEdge> coedges;
 };
 Brep brep_of(const Obj& owner);
-Ref element(const char* kind, int index, const Ref& owner); // a Face, Edge or Vertex record
+Ref element(const char* kind, int index, const Ref& owner); // a Face, Edge, Vertex, Loop or CoEdge record
 
 // The triangles of a surface, counter-clockwise about its normal, into the render buffers.
 void tessellate_surface(const Obj& surface, Graphics& g);
