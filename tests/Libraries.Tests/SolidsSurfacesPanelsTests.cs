@@ -178,4 +178,29 @@ public class SolidsSurfacesPanelsTests
         Assert.Throws<ArgumentOutOfRangeException>(() => panels.GetPanelPoints(new[] { 12 }));
         Assert.Throws<ApplicationException>(() => PanelSurface.by_diamond_panels(Surface.by_patch(LShape().PolyCurve), 2, 2));
     }
+
+    [Fact]
+    public void EachCuboidFaceHasOneExternalLoopWhoseCoEdgesChainAndPartnerAcrossTheirEdges()
+    {
+        ITopologyEntity box = new CuboidHost(Cuboid.by_lengths(Pt(1, 2, 3), 2, 4, 6));
+        int reversed = 0;
+        foreach (var face in box.Faces)
+        {
+            var loop = Assert.Single(face.Loops);
+            Assert.True(loop.IsExternal);
+            Assert.Equal(face.Vertices.Select(v => Xyz(v.PointGeometry)), loop.Face.Vertices.Select(v => Xyz(v.PointGeometry)));
+            Assert.Equal(4, loop.CoEdges.Length);
+            foreach (var c in loop.CoEdges)
+            {
+                var start = Xyz(c.StartVertex.PointGeometry);
+                Assert.Equal(Xyz(c.EndVertex.PointGeometry), Xyz(c.Next.StartVertex.PointGeometry));
+                Assert.Equal(start, Xyz(c.Previous.EndVertex.PointGeometry));
+                Assert.Equal(start, Xyz((c.Reversed ? c.Edge.EndVertex : c.Edge.StartVertex).PointGeometry));
+                Assert.Equal(start, Xyz(c.Partner.EndVertex.PointGeometry));
+                Assert.NotEqual(c.Reversed, c.Partner.Reversed);
+                reversed += c.Reversed ? 1 : 0;
+            }
+        }
+        Assert.Equal(12, reversed); // each edge is run once each way
+    }
 }

@@ -40,4 +40,25 @@ public class TSplineSurfaceHostTests
         var p = ((IVertexEntity)moved.VertexByIndex(4)).PointGeometry;
         Assert.Equal((1.0, 1.0, 1.0), (p.X, p.Y, p.Z));
     }
+
+    [Fact]
+    public void ReflectionsAreAddedReadBackAndRemovedAndAVertexHasItsUVNFrame()
+    {
+        using var plane = new TSplineSurfaceHost(Plane(2, 1));
+        using var origin = Point.by_coordinates(1, 0, 0);
+        using var across = Autodesk.LibG.Plane.by_origin_normal_x_axis(origin, Vector.by_coordinates(1, 0, 0), Vector.by_coordinates(0, 1, 0));
+        var reflected = plane.AddReflections(new[] { new TSplineReflectionHost(TSplineReflection.by_axial(across)) }, false, 0);
+        var reflection = Assert.Single(reflected.Reflections);
+        Assert.False(reflection.IsRadial);
+        Assert.Equal((1.0, 0.0, 0.0), (reflection.Plane.Origin.X, reflection.Plane.Origin.Y, reflection.Plane.Origin.Z));
+        Assert.Equal((1.0, 0.0, 0.0), (reflection.Plane.Normal.X, reflection.Plane.Normal.Y, reflection.Plane.Normal.Z));
+        Assert.Empty(plane.Reflections);
+        Assert.Empty(reflected.RemoveReflections().Reflections);
+
+        var frame = ((ITSplineVertexEntity)plane.VertexByIndex(5)).UVNFrame;
+        Assert.Equal((2.0, 1.0, 0.0), (frame.Position.X, frame.Position.Y, frame.Position.Z));
+        Assert.Equal((1.0, 0.0, 0.0), (frame.U.X, frame.U.Y, frame.U.Z));
+        Assert.Equal((0.0, 1.0, 0.0), (frame.V.X, frame.V.Y, frame.V.Z));
+        Assert.Equal((0.0, 0.0, 1.0), (frame.Normal.X, frame.Normal.Y, frame.Normal.Z));
+    }
 }
