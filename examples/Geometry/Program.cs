@@ -36,6 +36,7 @@ internal static class Program
         TSplines();
         ImportExport();
         MeshTessellation();
+        Nurbs();
         return 0;
     }
 
@@ -321,6 +322,49 @@ internal static class Program
         var package = new ConsoleRenderPackage();
         mesh.Tessellate(package, new TessellationParameters { ScaleFactor = 2 });
         Console.WriteLine("mesh tessellated: " + package);
+    }
+
+    private static PointList Points(params (double, double, double)[] xyz) =>
+        PointHost.PointListFromIPointEntityArray(Array.ConvertAll(xyz, p => (IPointEntity)PointHost.ByXYZ(p.Item1, p.Item2, p.Item3)));
+    private static string F(double[] values) => string.Join(" ", Array.ConvertAll(values, F));
+
+    // NURBS curves and surfaces through NurbsCurveHost and NurbsSurfaceHost, their JSON at scale 10 and the readers back.
+    private static void Nurbs()
+    {
+        var curve = new NurbsCurveHost(BSplineCurve.by_control_points(Points((0, 0, 0), (1, 2, 0), (2, -2, 0), (3, 0, 0)), 3));
+        Console.WriteLine("NURBS curve degree " + curve.Degree + " periodic " + curve.IsPeriodic + " rational " + curve.IsRational + ", control points " +
+                          string.Join(" ", Array.ConvertAll(curve.ControlPoints(), F)) + ", knots " + F(curve.Knots()) + ", weights " + F(curve.Weights()));
+        Console.WriteLine("  from " + F(curve.StartPoint) + " to " + F(curve.EndPoint) + ", at 0.5 " + F(curve.PointAtParameter(0.5)) +
+                          " tangent " + F(curve.TangentAtParameter(0.5)) + ", length " + F(curve.Length));
+        using (var weights = new DoubleList { 1, Math.Sqrt(0.5), 1 })
+        using (var knots = new DoubleList { 0, 0, 0, 1, 1, 1 })
+        {
+            var quarter = new NurbsCurveHost(BSplineCurve.by_control_points_weights_knots(Points((1, 0, 0), (1, 1, 0), (0, 1, 0)), weights, knots, 2));
+            Console.WriteLine("quarter circle by weights " + F(quarter.Weights()) + ": rational " + quarter.IsRational + ", at 0.5 " + F(quarter.PointAtParameter(0.5)) +
+                              ", length " + F(quarter.Length));
+            string json = quarter.ToJson(10);
+            var back = (ICurveEntity)GeometryHost.WrapAsEntity(NurbsCurveHost.FromJsonBCurve(JToken.Parse(json), 10));
+            Console.WriteLine("  JSON " + json + " reads back " + back.GetType().Name + " at 0.5 " + F(back.PointAtParameter(0.5)));
+        }
+        try
+        {
+            BSplineCurve.by_control_points(Points((0, 0, 0), (1, 1, 0)), 3);
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("NURBS curve of degree 3 by 2 points: " + e.GetType().Name + ": " + e.Message);
+        }
+
+        var surface = new NurbsSurfaceHost(BSplineSurface.by_control_points(Points((0, 0, 0), (0, 1, 0), (1, 0, 1), (1, 1, 1), (2, 0, 0), (2, 1, 0)), 3, 2, 2, 1));
+        Console.WriteLine("NURBS surface degrees " + surface.DegreeU + " " + surface.DegreeV + ", " + surface.NumControlPointsU + " x " + surface.NumControlPointsV +
+                          " control points " + string.Join(" ", surface.ControlPoints().SelectMany(row => row).Select(F)) + ", u knots " + F(surface.UKnots()) +
+                          ", v knots " + F(surface.VKnots()) + ", weights " + string.Join(" ", surface.Weights().SelectMany(row => row).Select(F)));
+        Console.WriteLine("  at (0.25, 0.5) " + F(new PointHost(surface.Surface.point_at_parameter(0.25, 0.5))) + " normal " +
+                          F(new VectorHost(surface.Surface.normal_at_parameter(0.25, 0.5))));
+        string surfaceJson = surface.ToJson(10);
+        var surfaceBack = (NurbsSurfaceHost)GeometryHost.WrapAsEntity(NurbsSurfaceHost.FromJsonBSurface(JToken.Parse(surfaceJson), 10));
+        Console.WriteLine("  JSON " + surfaceJson + " reads back " + surfaceBack.GetType().Name + " at (0.25, 0.5) " +
+                          F(new PointHost(surfaceBack.Surface.point_at_parameter(0.25, 0.5))));
     }
 }
 

@@ -1,7 +1,7 @@
 // Plain stand-in of the native geometry kernel (libLibG.so): what the curve area offers other areas. Every curve
 // kind defines its evaluation with define_curve; the generic Curve entry points (length, points and tangents at a
 // parameter, reverse, render buffers, bounding box) work on any of them. A curve's parameter runs from 0 to 1 in
-// proportion to its length.
+// proportion to its length (a NURBS curve's over its knots, Nurbs.cpp).
 #pragma once
 #include "LibG.h"
 
