@@ -47,10 +47,11 @@ static double domain(const std::vector<double>& knots, int count, int degree) { 
 
 static Vec3 position(Weighted h) { return h.p * (1 / h.w); }
 
-static std::vector<Weighted> weighted(const Obj& o, size_t first_weight) {
+// The control points with their weights, which close the record's numbers.
+static std::vector<Weighted> weighted(const Obj& o) {
     std::vector<Weighted> points;
     for (size_t i = 0; i < o.parts.size(); ++i) {
-        double w = o.v[first_weight + i];
+        double w = o.v[o.v.size() - o.parts.size() + i];
         points.push_back({o.parts[i]->at(0) * w, w});
     }
     return points;
@@ -81,7 +82,7 @@ static Ref make_nurbs_curve(std::vector<Ref> points, int degree, std::vector<dou
 static int degree_of(const Obj& c) { return (int)c.v[0]; }
 static std::vector<double> knots_of(const Obj& c) { return {c.v.begin() + 1, c.v.begin() + 1 + c.parts.size() + degree_of(c) + 1}; }
 static std::vector<double> weights_of(const Obj& c) { return {c.v.end() - c.parts.size(), c.v.end()}; }
-static Vec3 curve_at(const Obj& c, double t) { return position(de_boor(weighted(c, c.v.size() - c.parts.size()), knots_of(c), degree_of(c), t)); }
+static Vec3 curve_at(const Obj& c, double t) { return position(de_boor(weighted(c), knots_of(c), degree_of(c), t)); }
 
 static struct NurbsCurve {
     NurbsCurve() {
@@ -135,7 +136,7 @@ static Ref make_nurbs_surface(std::vector<Ref> points, Net n) {
 // Each row of constant u at v, then those points at u.
 static Vec3 surface_at(const Obj& s, double u, double v) {
     Net n = net_of(s);
-    std::vector<Weighted> all = weighted(s, s.v.size() - s.parts.size()), rows;
+    std::vector<Weighted> all = weighted(s), rows;
     for (int i = 0; i < n.count_u; ++i)
         rows.push_back(de_boor({all.begin() + i * n.count_v, all.begin() + (i + 1) * n.count_v}, n.knots_v, n.degree_v, v));
     return position(de_boor(rows, n.knots_u, n.degree_u, u));
