@@ -3,24 +3,11 @@ using Autodesk.DesignScript.Interfaces;
 using Autodesk.LibG;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static GeometryHostsTests;
 
 // Ellipses, elliptical arcs and helices through 014's hosts, over 010's wrappers, on the kernel stand-in libLibG.so.
 public class EllipseHelixHostsTests
 {
-    private static void Near(double x, double y, double z, IPointEntity p)
-    {
-        Assert.Equal(x, p.X, 6);
-        Assert.Equal(y, p.Y, 6);
-        Assert.Equal(z, p.Z, 6);
-    }
-
-    private static void Near(double x, double y, double z, IVectorEntity v)
-    {
-        Assert.Equal(x, v.X, 6);
-        Assert.Equal(y, v.Y, 6);
-        Assert.Equal(z, v.Z, 6);
-    }
-
     [Fact]
     public void EllipsesAndEllipseArcsAndTheirJsonReadBack()
     {

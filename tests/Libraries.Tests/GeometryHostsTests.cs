@@ -11,14 +11,14 @@ public class GeometryHostsTests
     private static PointHost P(double x, double y, double z) => PointHost.ByXYZ(x, y, z);
     private static VectorHost V(double x, double y, double z) => new VectorHost(Vector.by_coordinates(x, y, z));
 
-    private static void Near(double x, double y, double z, IPointEntity p)
+    internal static void Near(double x, double y, double z, IPointEntity p)
     {
         Assert.Equal(x, p.X, 6);
         Assert.Equal(y, p.Y, 6);
         Assert.Equal(z, p.Z, 6);
     }
 
-    private static void Near(double x, double y, double z, IVectorEntity v)
+    internal static void Near(double x, double y, double z, IVectorEntity v)
     {
         Assert.Equal(x, v.X, 6);
         Assert.Equal(y, v.Y, 6);

@@ -3,19 +3,13 @@ using Autodesk.DesignScript.Interfaces;
 using Autodesk.LibG;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static GeometryHostsTests;
 
 // NURBS curves and surfaces through 014's hosts, over 010's wrappers, on the kernel stand-in libLibG.so.
 public class NurbsHostsTests
 {
     private static PointList Points(params (double, double, double)[] xyz) =>
         PointHost.PointListFromIPointEntityArray(Array.ConvertAll(xyz, p => (IPointEntity)PointHost.ByXYZ(p.Item1, p.Item2, p.Item3)));
-
-    private static void Near(double x, double y, double z, IPointEntity p)
-    {
-        Assert.Equal(x, p.X, 6);
-        Assert.Equal(y, p.Y, 6);
-        Assert.Equal(z, p.Z, 6);
-    }
 
     [Fact]
     public void NurbsCurvesEvaluateAndReadBackFromJson()
