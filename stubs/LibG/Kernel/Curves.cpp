@@ -20,8 +20,6 @@ const CurveOps& curve_ops(const Obj& curve) {
 
 Obj& curve_of(void* h) { return obj(h, "Curve"); }
 
-static double clamp01(double t) { return std::fmin(1.0, std::fmax(0.0, t)); }
-
 static KindDef curve_kind("Curve", "Geometry"), line_kind("Line", "Curve", "pp"), polycurve_kind("PolyCurve", "Curve");
 
 // ---- Line ----

@@ -7,6 +7,8 @@
 
 namespace libg {
 
+inline double clamp01(double t) { return std::fmin(1.0, std::fmax(0.0, t)); }
+
 struct CurveOps {
     std::function<Vec3(const Obj&, double t)> at;      // the point at parameter t
     std::function<Vec3(const Obj&, double t)> tangent; // the unit tangent at t

@@ -31,7 +31,7 @@ struct Weighted { Vec3 p; double w; };
 // de Boor's algorithm at t in [0, 1] of the knots' domain.
 static Weighted de_boor(const std::vector<Weighted>& points, const std::vector<double>& knots, int degree, double t) {
     int n = (int)points.size(), p = degree, k = p;
-    double u = knots[p] + std::fmin(1.0, std::fmax(0.0, t)) * (knots[n] - knots[p]);
+    double u = knots[p] + clamp01(t) * (knots[n] - knots[p]);
     while (k < n - 1 && u >= knots[k + 1]) ++k;
     std::vector<Weighted> d(points.begin() + k - p, points.begin() + k + 1);
     for (int r = 1; r <= p; ++r)
@@ -59,7 +59,7 @@ static std::vector<Weighted> weighted(const Obj& o) {
 
 static std::vector<Ref> control_points(void* list) {
     std::vector<Ref> points;
-    for (auto& r : items_of(list, "PointList")) { Vec3 p = obj(&r, "Point").at(0); points.push_back(make("Point", {p.x, p.y, p.z})); }
+    for (auto& r : items_of(list, "PointList")) points.push_back(clone(obj(&r, "Point")));
     return points;
 }
 
