@@ -20,7 +20,11 @@ namespace DynamoSap2000V20
         {
             string name = "";
             // Name is passed by ref for the model to assign; empty input lets it choose one.
-            model.FrameObj.AddByCoord(Frame.Line.StartPoint.X, Frame.Line.StartPoint.Y, Frame.Line.StartPoint.Z, Frame.Line.EndPoint.X, Frame.Line.EndPoint.Y, Frame.Line.EndPoint.Z, ref name, Frame.Section, "", "Global");
+            int ret = model.FrameObj.AddByCoord(Frame.Line.StartPoint.X, Frame.Line.StartPoint.Y, Frame.Line.StartPoint.Z, Frame.Line.EndPoint.X, Frame.Line.EndPoint.Y, Frame.Line.EndPoint.Z, ref name, Frame.Section, "", "Global");
+            if (ret != 0)
+            {
+                throw new System.Exception("Frame could not be added to the model (error code " + ret + ").");
+            }
         }
 
         public static SAP2000v20.Helper myhelper = new SAP2000v20.Helper();
@@ -28,6 +32,6 @@ namespace DynamoSap2000V20
         /// Static initializers attach to a SAP2000 instance already running.
         /// </summary>
         public static SAP2000v20.cOAPI SapObject = myhelper.GetObject("CSI.SAP2000.API.SapObject");
-        public static SAP2000v20.cSapModel model = SapObject.SapModel; 
+        public static SAP2000v20.cSapModel model = SapObject != null ? SapObject.SapModel : null; 
     }
 }
