@@ -9,6 +9,7 @@ namespace Autodesk.LibG
             // Passes the path as UTF-8 bytes rather than a marshalled string; a null baseDirectory
             // throws ArgumentNullException before any native call.
             byte[] directory = System.Text.Encoding.UTF8.GetBytes(baseDirectory);
+            System.Array.Resize(ref directory, directory.Length + 1);
             ds_AsmPreloader_preload_asm_libraries(directory);
         }
 

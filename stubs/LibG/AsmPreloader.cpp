@@ -1,7 +1,6 @@
 // Plain stand-in of the geometry kernel's native preloader (LibG.AsmPreloader.Unmanaged.dll); the kernel is a host
 // and is not rebuilt. It takes the folder the managed side hands it, checks that it exists and records it, so that
 // a caller can read back what was preloaded.
-#include <cstdint>
 #include <cstdio>
 #include <string>
 #include <sys/stat.h>
@@ -10,10 +9,8 @@ static std::string preloaded;
 
 extern "C" void ds_AsmPreloader_preload_asm_libraries(const unsigned char* asm_directory)
 {
-    // The managed side passes the UTF-8 bytes of a pinned byte[] with no terminator: the array's length is
-    // the 32-bit value just before its first element.
-    int32_t length = *reinterpret_cast<const int32_t*>(asm_directory - 8);
-    std::string directory(reinterpret_cast<const char*>(asm_directory), length);
+    // The managed side passes the folder's UTF-8 bytes, ending in a zero.
+    std::string directory(reinterpret_cast<const char*>(asm_directory));
     struct stat info;
     if (stat(directory.c_str(), &info) != 0 || !S_ISDIR(info.st_mode))
     {
