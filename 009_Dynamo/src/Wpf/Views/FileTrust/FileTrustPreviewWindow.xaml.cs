@@ -105,7 +105,7 @@ namespace Dynamo.Wpf.Views.FileTrust
                 return;
             }
 
-            AcceptButton.IsEnabled = true;
+            AcceptButton.IsEnabled = ContentHash != null;
             if (imageSource == null)
             {
                 // No image to show; see the best-effort preview comment above.
