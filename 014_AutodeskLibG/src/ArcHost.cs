@@ -62,11 +62,15 @@ namespace Autodesk.LibG
                 // The major axis is the radius vector by default, pointing at the zero angle of
                 // the range.
                 var radius = majorAxis;
+                double rangeLow = arc.asm_range_low();
+                double rangeHigh = arc.asm_range_high();
                 // When the range starts below zero, the major axis no longer lines up with the
                 // start, so the radius vector is taken from the center to the start point instead.
                 if(arc.asm_range_low() < 0)
                 {
                     radius = Autodesk.LibG.Vector.by_two_points(p, arc.start_point());
+                    rangeHigh -= rangeLow;
+                    rangeLow = 0;
                 }
 
                 var circle = new GP.Geometry.Circle()
@@ -76,7 +80,7 @@ namespace Autodesk.LibG
                     Radius = VectorHost.ToPrim(radius, scaleFactor)
                 };
 
-                circle.Range = new GP.Geometry.ParamRange(GP.Geometry.ParamRange.RangeType.Angle, arc.asm_range_low(), arc.asm_range_high());
+                circle.Range = new GP.Geometry.ParamRange(GP.Geometry.ParamRange.RangeType.Angle, rangeLow, rangeHigh);
 
                 return circle;
             }
