@@ -67,7 +67,6 @@ namespace Autodesk.LibG {
                 }
             }
             package.AddLineStripVertexCount(2);
-            package.AddLineStripVertexCount(0);
         }
 
         /// <summary>

@@ -155,7 +155,7 @@ public class GeometryHostsTests
         var line = new RenderPackage();
         LineHost.ByStartPointEndPoint(P(0, 0, 0), P(1, 1, 0)).Tessellate(line, parameters);
         Assert.Equal(new[] { new[] { 0.0, 0, 0 }, new[] { 10.0, 10, 0 } }, line.Lines);
-        Assert.Equal(new[] { 2, 0 }, line.Counts);
+        Assert.Equal(new[] { 2 }, line.Counts);
 
         var circle = new RenderPackage();
         new CircleHost(Circle.by_center_point_radius(P(0, 0, 0).Point, 1)).Tessellate(circle, parameters);
