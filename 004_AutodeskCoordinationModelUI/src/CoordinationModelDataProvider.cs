@@ -540,12 +540,12 @@ namespace Autodesk.CoordinationModelUI
             {
                // Local and cloud additions use the same add call and differ only in the isImplicit
                // flag. Both return right away, since they work on no rows.
-               ExternalDataTypeManager.OnAddLink_Click(document, new Guid("4ba88162-e72e-4901-b446-1e25081ad74a"), true /* isImplicit*/);
+               ExternalDataTypeManager.OnAddLink_Click(document, BIM360ExternalDataTypeServer.Id, true /* isImplicit*/);
                return;
             }
             else if (AddCloud == commandId.Guid)
             {
-               ExternalDataTypeManager.OnAddLink_Click(document, new Guid("4ba88162-e72e-4901-b446-1e25081ad74a"), false);
+               ExternalDataTypeManager.OnAddLink_Click(document, BIM360ExternalDataTypeServer.Id, false);
                return;
             }
             else if (ExternalDataManagerCommands.BuiltInExternalDataManagerCommands.Show.Guid == commandId.Guid)
