@@ -57,7 +57,7 @@ namespace ExternalDataMgrUI
         {
             UIControlApp = uiApp;
 
-            // [12.0.6.2: Bug 20156557], only if the old "Manage links" dialog is not enabled, to prevent appending
+            // Only if the old "Manage links" dialog is not enabled, to prevent appending
             // the data with an old "Manage links" dialog.
             if (!ExternalDataManagerUtils.IsOldManageLinksDlgEnabled())
             {
@@ -143,7 +143,7 @@ namespace ExternalDataMgrUI
                 throw new Exception("Invalid UIApplication.");
             }
             Document doc = uiApp.ActiveUIDocument?.Document;
-            // [21.0.2: Bug 20784215], to disable the Manage Links commands in some cases.
+            // To disable the Manage Links commands in some cases.
             if (doc == null || doc.IsReadOnly || ExternalDataManagerUtils.IsLinkCommandDisabledInDocument(doc))
             {
                 e.CanExecute = false;

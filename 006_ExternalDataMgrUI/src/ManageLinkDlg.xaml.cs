@@ -128,7 +128,6 @@ namespace ExternalDataMgrUI
       // update data on UIThread
       ExternalDataMgrBrowserHost.Instance.UpdateData(true);
 
-      // fix for UI-1566
       run_Helplink.Text = Properties.Resource.String_Hyperlink_Help;
     }
 
