@@ -49,9 +49,8 @@ namespace TwinmotionForRevit
 
             // check settings
             var settings = SubstitutionSettingsManager.readSettings(doc);
-            var enabled = settings.SubstitutionEnabled;
 
-            return enabled;
+            return settings.SubstitutionEnabled;
         }
 
         /// <summary>
