@@ -261,8 +261,7 @@ namespace ExternalDataMgrUI
 
         public virtual int getCurrentTheme()
         {
-            UITheme themeId = UITheme.Dark;
-            return ((int)themeId);
+            return (int)UITheme.Dark;
         }
 
         /// <summary>
