@@ -203,7 +203,7 @@ public class SolidList : IDisposable, IEnumerable, IEnumerable<Solid> {
 
     object System.Collections.IEnumerator.Current {
       get {
-        return (Solid)Current;
+        return Current;
       }
     }
 
