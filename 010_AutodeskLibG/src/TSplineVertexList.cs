@@ -116,7 +116,7 @@ public class TSplineVertexList : IDisposable, IEnumerable, IEnumerable<TSplineVe
 
   private
   void reserve(uint n) {
-    LibGPINVOKE.TSplineVertexList_reserve(swigCPtr, (uint)n);
+    LibGPINVOKE.TSplineVertexList_reserve(swigCPtr, n);
     if (LibGPINVOKE.SWIGPendingException.Pending) throw LibGPINVOKE.SWIGPendingException.Retrieve();
   }
 
