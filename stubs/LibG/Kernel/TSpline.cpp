@@ -115,9 +115,8 @@ LIBG_EXPORT void* TSplineSurface_by_box_lengths__SWIG_14(void* origin, double w,
         auto vertex = [&](std::array<int, 3> g) {
             auto it = ids.find(g);
             if (it != ids.end()) return it->second;
-            Vec3 p = center;
-            p = p + Vec3{size[0] * ((double)g[0] / n[0] - 0.5), size[1] * ((double)g[1] / n[1] - 0.5),
-                         size[2] * ((double)g[2] / n[2] - 0.5)};
+            Vec3 p = center + Vec3{size[0] * ((double)g[0] / n[0] - 0.5), size[1] * ((double)g[1] / n[1] - 0.5),
+                                   size[2] * ((double)g[2] / n[2] - 0.5)};
             verts.push_back(p);
             return ids[g] = (unsigned)verts.size() - 1;
         };
