@@ -27,7 +27,7 @@ namespace DynamoPlayerExtension.Host.NodeHandlers
             var doc = new XmlDocument();
             // The node is written to XML only to read its "instance" children; each one's "id"
             // attribute becomes one selected element id.
-            var instances = ((ModelBase)node).Serialize(doc, SaveContext.File)
+            var instances = node.Serialize(doc, SaveContext.File)
                 .ChildNodes
                 .Cast<XmlNode>()
                 .Where(subNode => subNode.Name.Equals("instance") && subNode.Attributes != null && subNode.Attributes["id"] != null)
@@ -266,7 +266,7 @@ namespace DynamoPlayerExtension.Host.NodeHandlers
                 newNode.Role = role;
 
                 // Only the first note pinned to this node becomes its description.
-                var noteForNode = workspace.Notes.FirstOrDefault(n => n != null && n.PinnedNode != null && ((NodeModel)n.PinnedNode).GUID.Equals(((NodeModel)node).GUID));
+                var noteForNode = workspace.Notes.FirstOrDefault(n => n != null && n.PinnedNode != null && n.PinnedNode.GUID.Equals(node.GUID));
                 if (noteForNode != null)
                 {
                     newNode.Description = noteForNode.Text;
