@@ -87,12 +87,11 @@ namespace Dynamo.Wpf.Views.FileTrust
                 // Capture the DPI scale while still on the UI thread and pass it down explicitly:
                 // rendering happens off the UI thread, where VisualTreeHelper cannot be called.
                 double pixelsPerDip = VisualTreeHelper.GetDpi(this).PixelsPerDip;
-                ImageSource renderedImage = await Task.Run(() =>
+                imageSource = await Task.Run(() =>
                 {
                     GraphPreview preview = GraphPreview.FromText(fileText);
                     return GraphPreviewRenderer.Render(preview, pixelsPerDip);
                 });
-                imageSource = renderedImage;
             }
             catch (Exception ex)
             {
