@@ -291,7 +291,7 @@ namespace DynamoPlayerExtension.Host
                     // Nodes typed "unsupported" are dropped, so they are never sent to
                     // SetInputsToWorkspace.
                     var inputNodesOnly = JsonConvert.DeserializeObject<List<PlayerItemNode>>(itemToExecute.NodeDetails).Where(item => item.Type != "unsupported").ToList();
-                    inputNodesOnly.ForEach(xx => xx.ChoiceList = null); //choicelist packets of info could be large and unused in this process. Making ResultDetails lighter to avoid crash
+                    inputNodesOnly.ForEach(node => node.ChoiceList = null); //choicelist packets of info could be large and unused in this process. Making ResultDetails lighter to avoid crash
                     itemToExecute.NodeDetails = JsonConvert.SerializeObject(inputNodesOnly);
                 }
                 catch (System.Exception e)

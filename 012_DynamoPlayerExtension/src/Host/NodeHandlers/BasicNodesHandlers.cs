@@ -46,7 +46,7 @@ namespace DynamoPlayerExtension.Host.NodeHandlers
             var items = dropDownNode.Items;
             // Each choice is "index:name", e.g. "0:Wall", "1:Floor", so the list position stays in
             // the string even when names repeat.
-            return items.Select((xx, idx) => string.Format("{0}:{1}", idx, xx.Name)).ToList();
+            return items.Select((item, idx) => string.Format("{0}:{1}", idx, item.Name)).ToList();
         }
 
         public static bool isEmptyFileOrDir(FileSystemBrowser fsb)
