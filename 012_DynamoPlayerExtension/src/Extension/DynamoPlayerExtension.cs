@@ -60,10 +60,10 @@ namespace DynamoPlayerExtension.Extension
 
             playerServer = new PlayerServer(null);
 
-            var asyncAction = new PlayerHostDynamoDefault(playerServer, null, dm, Dispatcher.CurrentDispatcher);
+            var host = new PlayerHostDynamoDefault(playerServer, null, dm, Dispatcher.CurrentDispatcher);
             // The host needs the server and the server needs the host, so the server is built
             // first and the host is attached afterwards.
-            playerServer.HostClient = asyncAction;
+            playerServer.HostClient = host;
 
             playerServer.Start(PlayerServer.Owner.Extension);
 
