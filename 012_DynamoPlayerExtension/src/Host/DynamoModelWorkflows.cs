@@ -99,11 +99,11 @@ namespace DynamoPlayerExtension.Host
             string path = Path.Combine(Path.GetTempPath(), nameFile);
             if (!File.Exists(path))
             {
-                var str = JObject.Parse(filecontents);
+                var graph = JObject.Parse(filecontents);
                 using (StreamWriter file = File.CreateText(path))
                 using (JsonTextWriter writer = new JsonTextWriter(file))
                 {
-                    str.WriteTo(writer);
+                    graph.WriteTo(writer);
                 }
             }
 
