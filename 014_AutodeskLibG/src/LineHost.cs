@@ -94,7 +94,7 @@ namespace Autodesk.LibG {
                     var result = new GeometryPrimitives.Dynamo.Geometry.Line {
                         Position = PointHost.ToPrim(start, scaleFactor),
                         Direction = VectorHost.ToPrim(direction, scaleFactor),
-                        Range = new GeometryPrimitives.Dynamo.Geometry.ParamRange((GeometryPrimitives.Dynamo.Geometry.ParamRange.RangeType)1, line.asm_range_low(), line.asm_range_high())
+                        Range = new GeometryPrimitives.Dynamo.Geometry.ParamRange(GeometryPrimitives.Dynamo.Geometry.ParamRange.RangeType.Param, line.asm_range_low(), line.asm_range_high())
                     };
                     return result;
                 }
