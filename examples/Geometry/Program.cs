@@ -48,7 +48,7 @@ internal static class Program
     private static string F(double d) => d.ToString("0.###", CultureInfo.InvariantCulture);
     private static IVectorEntity V(double x, double y, double z) => new VectorHost(Vector.by_coordinates(x, y, z));
 
-    // 014 on the kernel stand-in, job 1: points, vectors, planes and coordinate systems through their hosts.
+    // 014 on the kernel stand-in: points, vectors, planes and coordinate systems through their hosts.
     private static void PointsVectorsPlanes()
     {
         var p = PointHost.ByXYZ(1, 2, 3);
@@ -68,7 +68,7 @@ internal static class Program
         Console.WriteLine("x transformed by the plane's coordinate system " + F(x.Transform(cs)));
     }
 
-    // Job 2: curves through LineHost, ArcHost, CircleHost and PolyCurveHost.
+    // Curves through LineHost, ArcHost, CircleHost and PolyCurveHost.
     private static void Curves()
     {
         var line = LineHost.ByStartPointEndPoint(PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(3, 4, 0));
@@ -95,7 +95,7 @@ internal static class Program
         }
     }
 
-    // Job 3: bounding boxes of a point set and of a curve.
+    // Bounding boxes of a point set and of a curve.
     private static void BoundingBoxes()
     {
         var points = new IGeometryEntity[] { PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(1, 5, -2), PointHost.ByXYZ(3, 1, 1) };
@@ -108,7 +108,7 @@ internal static class Program
                           ", (0, -0.5, 0) " + ofArc.Contains(PointHost.ByXYZ(0, -0.5, 0)));
     }
 
-    // Job 4: a point, a line and a circle fill a render package.
+    // A point, a line and a circle fill a render package.
     private static void Tessellation()
     {
         var parameters = new TessellationParameters { Tolerance = 0.1, ScaleFactor = 10 };
@@ -126,7 +126,7 @@ internal static class Program
         }
     }
 
-    // Job 5: the hosts' JSON at scale 10 and their readers back at the same scale.
+    // The hosts' JSON at scale 10 and their readers back at the same scale.
     private static void Json()
     {
         const double scale = 10;
@@ -186,7 +186,7 @@ internal static class Program
 
     private static string Counts(ITopologyEntity t) => t.Faces.Length + " faces, " + t.Edges.Length + " edges, " + t.Vertices.Length + " vertices";
 
-    // Job 2: the planar patch of a polygon, a poly-surface; PolygonHost and RectangleHost.
+    // The planar patch of a polygon, a poly-surface; PolygonHost and RectangleHost.
     private static void Surfaces()
     {
         var corners = new IPointEntity[] { PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(4, 0, 0), PointHost.ByXYZ(4, 3, 0), PointHost.ByXYZ(2, 3, 0), PointHost.ByXYZ(2, 1, 0), PointHost.ByXYZ(0, 1, 0) };
@@ -209,7 +209,7 @@ internal static class Program
                           box.EdgeCount() + " edges, " + box.VertexCount() + " vertices");
     }
 
-    // Job 6: a solid tessellated into a render package; the panels of a panel surface.
+    // A solid tessellated into a render package; the panels of a panel surface.
     private static void SolidTessellationAndPanels()
     {
         var package = new ConsoleRenderPackage();
