@@ -71,7 +71,6 @@ namespace Autodesk.LibG
             {
                 //this is a workaround for when rendering is updated, but instancing is not,
                 //thus, we expect the package to be a Render package, but if not, we check for an instanced package.
-                //see EXP-1684 or F3306374
                 var renderPackage = package as IRenderPackage;
                 // Only a package that is also an IRenderPackage can take line vertices; otherwise
                 // no base tessellation is added.
