@@ -17,9 +17,9 @@ namespace Autodesk.LibG
         /// </summary>
         public static ICoEdgeEntity[] CoEdgeListToICoEdgeEntityArray(CoEdgeList cel)
         {
-            List<ICoEdgeEntity> points = new List<ICoEdgeEntity>(cel.Count);
-            foreach (var c in cel) points.Add(new CoEdgeHost(c));
-            return points.ToArray();
+            List<ICoEdgeEntity> coEdges = new List<ICoEdgeEntity>(cel.Count);
+            foreach (var c in cel) coEdges.Add(new CoEdgeHost(c));
+            return coEdges.ToArray();
         }
 
         public CoEdge CoEdge

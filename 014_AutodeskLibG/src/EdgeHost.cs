@@ -21,9 +21,9 @@ namespace Autodesk.LibG
 
         public static IEdgeEntity[] EdgeListToIEdgeEntityArray(EdgeList el)
         {
-            List<IEdgeEntity> points = new List<IEdgeEntity>(el.Count);
-            foreach (var e in el) points.Add(new EdgeHost(e));
-            return points.ToArray();
+            List<IEdgeEntity> edges = new List<IEdgeEntity>(el.Count);
+            foreach (var e in el) edges.Add(new EdgeHost(e));
+            return edges.ToArray();
         }
 
         /// <summary>

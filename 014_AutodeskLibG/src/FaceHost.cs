@@ -26,9 +26,9 @@ namespace Autodesk.LibG
         #region convenience
         public static IFaceEntity[] FaceListToIFaceEntityArray(FaceList faceList)
         {
-            List<IFaceEntity> points = new List<IFaceEntity>(faceList.Count);
-            foreach (var c in faceList) points.Add(new FaceHost(c));
-            return points.ToArray();
+            List<IFaceEntity> faces = new List<IFaceEntity>(faceList.Count);
+            foreach (var c in faceList) faces.Add(new FaceHost(c));
+            return faces.ToArray();
         }
         #endregion
 

@@ -49,15 +49,15 @@ namespace Autodesk.LibG
       /// </summary>
       internal static ITSplineEdgeEntity[] UnwrapAndCast(EdgeList el)
       {
-         List<ITSplineEdgeEntity> pos = new List<ITSplineEdgeEntity>(el.Count);
+         List<ITSplineEdgeEntity> edges = new List<ITSplineEdgeEntity>(el.Count);
          foreach (var c in el)
          {
              using (c)
              {
-                 pos.Add(new TSplineEdgeHost(TSplineEdge.cast(c)));
+                 edges.Add(new TSplineEdgeHost(TSplineEdge.cast(c)));
              }
          }
-         return pos.ToArray();
+         return edges.ToArray();
       }
 
       /// <summary>
@@ -65,9 +65,9 @@ namespace Autodesk.LibG
       /// </summary>
       internal static ITSplineEdgeEntity[] Unwrap(TSplineEdgeList tsel)
       {
-         List<ITSplineEdgeEntity> pos = new List<ITSplineEdgeEntity>(tsel.Count);
-         foreach (var c in tsel) pos.Add(new TSplineEdgeHost(c));
-         return pos.ToArray();
+         List<ITSplineEdgeEntity> edges = new List<ITSplineEdgeEntity>(tsel.Count);
+         foreach (var c in tsel) edges.Add(new TSplineEdgeHost(c));
+         return edges.ToArray();
       }
 
       /// <summary>

@@ -66,9 +66,9 @@ namespace Autodesk.LibG
       /// </summary>
       public static IVectorEntity[] IVectorEntityArrayFromVectorPtrList(VectorPtrList vl)
       {
-          List<IVectorEntity> points = new List<IVectorEntity>(vl.Count);
-          foreach (var v in vl) points.Add(new VectorHost(v));
-          return points.ToArray();
+          List<IVectorEntity> vectors = new List<IVectorEntity>(vl.Count);
+          foreach (var v in vl) vectors.Add(new VectorHost(v));
+          return vectors.ToArray();
       }
       #endregion
       #region Relational
