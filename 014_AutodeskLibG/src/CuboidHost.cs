@@ -15,8 +15,8 @@ public class CuboidHost : SolidHost, ICuboidEntity, System.IDisposable {
 
     public override IGeometryEntity Clone() {
         using var cloned = _cuboid.clone();
-        using var boundary = Geometry.cast(cloned);
-        return new CuboidHost(Cuboid.cast(boundary));
+        using var clonedGeometry = Geometry.cast(cloned);
+        return new CuboidHost(Cuboid.cast(clonedGeometry));
     }
     public double Height => _cuboid.height();
     public double Length => _cuboid.length();

@@ -65,11 +65,11 @@ namespace Autodesk.LibG
 
         internal override void AddBaseTessellationImpl(IInstancingRenderPackage package, double scaleFactor, double tol, int maxGridLines)
         {
-            using (var dummilyCoordinateSystem = Autodesk.LibG.CoordinateSystem.wcs())
+            using (var dummyCoordinateSystem = Autodesk.LibG.CoordinateSystem.wcs())
             {
                 // A unit circle in the world system is the single shared base shape; each ellipse
                 // instance is drawn by scaling it through its own matrix.
-                using (var dummyCircle = Autodesk.LibG.Ellipse.by_coordinate_system_radii(dummilyCoordinateSystem, 1.0, 1.0))
+                using (var dummyCircle = Autodesk.LibG.Ellipse.by_coordinate_system_radii(dummyCoordinateSystem, 1.0, 1.0))
                 {
                     using (var tmpHost = new EllipseHost(dummyCircle))
                     {

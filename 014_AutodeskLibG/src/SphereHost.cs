@@ -51,9 +51,9 @@ namespace Autodesk.LibG
         {
             using (var center = Point.by_coordinates(0, 0, 0))
             {
-                using (var cone = Sphere.by_center_point_radius(center, 1))
+                using (var sphere = Sphere.by_center_point_radius(center, 1))
                 {
-                    using (var host = new SphereHost(cone))
+                    using (var host = new SphereHost(sphere))
                     {
                         if (package is IRenderPackage renderPackage)
                         {
