@@ -58,10 +58,10 @@ public class CuboidHost : SolidHost, ICuboidEntity, System.IDisposable {
         using var l = Vector.by_two_points(p0, vl[1].point_geometry()); // length y axis
         var jObject = new JObject {
             ["$typeid"] = CuboidTypeid,
-            ["width"] = ((GeometryPrimitives.Dynamo.Components.Base)VectorHost.ToPrim(w, scaleFactor)).ToJSON(false),
-            ["length"] = ((GeometryPrimitives.Dynamo.Components.Base)VectorHost.ToPrim(l, scaleFactor)).ToJSON(false),
+            ["width"] = VectorHost.ToPrim(w, scaleFactor).ToJSON(false),
+            ["length"] = VectorHost.ToPrim(l, scaleFactor).ToJSON(false),
             ["height"] = _cuboid.height() * scaleFactor,
-            ["startVertex"] = ((GeometryPrimitives.Dynamo.Components.Base)PointHost.ToPrim(p0, scaleFactor)).ToJSON(false)
+            ["startVertex"] = PointHost.ToPrim(p0, scaleFactor).ToJSON(false)
         };
 
         return jObject.ToString(Newtonsoft.Json.Formatting.None);

@@ -21,7 +21,7 @@ namespace Autodesk.LibG
         public NurbsCurveHost(BSplineCurve curve)
             : base(curve)
         {
-            _bSplineCurve = curve as BSplineCurve;
+            _bSplineCurve = curve;
         }
 
         public override IGeometryEntity Clone()

@@ -20,7 +20,7 @@ namespace Autodesk.LibG
         public NurbsSurfaceHost(BSplineSurface surf)
             : base(surf)
         {
-            _bSplineSurface = surf as BSplineSurface;
+            _bSplineSurface = surf;
         }
 
         public override IGeometryEntity Clone()

@@ -17,7 +17,7 @@ namespace Autodesk.LibG
         public PanelSurfaceHost(PanelSurface panel) :
             base(panel)
         {
-            _panel = panel as PanelSurface;
+            _panel = panel;
         }
 
         public int NumVertices 

@@ -18,7 +18,7 @@ namespace Autodesk.LibG
 
         public PlaneHost(Plane p) : base(p)
         {
-            _plane = p as Plane;
+            _plane = p;
         }
 
         public override IGeometryEntity Clone()

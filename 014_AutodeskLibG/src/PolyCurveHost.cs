@@ -63,7 +63,7 @@ namespace Autodesk.LibG
         {
             // The clone is cast twice, first to Geometry and then to PolyCurve, so the new host
             // holds the poly-curve type; both temporaries are disposed when the method returns.
-            using var clone = _polyCurve.clone() as TransformableItem;
+            using var clone = _polyCurve.clone();
             using var clonedLibGGeometry = Geometry.cast(clone);
             return new PolyCurveHost(PolyCurve.cast(clonedLibGGeometry));
         }

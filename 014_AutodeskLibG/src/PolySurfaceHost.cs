@@ -46,7 +46,7 @@ namespace Autodesk.LibG
 
         public override IGeometryEntity Clone()
         {
-            using var clone = _polySurface.clone() as TransformableItem;
+            using var clone = _polySurface.clone();
             using var clonedLibGGeometry = Geometry.cast(clone);
             return new PolySurfaceHost(PolySurface.cast(clonedLibGGeometry));
         }

@@ -41,7 +41,7 @@ namespace Autodesk.LibG
 		#region overrides
 		public override IGeometryEntity Clone()
 		{
-			using var clone = _polygon.clone() as TransformableItem;
+			using var clone = _polygon.clone();
 			using var clonedLibGGeometry = Geometry.cast(clone);
 			return new PolygonHost(Polygon.cast(clonedLibGGeometry));
 		}

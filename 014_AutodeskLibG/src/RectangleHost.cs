@@ -35,7 +35,7 @@ namespace Autodesk.LibG
 
         public override IGeometryEntity Clone()
         {
-            using var clone = _rectangle.clone() as TransformableItem;
+            using var clone = _rectangle.clone();
             using var clonedLibGGeometry = Geometry.cast(clone);
             return new RectangleHost(Rectangle.cast(clonedLibGGeometry));
         }

@@ -39,7 +39,7 @@ namespace Autodesk.LibG
 
         public override IGeometryEntity Clone()
         {
-            using var clone = _solid.clone() as TransformableItem;
+            using var clone = _solid.clone();
             using var clonedLibGGeometry = Geometry.cast(clone);
             return WrapAsEntity(Autodesk.LibG.Solid.cast(clonedLibGGeometry));
         }

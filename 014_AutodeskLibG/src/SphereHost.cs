@@ -128,8 +128,8 @@ namespace Autodesk.LibG
         {
             var jSphere = token["surface"];
             using (var center = PointHost.FromJsonPoint(jSphere["center"], scaleFactor))
-            using (var r = (Vector) VectorHost.FromJsonImp(jSphere["radius"], scaleFactor))
-            using (var axis = (Vector) VectorHost.FromJsonImp(jSphere["axis"], 1))
+            using (var r = VectorHost.FromJsonImp(jSphere["radius"], scaleFactor))
+            using (var axis = VectorHost.FromJsonImp(jSphere["axis"], 1))
             {
                 var s = Sphere.by_center_point_radius(Point.by_coordinates(0, 0),
                     r.length());

@@ -41,7 +41,7 @@ namespace Autodesk.LibG
             // The intermediate clone and its cast are disposed when the block ends. Only the
             // TSplineSurface produced by the final cast outlives the block, so the returned host
             // must not depend on either disposed wrapper.
-            using (var geoClone = ((TransformableItem)_ts_surface).clone())
+            using (var geoClone = _ts_surface.clone())
             using (var castClone = Geometry.cast(geoClone))
             {
                 return new TSplineSurfaceHost(TSplineSurface.cast(castClone));
@@ -50,7 +50,7 @@ namespace Autodesk.LibG
 
         public override string ToString()
         {
-            return ((DSObject)_ts_surface).as_string();
+            return _ts_surface.as_string();
         }
 
         #region Private members
@@ -82,12 +82,12 @@ namespace Autodesk.LibG
             return tsSurfaceList;
         }
         /// <summary>
-        /// Count is cast to int only to presize the list. Each native surface gets a fresh host,
+        /// Count only presizes the list. Each native surface gets a fresh host,
         /// and the order of the input list is preserved.
         /// </summary>
         internal static ITSplineSurfaceEntity[] Unwrap(TSplineSurfaceList tsSurfaces)
         {
-            var tsSurfaceEntities = new List<ITSplineSurfaceEntity>((int)tsSurfaces.Count);
+            var tsSurfaceEntities = new List<ITSplineSurfaceEntity>(tsSurfaces.Count);
             foreach (var surface in tsSurfaces)
             {
                 tsSurfaceEntities.Add(new TSplineSurfaceHost(surface));

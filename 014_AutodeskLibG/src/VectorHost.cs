@@ -42,7 +42,7 @@ namespace Autodesk.LibG
       {
           // The clone is cast to a new wrapper and the temporary TransformableItem is disposed
           // once the Vector has been taken from it.
-          using (var retVal = (TransformableItem)_vector.clone())
+          using (var retVal = _vector.clone())
           {
               return new VectorHost(LibG.Vector.cast(retVal));
           }
