@@ -148,9 +148,7 @@ namespace Autodesk.LibG
         internal static BoundingBox FromJsonImp(Newtonsoft.Json.Linq.JToken token, double scaleFactor)
         {
             var prim = new GP.Geometry.BoundingBox3d(token);
-            var libgBoundingBox = BoundingBoxHost.ToLibG(prim, scaleFactor);
-            
-            return libgBoundingBox;
+            return BoundingBoxHost.ToLibG(prim, scaleFactor);
         }
 
         #endregion
@@ -179,8 +177,7 @@ namespace Autodesk.LibG
             using (var min = PointHost.ToLibG(value.Min, scaleFactor))
             using (var max = PointHost.ToLibG(value.Max, scaleFactor))
             {
-                var ret = Autodesk.LibG.BoundingBox.by_corners(min, max);
-                return ret;
+                return Autodesk.LibG.BoundingBox.by_corners(min, max);
             }
         }
     }

@@ -112,9 +112,7 @@ namespace Autodesk.LibG
         internal static LibG.Curve FromJsonCircle(JToken token, double scaleFactor)
         {
             var prim = new GP.Geometry.Circle(token);
-            var libGCircle = ToLibG(prim, scaleFactor);
-
-            return libGCircle;
+            return ToLibG(prim, scaleFactor);
         }
 
         #endregion

@@ -79,9 +79,7 @@ namespace Autodesk.LibG
 
                 // The radius length comes from the stored radius vector, so its direction only
                 // sets the frame orientation.
-                var cylinder = Cylinder.by_radius_height(cs, radius.length(), height);
-
-                return cylinder;
+                return Cylinder.by_radius_height(cs, radius.length(), height);
             }
         }
     }

@@ -106,8 +106,7 @@ namespace Autodesk.LibG {
                 using (var v = VectorHost.ToLibG(value.Direction, scaleFactor)) {
                     // Length comes from the scaled direction vector, so a direction of length 5
                     // gives a line 5 units long; the stored Range is not used when reading back.
-                    var l = Line.by_start_point_direction_length(pt, v, v.length());
-                    return l;
+                    return Line.by_start_point_direction_length(pt, v, v.length());
                 }
             }
         }

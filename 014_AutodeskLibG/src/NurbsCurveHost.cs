@@ -137,10 +137,8 @@ namespace Autodesk.LibG
 
             // Weights must match the control point count and knots must fit the degree, or the
             // native constructor receives inconsistent data.
-            BSplineCurve bSplineCurve = BSplineCurve.by_control_points_weights_knots(
+            return BSplineCurve.by_control_points_weights_knots(
                 controlPoints, weights, knots, value.Degree);
-
-            return bSplineCurve;
         }
         #endregion
 

@@ -196,10 +196,8 @@ namespace Autodesk.LibG
             var uKnots = new DoubleList(value.UKnots);
             var vKnots = new DoubleList(value.VKnots);
 
-            BSplineSurface bSplineSurface = BSplineSurface.by_control_points_weights_knots (
+            return BSplineSurface.by_control_points_weights_knots (
                 controlPoints, weights, uKnots, vKnots, value.UDegree, value.VDegree);
-
-            return bSplineSurface;
         }
         #endregion
 

@@ -557,8 +557,7 @@ namespace Autodesk.LibG
             // missing "smooth" key throws on the bool cast, because a null token cannot be
             // converted to a non-nullable bool. The value is passed through directly, so true
             // requests smooth mode.
-            TSplineSurface ts_surface = TSplineSurface.deserialize_from_tsm((string)tsmToken, scaleFactor, (bool)smoothToken);
-            return ts_surface;
+            return TSplineSurface.deserialize_from_tsm((string)tsmToken, scaleFactor, (bool)smoothToken);
         }
     }
 }
