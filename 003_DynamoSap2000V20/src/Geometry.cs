@@ -12,8 +12,7 @@ namespace DynamoSap2000V20
             Autodesk.DesignScript.Geometry.Line Line,
             string Section)
         {
-            FrameObject NewFrame = new FrameObject(Line, Section);
-            return NewFrame;
+            return new FrameObject(Line, Section);
         }
 
         public static void Bake(FrameObject Frame)
