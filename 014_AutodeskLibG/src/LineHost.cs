@@ -94,7 +94,7 @@ namespace Autodesk.LibG {
                     var result = new GeometryPrimitives.Dynamo.Geometry.Line {
                         Position = PointHost.ToPrim(start, scaleFactor),
                         Direction = VectorHost.ToPrim(direction, scaleFactor),
-                        Range = new GeometryPrimitives.Dynamo.Geometry.ParamRange((GeometryPrimitives.Dynamo.Geometry.ParamRange.RangeType)1, line.asm_range_low(), line.asm_range_high())
+                        Range = new GeometryPrimitives.Dynamo.Geometry.ParamRange(GeometryPrimitives.Dynamo.Geometry.ParamRange.RangeType.Param, line.asm_range_low(), line.asm_range_high())
                     };
                     return result;
                 }
@@ -106,8 +106,7 @@ namespace Autodesk.LibG {
                 using (var v = VectorHost.ToLibG(value.Direction, scaleFactor)) {
                     // Length comes from the scaled direction vector, so a direction of length 5
                     // gives a line 5 units long; the stored Range is not used when reading back.
-                    var l = Line.by_start_point_direction_length(pt, v, v.length());
-                    return l;
+                    return Line.by_start_point_direction_length(pt, v, v.length());
                 }
             }
         }

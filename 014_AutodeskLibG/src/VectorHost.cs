@@ -42,7 +42,7 @@ namespace Autodesk.LibG
       {
           // The clone is cast to a new wrapper and the temporary TransformableItem is disposed
           // once the Vector has been taken from it.
-          using (var retVal = (TransformableItem)_vector.clone())
+          using (var retVal = _vector.clone())
           {
               return new VectorHost(LibG.Vector.cast(retVal));
           }
@@ -66,9 +66,9 @@ namespace Autodesk.LibG
       /// </summary>
       public static IVectorEntity[] IVectorEntityArrayFromVectorPtrList(VectorPtrList vl)
       {
-          List<IVectorEntity> points = new List<IVectorEntity>(vl.Count);
-          foreach (var v in vl) points.Add(new VectorHost(v));
-          return points.ToArray();
+          List<IVectorEntity> vectors = new List<IVectorEntity>(vl.Count);
+          foreach (var v in vl) vectors.Add(new VectorHost(v));
+          return vectors.ToArray();
       }
       #endregion
       #region Relational
