@@ -66,7 +66,7 @@ namespace Autodesk.LibG
                 double rangeHigh = arc.asm_range_high();
                 // When the range starts below zero, the major axis no longer lines up with the
                 // start, so the radius vector is taken from the center to the start point instead.
-                if(arc.asm_range_low() < 0)
+                if(rangeLow < 0)
                 {
                     radius = Autodesk.LibG.Vector.by_two_points(p, arc.start_point());
                     rangeHigh -= rangeLow;
