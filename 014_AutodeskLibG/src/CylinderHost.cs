@@ -69,7 +69,7 @@ namespace Autodesk.LibG
             var surfaceToken = token["surface"];
             using (var center = PointHost.FromJsonPoint(surfaceToken["center"], scaleFactor))
             using (var radius = VectorHost.FromJsonImp(surfaceToken["radius"], scaleFactor))
-            using (var axis = VectorHost.FromJsonImp(surfaceToken["axis"], scaleFactor))
+            using (var axis = VectorHost.FromJsonImp(surfaceToken["axis"], 1))
             {
                 var height = (double)surfaceToken["genCoordScale"] / scaleFactor;
                 // Crossing the axis with the radius vector gives the second in-plane direction for

@@ -78,6 +78,11 @@ LIBG_EXPORT void* Plane_offset(void* p, double distance) {
 LIBG_CLASS(CoordinateSystem)
 
 LIBG_EXPORT void* CoordinateSystem_identity() { return lend(make_cs(Affine{})); }
+LIBG_EXPORT void* CoordinateSystem_wcs() { return lend(make_cs(Affine{})); }
+LIBG_EXPORT void* CoordinateSystem_origin(void* cs) { return guard([&] { return new_point(obj(cs, "CoordinateSystem").at(0)); }); }
+LIBG_EXPORT void* CoordinateSystem_x_axis(void* cs) { return guard([&] { return new_vector(obj(cs, "CoordinateSystem").at(3)); }); }
+LIBG_EXPORT void* CoordinateSystem_y_axis(void* cs) { return guard([&] { return new_vector(obj(cs, "CoordinateSystem").at(6)); }); }
+LIBG_EXPORT void* CoordinateSystem_z_axis(void* cs) { return guard([&] { return new_vector(obj(cs, "CoordinateSystem").at(9)); }); }
 
 LIBG_EXPORT void* CoordinateSystem_by_origin_vectors__SWIG_0(void* origin, void* x_axis, void* y_axis) {
     return guard([&] {

@@ -11,6 +11,7 @@ LIBG_CLASS(Point)
 LIBG_CAST(Point)
 
 LIBG_EXPORT void* Point_by_coordinates__SWIG_0(double x, double y, double z) { return new_point({x, y, z}); }
+LIBG_EXPORT void* Point_by_coordinates__SWIG_1(double x, double y) { return new_point({x, y, 0}); }
 LIBG_EXPORT double Point_x(void* p) { return guard([&] { return point_of(p).x; }); }
 LIBG_EXPORT double Point_y(void* p) { return guard([&] { return point_of(p).y; }); }
 LIBG_EXPORT double Point_z(void* p) { return guard([&] { return point_of(p).z; }); }
@@ -22,6 +23,10 @@ LIBG_CLASS(Vector)
 LIBG_CAST(Vector)
 
 LIBG_EXPORT void* Vector_by_coordinates__SWIG_0(double x, double y, double z) { return new_vector({x, y, z}); }
+// From the start to the end.
+LIBG_EXPORT void* Vector_by_two_points(void* start, void* end) {
+    return guard([&] { return new_vector(point_of(end) - point_of(start)); });
+}
 LIBG_EXPORT double Vector_x(void* v) { return guard([&] { return vector_of(v).x; }); }
 LIBG_EXPORT double Vector_y(void* v) { return guard([&] { return vector_of(v).y; }); }
 LIBG_EXPORT double Vector_z(void* v) { return guard([&] { return vector_of(v).z; }); }
@@ -29,6 +34,8 @@ LIBG_EXPORT double Vector_length(void* v) { return guard([&] { return vector_of(
 LIBG_EXPORT void* Vector_cross(void* a, void* b) { return guard([&] { return new_vector(vector_of(a).cross(vector_of(b))); }); }
 LIBG_EXPORT double Vector_dot(void* a, void* b) { return guard([&] { return vector_of(a).dot(vector_of(b)); }); }
 LIBG_EXPORT void* Vector_normalized(void* v) { return guard([&] { return new_vector(unit(vector_of(v))); }); }
+LIBG_EXPORT void Vector_normalize(void* v) { guard([&] { Obj& o = obj(v, "Vector"); o.put(0, unit(o.at(0))); }); }
+LIBG_EXPORT void* Vector_multiply__SWIG_1(void* v, double f) { return guard([&] { return new_vector(vector_of(v) * f); }); }
 LIBG_EXPORT void* Vector_reverse(void* v) { return guard([&] { return new_vector(-vector_of(v)); }); }
 LIBG_EXPORT void* Vector_scale__SWIG_0(void* v, double f) { return guard([&] { return new_vector(vector_of(v) * f); }); }
 LIBG_EXPORT void* Vector_scale__SWIG_1(void* v, double x, double y, double z) {
@@ -60,6 +67,11 @@ LIBG_EXPORT int Vector_is_almost_equal_to(void* a, void* b) {
 
 LIBG_EXPORT void* Vector_rotate__SWIG_0(void* v, void* axis, double degrees) {
     return guard([&] { return new_vector(rotate(vector_of(v), vector_of(axis), rad(degrees))); });
+}
+
+// Along the same line, either way.
+LIBG_EXPORT int Vector_is_parallel(void* a, void* b) {
+    return guard([&] { return unit(vector_of(a)).cross(unit(vector_of(b))).length() < kTol ? 1 : 0; });
 }
 
 // About the plane's normal.

@@ -46,6 +46,9 @@ LIBG_CLASS(Geometry)
 
 LIBG_EXPORT void* TransformableItem_clone(void* h) { return guard([&] { return lend(clone(obj(h, "TransformableItem"))); }); }
 
+// Uniformly about the world origin, in place.
+LIBG_EXPORT void TransformableItem_scale__SWIG_0(void* h, double f) { guard([&] { apply(obj(h, "TransformableItem"), scaling(f)); }); }
+
 LIBG_EXPORT char* Geometry_type_name(void* h) { return guard([&] { return out_string(obj(h, "Geometry").kind); }); }
 
 // Same kind, same numbers within the tolerance, parts alike.
