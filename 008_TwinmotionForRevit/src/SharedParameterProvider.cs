@@ -30,14 +30,14 @@ namespace TwinmotionForRevit
             IDictionary<string, string> libPaths = doc.Application.GetLibraryPaths();
             // Only a configured path that exists on disk is adopted; otherwise the previous path
             // and cached list stay as they are.
-            if (libPaths.ContainsKey("Twinmotion Substitution") && Path.Exists(libPaths["Twinmotion Substitution"]))
+            if (libPaths.ContainsKey("Twinmotion Library") && Path.Exists(libPaths["Twinmotion Library"]))
             {
                 if (RenderingSubstitutionData.TwinMotionDynamicLibPath == null ||
                     RenderingSubstitutionData.TwinMotionDynamicLibPath !=
-                    libPaths["Twinmotion Substitution"])
+                    libPaths["Twinmotion Library"])
                 {
                     RenderingSubstitutionData.TwinMotionDynamicLibPath =
-                        libPaths["Twinmotion Substitution"];
+                        libPaths["Twinmotion Library"];
 
                     // The cached list belongs to the old library, so it is cleared to be reloaded
                     // from the new path.

@@ -48,7 +48,7 @@ internal static class TwinmotionLink
         SubstitutionSettingsManager.writeSettings(document, new SubstitutionSettings { SubstitutionEnabled = true });
 
         UIApplication application = TwinmotionApplication.RevitApp.getUIApplication();
-        application.Application.SetLibraryPaths(new Dictionary<string, string> { ["Twinmotion Substitution"] = library });
+        application.Application.SetLibraryPaths(new Dictionary<string, string> { ["Twinmotion Library"] = library });
         StandInHost.OpenDocument(application, document);
     }
 

@@ -365,7 +365,7 @@ public class TwinmotionTests : IDisposable
         RenderingSubstitutionUtils.SetGuidInFamilySymbol(tree, Oak);
         string Shown(Element element, string library)
         {
-            m_host.Application.SetLibraryPaths(new Dictionary<string, string> { [SharedParameterUtils.ParamName] = library });
+            m_host.Application.SetLibraryPaths(new Dictionary<string, string> { ["Twinmotion Library"] = library });
             return ValueProvider.GetStringRepresentation(m_document, element.Id, null);
         }
 
