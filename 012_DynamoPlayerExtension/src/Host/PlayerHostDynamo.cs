@@ -126,8 +126,8 @@ namespace DynamoPlayerExtension.Host
 
         /// <summary>
         /// Sends the response and dequeues only when the head item is in a started or cancelled
-        /// state. If the connection is down or the model is busy, it reschedules and leaves the
-        /// item at the head, so responses stay in order.
+        /// state. If the connection is down or the model is busy, it leaves the item at the head,
+        /// so responses stay in order; ExecuteNextPlayerItem reschedules while it stays there.
         /// </summary>
         protected void RemovePlayerItemInProgress()
         {
@@ -147,7 +147,6 @@ namespace DynamoPlayerExtension.Host
                     {
                         if (!CheckConnection() || DynamoModelWorkflows.IsDynamoModelBusy(this.DynamoModel))
                         {
-                            RaiseExecutionEvent();
                             return;
                         }
 
