@@ -177,6 +177,7 @@ using namespace libg;
 
 // ---- Surface ----
 LIBG_CLASS(Surface)
+LIBG_CAST(Surface)
 
 // A planar patch bounded by a closed curve.
 LIBG_EXPORT void* Surface_by_patch__SWIG_0(void* closed_curve) {
@@ -207,6 +208,7 @@ LIBG_EXPORT void* Surface_perimeter_curves(void* h) { return guard([&] { return 
 
 // ---- PolySurface ----
 LIBG_CLASS(PolySurface)
+LIBG_CAST(PolySurface)
 
 // The faces of a solid, as surfaces joined along their shared edges.
 LIBG_EXPORT void* PolySurface_by_solid(void* solid) {

@@ -197,6 +197,9 @@ LIBG_EXPORT void* CoEdge_end_vertex(void* h) {
 LIBG_EXPORT int CoEdge_reversed(void* h) {
     return guard([&] { Element c = element_of(h, "CoEdge"); return c.brep.coedges[c.index].reversed; });
 }
+LIBG_EXPORT void* CoEdge_loop(void* h) {
+    return guard([&] { Element c = element_of(h, "CoEdge"); return lend(element("Loop", c.brep.coedges[c.index].loop, c.owner)); });
+}
 
 // ---- Edge ----
 LIBG_CLASS(Edge)
@@ -213,6 +216,17 @@ LIBG_EXPORT void* Edge_start_vertex(void* h) {
 LIBG_EXPORT void* Edge_end_vertex(void* h) {
     return guard([&] { Element e = element_of(h, "Edge"); return lend(element("Vertex", e.brep.edges[e.index].v1, e.owner)); });
 }
+LIBG_EXPORT void* Edge_parent(void* h) { return guard([&] { return lend(element_of(h, "Edge").owner); }); }
+// The coedges that run along the edge, one for each face it bounds.
+LIBG_EXPORT void* Edge_co_edges(void* h) {
+    return guard([&] {
+        Element e = element_of(h, "Edge");
+        std::vector<int> coedges;
+        for (size_t i = 0; i < e.brep.coedges.size(); ++i)
+            if (e.brep.coedges[i].edge == e.index) coedges.push_back((int)i);
+        return list_of("CoEdgeList", "CoEdge", coedges, e.owner);
+    });
+}
 
 // ---- Vertex ----
 LIBG_CLASS(Vertex)
@@ -220,6 +234,7 @@ LIBG_CLASS(Vertex)
 LIBG_EXPORT void* Vertex_point_geometry(void* h) {
     return guard([&] { Element v = element_of(h, "Vertex"); return new_point(v.brep.vertices[v.index]); });
 }
+LIBG_EXPORT void* Vertex_parent(void* h) { return guard([&] { return lend(element_of(h, "Vertex").owner); }); }
 LIBG_EXPORT void* Vertex_adjacent_edges(void* h) {
     return guard([&] {
         Element v = element_of(h, "Vertex");
