@@ -1,6 +1,6 @@
 // Plain stand-in of the native geometry kernel (libLibG.so), area: triangle meshes. A Mesh record keeps its numbers as
 // [vertex count, triangle count, quad pair count, x y z of each vertex, the three vertex indices of each triangle, the
-// ids of the triangles that pair into quads]. Counts, area, normals and the transforms are computed from them;
+// ids of the triangles that pair into quads]. Counts, area, volume, normals and the transforms are computed from them;
 // each operation gives a new mesh. An IndexGroup record (a mesh face) keeps [count, a, b, c, d].
 #include "LibG.h"
 
@@ -113,6 +113,16 @@ LIBG_EXPORT double Mesh_area(void* h) {
     });
 }
 
+// What a closed mesh encloses: the sum of the signed volumes of the tetrahedra its triangles make with the origin.
+LIBG_EXPORT double Mesh_volume(void* h) {
+    return guard([&] {
+        MeshData m = mesh_of(h);
+        double volume = 0;
+        for (size_t t = 0; t < m.count(); ++t) volume += m.corner(t, 0).dot(m.corner(t, 1).cross(m.corner(t, 2))) / 6;
+        return std::fabs(volume);
+    });
+}
+
 LIBG_EXPORT void* Mesh_vertices(void* h) {
     return guard([&] {
         std::vector<double> v;
@@ -158,6 +168,35 @@ LIBG_EXPORT void* Mesh_triangles_and_normals(void* h) {
             for (int k = 0; k < 3; ++k) { Vec3 p = m.corner(t, k); v.insert(v.end(), {p.x, p.y, p.z}); }
             Vec3 n = m.unit_normal(t);
             v.insert(v.end(), {n.x, n.y, n.z});
+        }
+        return number_list("DoubleList", v);
+    });
+}
+
+// Three numbers a vertex: the unit sum of its triangles' normals weighted by their areas (zero when they cancel).
+LIBG_EXPORT void* Mesh_vertex_normals(void* h) {
+    return guard([&] {
+        MeshData m = mesh_of(h);
+        std::vector<Vec3> sums(m.verts.size());
+        for (size_t t = 0; t < m.count(); ++t)
+            for (int k = 0; k < 3; ++k) sums[m.tris[3 * t + k]] = sums[m.tris[3 * t + k]] + m.normal(t);
+        std::vector<double> v;
+        for (Vec3 n : sums) {
+            if (n.length() > kTol * kTol) n = unit(n);
+            v.insert(v.end(), {n.x, n.y, n.z});
+        }
+        return number_list("DoubleList", v);
+    });
+}
+
+// Six numbers an edge, each edge once, by its vertices' indices: its lower-numbered vertex, then the other.
+LIBG_EXPORT void* Mesh_edges(void* h) {
+    return guard([&] {
+        MeshData m = mesh_of(h);
+        std::vector<double> v;
+        for (auto& e : edges_of(m)) {
+            Vec3 a = m.verts[e.first], b = m.verts[e.second];
+            v.insert(v.end(), {a.x, a.y, a.z, b.x, b.y, b.z});
         }
         return number_list("DoubleList", v);
     });
