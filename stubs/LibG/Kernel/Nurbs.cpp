@@ -3,7 +3,8 @@
 // Point parts (u-major for a surface, point (i, j) at i * count_v + j); the numbers hold a curve's degree, knots and
 // weights, and a surface's two degrees, two counts, u knots, v knots and weights. Without knots given they are clamped
 // and uniform over [0, 1]. Points come from de Boor's algorithm on the weighted points; a parameter from 0 to 1 spans
-// the knots' domain; tangents, normals and lengths are numeric. Never periodic.
+// the knots' domain; tangents, normals and lengths are numeric; a surface's triangles join points of a grid on it.
+// Never periodic.
 #include "Curves.h"
 
 namespace libg {
@@ -142,6 +143,34 @@ static Vec3 surface_at(const Obj& s, double u, double v) {
     return position(de_boor(rows, n.knots_u, n.degree_u, u));
 }
 
+// The unit normal, from central differences (one-sided at the domain's edges).
+static Vec3 surface_normal(const Obj& s, double u, double v) {
+    auto along = [&](double du, double dv) { return (surface_at(s, u + du, v + dv) - surface_at(s, u - du, v - dv)) * 1e5; };
+    return unit(along(1e-5, 0).cross(along(0, 1e-5)));
+}
+
+// Two triangles a cell of a grid on the surface, counter-clockwise about its normal: 8 pieces a control point each
+// way, as a NURBS curve's strip, at most max grid lines.
+static struct NurbsSurfaceTriangles {
+    NurbsSurfaceTriangles() {
+        define_tessellator("BSplineSurface", [](const Obj& s, Graphics& g) {
+            Net n = net_of(s);
+            auto pieces = [&](int count) { return g.max_grid_lines > 0 ? std::min(8 * count, g.max_grid_lines) : 8 * count; };
+            int nu = pieces(n.count_u), nv = pieces(n.count_v);
+            auto corner = [&](int i, int j) {
+                double u = double(i) / nu, v = double(j) / nv;
+                Vec3 p = surface_at(s, u, v), q = surface_normal(s, u, v);
+                g.triangles.insert(g.triangles.end(), {p.x, p.y, p.z});
+                g.normals.insert(g.normals.end(), {q.x, q.y, q.z});
+            };
+            const int cell[6][2] = {{0, 0}, {1, 0}, {1, 1}, {0, 0}, {1, 1}, {0, 1}};
+            for (int i = 0; i < nu; ++i)
+                for (int j = 0; j < nv; ++j)
+                    for (auto& c : cell) corner(i + c[0], j + c[1]);
+        });
+    }
+} nurbs_surface_triangles;
+
 static Obj& nurbs_surface_of(void* h) { return obj(h, "BSplineSurface"); }
 
 } // namespace libg
@@ -207,6 +236,16 @@ LIBG_NET_NUMBER(num_control_points_v, n.count_v)
 LIBG_NET_LIST(u_knots, knots_u)
 LIBG_NET_LIST(v_knots, knots_v)
 LIBG_NET_LIST(weights_list, weights)
+LIBG_EXPORT int BSplineSurface_is_periodic_in_u(void* h) { return guard([&] { nurbs_surface_of(h); return 0; }); }
+LIBG_EXPORT int BSplineSurface_is_periodic_in_v(void* h) { return guard([&] { nurbs_surface_of(h); return 0; }); }
+// Rational when its weights differ.
+LIBG_EXPORT int BSplineSurface_is_rational(void* h) {
+    return guard([&] {
+        auto w = net_of(nurbs_surface_of(h)).weights;
+        for (double x : w) if (std::fabs(x - w[0]) > kTol) return 1;
+        return 0;
+    });
+}
 
 LIBG_EXPORT void* BSplineSurface_control_points_list(void* h) {
     return guard([&] {
@@ -221,11 +260,7 @@ LIBG_EXPORT void* BSplineSurface_point_at_parameter(void* h, double u, double v)
 }
 // Of the surfaces, only a NURBS surface answers its normal and parameter ranges.
 LIBG_EXPORT void* Surface_normal_at_parameter(void* h, double u, double v) {
-    return guard([&] {
-        const Obj& s = nurbs_surface_of(h);
-        auto along = [&](double du, double dv) { return (surface_at(s, u + du, v + dv) - surface_at(s, u - du, v - dv)) * 1e5; };
-        return new_vector(unit(along(1e-5, 0).cross(along(0, 1e-5))));
-    });
+    return guard([&] { return new_vector(surface_normal(nurbs_surface_of(h), u, v)); });
 }
 LIBG_EXPORT double Surface_asm_u_range_low(void* h) { return guard([&] { nurbs_surface_of(h); return 0.0; }); }
 LIBG_EXPORT double Surface_asm_v_range_low(void* h) { return guard([&] { nurbs_surface_of(h); return 0.0; }); }
