@@ -422,6 +422,9 @@ internal static class Program
         var surfaceBack = (NurbsSurfaceHost)GeometryHost.WrapAsEntity(NurbsSurfaceHost.FromJsonBSurface(JToken.Parse(surfaceJson), 10));
         Console.WriteLine("  JSON " + surfaceJson + " reads back " + surfaceBack.GetType().Name + " at (0.25, 0.5) " +
                           F(new PointHost(surfaceBack.Surface.point_at_parameter(0.25, 0.5))));
+        var surfacePackage = new ConsoleRenderPackage();
+        surface.Tessellate(surfacePackage, new TessellationParameters { ScaleFactor = 10 });
+        Console.WriteLine("  tessellated: " + surfacePackage);
     }
 }
 
