@@ -110,6 +110,10 @@ LIBG_CAST(Cuboid)
 LIBG_EXPORT void* Cuboid_by_lengths__SWIG_0(double w, double l, double h) {
     return guard([&] { return lend(make_cuboid({}, {1, 0, 0}, {0, 1, 0}, w, l, h)); });
 }
+// Centered on the frame's origin, along its x and y axes.
+LIBG_EXPORT void* Cuboid_by_lengths__SWIG_1(void* cs, double w, double l, double h) {
+    return guard([&] { Affine m = affine_of(obj(cs, "CoordinateSystem")); return lend(make_cuboid(m.t, m.c0, m.c1, w, l, h)); });
+}
 // Centered on the point, along the world axes.
 LIBG_EXPORT void* Cuboid_by_lengths__SWIG_2(void* origin, double w, double l, double h) {
     return guard([&] { return lend(make_cuboid(point_of(origin), {1, 0, 0}, {0, 1, 0}, w, l, h)); });
@@ -120,6 +124,7 @@ LIBG_EXPORT double Cuboid_height(void* h) { return guard([&] { return obj(h, "Cu
 
 // ---- Sphere ----
 LIBG_CLASS(Sphere)
+LIBG_CAST(Sphere)
 
 LIBG_EXPORT void* Sphere_by_center_point_radius(void* center, double radius) {
     return guard([&] {
@@ -130,9 +135,20 @@ LIBG_EXPORT void* Sphere_by_center_point_radius(void* center, double radius) {
 }
 LIBG_EXPORT void* Sphere_center_point(void* h) { return guard([&] { return new_point(obj(h, "Sphere").at(0)); }); }
 LIBG_EXPORT double Sphere_radius(void* h) { return guard([&] { return obj(h, "Sphere").v[9]; }); }
+// Moved into the frame, its axes taken as directions: their lengths do not scale the sphere.
+LIBG_EXPORT void Sphere_transform(void* h, void* transf) {
+    guard([&] {
+        Affine m = affine_of(*ref(transf, "transf"));
+        m.c0 = unit(m.c0);
+        m.c1 = unit(m.c1);
+        m.c2 = unit(m.c2);
+        apply(obj(h, "Sphere"), m);
+    });
+}
 
 // ---- Cone ----
 LIBG_CLASS(Cone)
+LIBG_CAST(Cone)
 
 LIBG_EXPORT void* Cone_by_points_radius(void* start, void* end, double r) {
     return guard([&] { return lend(make_cone("Cone", point_of(start), point_of(end), r, 0)); });
@@ -140,16 +156,23 @@ LIBG_EXPORT void* Cone_by_points_radius(void* start, void* end, double r) {
 LIBG_EXPORT void* Cone_by_points_radii(void* start, void* end, double r0, double r1) {
     return guard([&] { return lend(make_cone("Cone", point_of(start), point_of(end), r0, r1)); });
 }
+// From the frame's origin along its z axis; the circles' x axis is the frame's.
+LIBG_EXPORT void* Cone_by_coordinate_system_height_radii(void* cs, double h, double r0, double r1) {
+    return guard([&] { return lend(cone_from_cs("Cone", obj(cs, "CoordinateSystem"), h, r0, r1)); });
+}
 LIBG_EXPORT double Cone_start_radius(void* h) { return guard([&] { return obj(h, "Cone").v[9]; }); }
 LIBG_EXPORT double Cone_end_radius(void* h) { return guard([&] { return obj(h, "Cone").v[10]; }); }
 LIBG_EXPORT double Cone_radius_ratio(void* h) { return guard([&] { Obj& c = obj(h, "Cone"); return c.v[10] / c.v[9]; }); }
 LIBG_EXPORT double Cone_height(void* h) { return guard([&] { Obj& c = obj(h, "Cone"); return (c.at(3) - c.at(0)).length(); }); }
 LIBG_EXPORT void* Cone_start_point(void* h) { return guard([&] { return new_point(obj(h, "Cone").at(0)); }); }
 LIBG_EXPORT void* Cone_end_point(void* h) { return guard([&] { return new_point(obj(h, "Cone").at(3)); }); }
+// The start circle's x axis, as long as its radius.
+LIBG_EXPORT void* Cone_start_radius_vector(void* h) { return guard([&] { Obj& c = obj(h, "Cone"); return new_vector(c.at(6) * c.v[9]); }); }
 LIBG_EXPORT void* Cone_axis(void* h) { return guard([&] { Obj& c = obj(h, "Cone"); return new_vector(c.at(3) - c.at(0)); }); }
 
 // ---- Cylinder ----
 LIBG_CLASS(Cylinder)
+LIBG_CAST(Cylinder)
 
 LIBG_EXPORT void* Cylinder_by_radius_height(void* cs, double radius, double height) {
     return guard([&] {
