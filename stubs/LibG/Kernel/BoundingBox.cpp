@@ -70,6 +70,14 @@ LIBG_CLASS(BoundingBox)
 LIBG_EXPORT void* BoundingBox_by_geometry__SWIG_0(void* geometry) { return guard([&] { return box_of({ref(geometry, "Geometry")}); }); }
 LIBG_EXPORT void* BoundingBox_by_geometry__SWIG_1(void* geometries) { return guard([&] { return box_of(items_of(geometries, "GeometryList")); }); }
 
+// From its min and max corners.
+LIBG_EXPORT void* BoundingBox_by_corners(void* min, void* max) {
+    return guard([&] { Vec3 lo = point_of(min), hi = point_of(max); return lend(make("BoundingBox", {lo.x, lo.y, lo.z, hi.x, hi.y, hi.z})); });
+}
+// Axis-aligned: never oriented, its frame the world's.
+LIBG_EXPORT int BoundingBox_is_oriented(void* h) { return guard([&] { obj(h, "BoundingBox"); return 0; }); }
+LIBG_EXPORT void* BoundingBox_context_coordinate_system(void* h) { return guard([&] { obj(h, "BoundingBox"); return lend(make_cs(Affine{})); }); }
+
 LIBG_EXPORT void* BoundingBox_min_point(void* h) { return guard([&] { return new_point(obj(h, "BoundingBox").at(0)); }); }
 LIBG_EXPORT void* BoundingBox_max_point(void* h) { return guard([&] { return new_point(obj(h, "BoundingBox").at(3)); }); }
 
