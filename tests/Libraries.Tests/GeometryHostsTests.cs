@@ -124,8 +124,8 @@ public class GeometryHostsTests
         Assert.False(ofArc.Contains(P(0, -0.5, 0)));
     }
 
-    // Plays the renderer's part: keeps what a graphic item adds.
-    private sealed class RenderPackage : IRenderPackage
+    // Plays the renderer's part: keeps what a graphic item adds, and the base tessellations' line ranges and instances.
+    private sealed class RenderPackage : IRenderPackage, IInstancingRenderPackage
     {
         public readonly List<double[]> Points = new List<double[]>();
         public readonly List<double[]> Lines = new List<double[]>();
@@ -141,6 +141,11 @@ public class GeometryHostsTests
         public void AddTriangleVertexNormal(double x, double y, double z) { }
         public void AddTriangleVertexUV(double u, double v) { }
         public void AddTriangleVertexColor(byte red, byte green, byte blue, byte alpha) { }
+        public readonly List<(int, int, Guid)> LineRanges = new List<(int, int, Guid)>();
+        public readonly List<(float[], Guid)> Instances = new List<(float[], Guid)>();
+        public void AddInstanceGuidForLineVertexRange(int startIndex, int endIndex, Guid id) => LineRanges.Add((startIndex, endIndex, id));
+        public void AddInstanceGuidForMeshVertexRange(int startIndex, int endIndex, Guid id) => throw new InvalidOperationException("no triangles expected");
+        public void AddInstanceMatrix(float[] matrix, Guid id) => Instances.Add((matrix, id));
     }
 
     [Fact]
@@ -163,6 +168,25 @@ public class GeometryHostsTests
         Assert.True(circle.Lines.Count > 8);
         Assert.Equal(circle.Lines[0], circle.Lines[^1], new NearComparer());
         Assert.All(circle.Lines, v => Assert.Equal(10, Math.Sqrt(v[0] * v[0] + v[1] * v[1]), 6));
+    }
+
+    [Fact]
+    public void ACircleIsDrawnAsAnInstanceOfTheUnitCircle()
+    {
+        var parameters = new TessellationParameters { Tolerance = 0.01, ScaleFactor = 10 };
+        var circle = new CircleHost(Circle.by_center_point_radius(P(1, 2, 3).Point, 2));
+        var package = new RenderPackage();
+        Assert.True(circle.InstanceInfoAvailable);
+        circle.AddBaseTessellation(package, parameters);
+        circle.AddInstance(package, parameters, "circle");
+
+        Assert.True(package.Lines.Count > 8);
+        Assert.Equal((0, package.Lines.Count - 1, circle.BaseTessellationGuid), Assert.Single(package.LineRanges));
+        Assert.All(package.Lines, v => Assert.Equal((10, 0), (Math.Round(Math.Sqrt(v[0] * v[0] + v[1] * v[1]), 6), v[2])));
+        var (matrix, id) = Assert.Single(package.Instances);
+        Assert.Equal(circle.BaseTessellationGuid, id);
+        // The unit circle's x and y scaled by the radius, its normal kept, moved to the centre times the scale factor.
+        Assert.Equal(new float[] { 2, 0, 0, 0, 0, 2, 0, 0, 0, 0, 1, 0, 10, 20, 30, 1 }, matrix);
     }
 
     private sealed class NearComparer : IEqualityComparer<double[]>

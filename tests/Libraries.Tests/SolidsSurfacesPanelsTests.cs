@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.DesignScript.Interfaces;
 using Autodesk.LibG;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 // The geometry library's solids, surfaces and panels through 014's hosts, over 010's wrappers, on the kernel stand-in.
@@ -63,6 +64,41 @@ public class SolidsSurfacesPanelsTests
         ITopologyEntity pointed = new ConeHost(Cone.by_points_radius(Pt(0, 0, 0), Pt(0, 0, 3), 1));
         Assert.Equal((2, 1, 1), (pointed.Faces.Length, pointed.Edges.Length, pointed.Vertices.Length));
         Near(0, 0, 0.75, ((ISolidEntity)pointed).Centroid());
+    }
+
+    [Fact]
+    public void SolidsJsonRoundTripKeepsSizePositionAndAxis()
+    {
+        const double scale = 10;
+        // x along world z, y along world x, so z along world y.
+        var cs = CoordinateSystem.by_origin_vectors(Pt(1, 2, 3), Vector.by_coordinates(0, 0, 1), Vector.by_coordinates(1, 0, 0));
+
+        var cuboid = new CuboidHost(Cuboid.by_lengths(cs, 2, 4, 6));
+        var cuboidBack = (CuboidHost)GeometryHost.WrapAsEntity(CuboidHost.FromJsonCuboid(JToken.Parse(cuboid.ToJson(scale)), scale));
+        Assert.Equal((2, 4, 6), (Math.Round(cuboidBack.Width, 6), Math.Round(cuboidBack.Length, 6), Math.Round(cuboidBack.Height, 6)));
+        Near(1, 2, 3, cuboidBack.Centroid());
+        Near(-1, 5, 4, ((ITopologyEntity)cuboidBack).Vertices[0].PointGeometry); // +x, -y, +z
+        Near(3, 5, 4, ((ITopologyEntity)cuboidBack).Vertices[1].PointGeometry);  // +x, +y, +z
+
+        var sphere = Sphere.by_center_point_radius(Pt(0, 0, 0), 2);
+        sphere.transform(cs.asm_transform());
+        var sphereBack = (SphereHost)GeometryHost.WrapAsEntity(SphereHost.FromJsonSphere(JToken.Parse(new SphereHost(sphere).ToJson(scale)), scale));
+        Near(1, 2, 3, sphereBack.CenterPoint);
+        Assert.Equal(2, sphereBack.Radius, 6);
+        GeometryHostsTests.Near(0, 1, 0, new VectorHost(sphereBack.Solid.context_coordinate_system().z_axis()));
+
+        var cone = new ConeHost(Cone.by_coordinate_system_height_radii(cs, 4, 2, 1));
+        var coneBack = (ConeHost)GeometryHost.WrapAsEntity(ConeHost.FromJsonCone(JToken.Parse(cone.ToJson(scale)), scale));
+        Near(1, 2, 3, coneBack.StartPoint);
+        Near(1, 6, 3, coneBack.EndPoint);
+        Assert.Equal((2, 1), (Math.Round(coneBack.StartRadius, 6), Math.Round(coneBack.EndRadius, 6)));
+
+        // A small cylinder at scale 100: its axis is read at scale 1, as written.
+        var cylinder = new CylinderHost(Cylinder.by_radius_height(cs, 0.005, 3));
+        var cylinderBack = (CylinderHost)GeometryHost.WrapAsEntity(CylinderHost.FromJsonCylinder(JToken.Parse(cylinder.ToJson(100)), 100));
+        Near(1, 2, 3, cylinderBack.StartPoint);
+        Near(1, 5, 3, cylinderBack.EndPoint);
+        Assert.Equal(0.005, cylinderBack.Radius, 9);
     }
 
     private static PolygonHost LShape() => new PolygonHost(Polygon.by_points(PointHost.PointListFromIPointEntityArray(new IPointEntity[]
