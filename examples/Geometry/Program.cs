@@ -124,6 +124,18 @@ internal static class Program
             item.Tessellate(package, parameters);
             Console.WriteLine(name + " tessellated: " + package);
         }
+        var instanced = new (string, IInstanceableGraphicItem)[]
+        {
+            ("circle", new CircleHost(Circle.by_center_point_radius(PointHost.ByXYZ(1, 2, 3).Point, 2))),
+            ("cuboid", new CuboidHost(Cuboid.by_lengths(Point.by_coordinates(1, 2, 3), 2, 4, 6))),
+        };
+        foreach (var (name, item) in instanced)
+        {
+            var package = new ConsoleRenderPackage();
+            item.AddBaseTessellation(package, parameters);
+            item.AddInstance(package, parameters, name);
+            Console.WriteLine(name + " drawn as an instance: " + package);
+        }
     }
 
     // The hosts' JSON at scale 10 and their readers back at the same scale.
@@ -151,6 +163,26 @@ internal static class Program
         json = circle.ToJson(scale);
         var circleBack = (ICircleEntity)GeometryHost.WrapAsEntity(CircleHost.FromJsonCircle(JToken.Parse(json), scale));
         Console.WriteLine("circle " + json + " reads back " + circleBack.GetType().Name + " center " + F(circleBack.CenterPoint) + " radius " + F(circleBack.Radius));
+        var cuboid = new CuboidHost(Cuboid.by_lengths(Point.by_coordinates(1, 2, 3), 2, 4, 6));
+        var cuboidBack = (CuboidHost)GeometryHost.WrapAsEntity(CuboidHost.FromJsonCuboid(JToken.Parse(cuboid.ToJson(scale)), scale));
+        Console.WriteLine("cuboid JSON reads back " + cuboidBack.GetType().Name + " width " + F(cuboidBack.Width) + " length " + F(cuboidBack.Length) +
+                          " height " + F(cuboidBack.Height) + " centroid " + F(cuboidBack.Centroid()) + ", first vertex " + F(((ITopologyEntity)cuboidBack).Vertices[0].PointGeometry));
+        var sphere = new SphereHost(Sphere.by_center_point_radius(Point.by_coordinates(1, 2, 3), 2));
+        var sphereBack = (SphereHost)GeometryHost.WrapAsEntity(SphereHost.FromJsonSphere(JToken.Parse(sphere.ToJson(scale)), scale));
+        Console.WriteLine("sphere JSON reads back " + sphereBack.GetType().Name + " center " + F(sphereBack.CenterPoint) + " radius " + F(sphereBack.Radius));
+        var cylinder = new CylinderHost(Cylinder.by_radius_height(CoordinateSystem.identity(), 1, 3));
+        var cylinderBack = (CylinderHost)GeometryHost.WrapAsEntity(CylinderHost.FromJsonCylinder(JToken.Parse(cylinder.ToJson(scale)), scale));
+        Console.WriteLine("cylinder JSON reads back " + cylinderBack.GetType().Name + " from " + F(cylinderBack.StartPoint) + " to " + F(cylinderBack.EndPoint) +
+                          " radius " + F(cylinderBack.Radius));
+        var cone = new ConeHost(Cone.by_points_radii(Point.by_coordinates(0, 0, 0), Point.by_coordinates(0, 0, 4), 2, 1));
+        var coneBack = (ConeHost)GeometryHost.WrapAsEntity(ConeHost.FromJsonCone(JToken.Parse(cone.ToJson(scale)), scale));
+        Console.WriteLine("cone JSON reads back " + coneBack.GetType().Name + " from " + F(coneBack.StartPoint) + " to " + F(coneBack.EndPoint) +
+                          " radii " + F(coneBack.StartRadius) + " and " + F(coneBack.EndRadius));
+        var points = new IGeometryEntity[] { PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(1, 5, -2), PointHost.ByXYZ(3, 1, 1) };
+        var box = new BoundingBoxHost(BoundingBox.by_geometry(GeometryHost.GeometryListFromIGeometryEntityArray(points)));
+        json = box.ToJson(scale);
+        var boxBack = new BoundingBoxHost(BoundingBoxHost.FromJsonImp(JToken.Parse(json), scale));
+        Console.WriteLine("bounding box " + json + " reads back " + F(boxBack.MinPoint) + " " + F(boxBack.MaxPoint));
     }
 
     // Solids through their hosts, and their faces, edges and vertices.
@@ -425,8 +457,9 @@ internal static class Program
     }
 }
 
-// Plays the renderer's part for the example: counts what a graphic item adds and keeps the vertices.
-internal sealed class ConsoleRenderPackage : IRenderPackage
+// Plays the renderer's part for the example: counts what a graphic item adds and keeps the vertices, and the
+// base tessellations' vertex ranges and the instance matrices placing them.
+internal sealed class ConsoleRenderPackage : IRenderPackage, IInstancingRenderPackage
 {
     private readonly System.Collections.Generic.List<string> points = new System.Collections.Generic.List<string>();
     private readonly System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
@@ -447,7 +480,14 @@ internal sealed class ConsoleRenderPackage : IRenderPackage
     public void AddTriangleVertexUV(double u, double v) { }
     public void AddTriangleVertexColor(byte red, byte green, byte blue, byte alpha) { }
 
+    private readonly System.Collections.Generic.List<string> instancing = new System.Collections.Generic.List<string>();
+    public void AddInstanceGuidForLineVertexRange(int startIndex, int endIndex, Guid id) => instancing.Add($"base {id}: line vertices {startIndex} to {endIndex}");
+    public void AddInstanceGuidForMeshVertexRange(int startIndex, int endIndex, Guid id) => instancing.Add($"base {id}: mesh vertices {startIndex} to {endIndex}");
+    public void AddInstanceMatrix(float[] matrix, Guid id) =>
+        instancing.Add($"instance of {id}: matrix [" + string.Join(" ", Array.ConvertAll(matrix, m => m.ToString("0.###", CultureInfo.InvariantCulture))) + "]");
+
     public override string ToString() =>
         "points [" + string.Join(" ", points) + "], line vertices " + lines.Count + " in strips [" + string.Join(", ", strips) + "]" +
-        (lines.Count > 0 ? " from " + lines[0] + " to " + lines[lines.Count - 1] : "") + ", triangle vertices " + triangles;
+        (lines.Count > 0 ? " from " + lines[0] + " to " + lines[lines.Count - 1] : "") + ", triangle vertices " + triangles +
+        (instancing.Count > 0 ? "; " + string.Join("; ", instancing) : "");
 }
