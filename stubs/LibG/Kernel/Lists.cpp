@@ -60,6 +60,7 @@ LIBG_LIST(SizeTList) LIBG_LIST_NEW(SizeTList) LIBG_NUMBER_ADD(SizeTList, unsigne
 
 LIBG_LIST(TSplineVertexList) LIBG_LIST_NEW(TSplineVertexList) LIBG_OBJECT_ADD(TSplineVertexList) LIBG_OBJECT_READ(TSplineVertexList)
 LIBG_LIST(TSplineEdgeList) LIBG_OBJECT_READ(TSplineEdgeList)
+LIBG_LIST(TSplineFaceList) LIBG_OBJECT_READ(TSplineFaceList)
 LIBG_LIST(TSplineReflectionList) LIBG_LIST_NEW(TSplineReflectionList) LIBG_OBJECT_ADD(TSplineReflectionList) LIBG_OBJECT_READ(TSplineReflectionList)
 LIBG_LIST(MeshList) LIBG_LIST_NEW(MeshList) LIBG_OBJECT_ADD(MeshList) LIBG_OBJECT_READ(MeshList)
 
