@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.DesignScript.Interfaces;
 using Autodesk.LibG;
 using Newtonsoft.Json.Linq;
@@ -33,6 +36,7 @@ public class TSplineSurfaceHostTests
         using var up = new VectorHost(Vector.by_coordinates(0, 0, 1));
         using var moved = (TSplineSurfaceHost)plane.MoveVertices(new[] { vertex }, up, false);
         var json = JObject.Parse(moved.ToJson(10));
+        Assert.Equal(moved.ToJson(10), new TSplineSurfaceHost(TSplineSurfaceHost.FromJsonTSM(json, 10)).ToJson(10));
         Assert.Equal("dynamo.geometry:tsm-1.0.0", (string)json["$typeid"]);
         Assert.False((bool)json["smooth"]);
         Assert.Contains("\n10 10 10\n", (string)json["tsm"]);
@@ -60,5 +64,56 @@ public class TSplineSurfaceHostTests
         Assert.Equal((1.0, 0.0, 0.0), (frame.U.X, frame.U.Y, frame.U.Z));
         Assert.Equal((0.0, 1.0, 0.0), (frame.V.X, frame.V.Y, frame.V.Z));
         Assert.Equal((0.0, 0.0, 1.0), (frame.Normal.X, frame.Normal.Y, frame.Normal.Z));
+    }
+
+    [Fact]
+    public void ABoxTessellatesIntoTwoTrianglesAFaceOnItsSides()
+    {
+        using var center = Point.by_coordinates(0, 0, 0);
+        using var box = new TSplineSurfaceHost(TSplineSurface.by_box_lengths(center, 2, 2, 2, 2, 2, 2));
+        var package = new TrianglePackage();
+        box.Tessellate(package, new TessellationParameters { ScaleFactor = 10 });
+        Assert.Equal(24 * 2 * 3, package.Vertices.Count);
+        Assert.All(package.Vertices, p => Assert.Equal(10, p.Max(Math.Abs), 9));
+        Assert.True(box.IsClosed && box.IsWaterTight);
+    }
+
+    [Fact]
+    public void APlanesVerticesEdgesAndFacesLeadToOneAnother()
+    {
+        // Vertices 0 1 2 along y = 0 and 3 4 5 along y = 1; faces 0 1 4 3 and 1 2 5 4; edges in that order, 1 from 1 to 4.
+        using var plane = new TSplineSurfaceHost(Plane(2, 1));
+        var topology = (ITopologyEntity)plane;
+        Assert.Equal((6, 7, 2), (topology.Vertices.Length, topology.Edges.Length, topology.Faces.Length));
+        Assert.Equal(Enumerable.Range(0, 6), plane.Vertices.Select(v => v.Index).OrderBy(i => i));
+
+        var vertex = (IVertexEntity)plane.VertexByIndex(4);
+        var ends = vertex.AdjacentEdges.Cast<ITSplineEdgeEntity>().Select(e => e.StartVertex.Index == 4 ? e.EndVertex.Index : e.StartVertex.Index);
+        Assert.Equal(new[] { 1, 3, 5 }, ends.OrderBy(i => i));
+        Assert.Equal(new[] { 0, 1 }, vertex.AdjacentFaces.Cast<ITSplineFaceEntity>().Select(f => f.Index));
+
+        var edge = (IEdgeEntity)plane.Edges[1];
+        Assert.Equal((1, 4), (((ITSplineVertexEntity)edge.StartVertex).Index, ((ITSplineVertexEntity)edge.EndVertex).Index));
+        var face = (IFaceEntity)plane.Faces[1];
+        Assert.Equal(new[] { 4, 5, 6, 1 }, face.Edges.Cast<ITSplineEdgeEntity>().Select(e => e.Index));
+        Assert.Equal(new[] { 1, 2, 5, 4 }, face.Vertices.Cast<ITSplineVertexEntity>().Select(v => v.Index));
+        Assert.Equal(new[] { 1 }, plane.InnerEdges.Select(e => e.Index));
+    }
+
+    // Plays the renderer's part: keeps the triangles' vertices.
+    private sealed class TrianglePackage : IRenderPackage
+    {
+        public List<double[]> Vertices { get; } = new List<double[]>();
+        public int LineVertexCount => 0;
+        public int MeshVertexCount => Vertices.Count;
+        public void AddPointVertex(double x, double y, double z) { }
+        public void AddPointVertexColor(byte red, byte green, byte blue, byte alpha) { }
+        public void AddLineStripVertex(double x, double y, double z) { }
+        public void AddLineStripVertexColor(byte red, byte green, byte blue, byte alpha) { }
+        public void AddLineStripVertexCount(int n) { }
+        public void AddTriangleVertex(double x, double y, double z) => Vertices.Add(new[] { x, y, z });
+        public void AddTriangleVertexNormal(double x, double y, double z) { }
+        public void AddTriangleVertexUV(double u, double v) { }
+        public void AddTriangleVertexColor(byte red, byte green, byte blue, byte alpha) { }
     }
 }
