@@ -289,6 +289,13 @@ internal static class Program
         using var up = new VectorHost(Vector.by_coordinates(0, 0, 1));
         using var pulled = (TSplineSurfaceHost)plane.MoveVertices(new[] { vertex }, up, false);
         Console.WriteLine("T-spline JSON after moving vertex 4 up: " + pulled.ToJson(1));
+        using var back = new TSplineSurfaceHost(TSplineSurfaceHost.FromJsonTSM(JToken.Parse(pulled.ToJson(1)), 1));
+        Console.WriteLine($"T-spline JSON read back: {back.VerticesCount} vertices, {back.FacesCount} faces, vertex 4 at {F(((IVertexEntity)back.VertexByIndex(4)).PointGeometry)}");
+        var package = new ConsoleRenderPackage();
+        box.Tessellate(package, new TessellationParameters());
+        Console.WriteLine("T-spline box tessellated: " + package);
+        Console.WriteLine($"T-spline plane topology: {plane.Vertices.Length} vertices, {plane.Edges.Length} edges, {plane.Faces.Length} faces; vertex 4 has edges " +
+                          string.Join(" ", vertex.AdjacentEdges.Select(e => e.StartVertex.Index + "-" + e.EndVertex.Index)) + " and faces " + string.Join(" ", vertex.AdjacentFaces.Select(f => f.Index)));
     }
 
     // 010's exporter and importers: geometry and meshes written to files in the stand-in's text form and read back.
