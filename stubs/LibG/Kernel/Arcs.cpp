@@ -17,6 +17,12 @@ Ref make_arc(const std::string& kind, Vec3 center, Vec3 normal, Vec3 x_axis, dou
     return make(kind, {center.x, center.y, center.z, n.x, n.y, n.z, x.x, x.y, x.z, radius, sweep});
 }
 
+int chord_pieces(double r, double sweep, double tol) {
+    double e = tol > 0 ? std::fmin(tol, r) : r * 0.01;
+    double step = 2 * std::acos(1 - e / r);
+    return std::max(1, std::min(1024, (int)std::ceil(sweep / step)));
+}
+
 static Vec3 at_angle(const Obj& a, double angle) {
     Vec3 n = a.at(3), x = a.at(6);
     return a.at(0) + (x * std::cos(angle) + n.cross(x) * std::sin(angle)) * a.v[9];
@@ -37,12 +43,7 @@ static struct ArcCurve {
             return make_arc(a.kind, a.at(0), -a.at(3), x, a.v[9], a.v[10]);
         };
         ops.range_high = [](const Obj& a) { return a.v[10]; };
-        // Chords whose sagitta stays within the tolerance (0.01 of the radius when none is given).
-        ops.pieces = [](const Obj& a, double tol) {
-            double r = a.v[9], e = tol > 0 ? std::fmin(tol, r) : r * 0.01;
-            double step = 2 * std::acos(1 - e / r);
-            return std::max(1, std::min(1024, (int)std::ceil(a.v[10] / step)));
-        };
+        ops.pieces = [](const Obj& a, double tol) { return chord_pieces(a.v[9], a.v[10], tol); };
         define_curve("Arc", ops);
         define_curve("Circle", ops);
         // The extremes along each world axis that fall within the sweep, and the ends.

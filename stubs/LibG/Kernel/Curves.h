@@ -24,5 +24,8 @@ Obj& curve_of(void* h);
 
 // Arcs and circles (Arcs.cpp): center, unit normal, unit x axis (towards the start), radius, sweep in radians.
 Ref make_arc(const std::string& kind, Vec3 center, Vec3 normal, Vec3 x_axis, double radius, double sweep);
+// The chords over a sweep (radians) of a circle of this radius whose sagitta stays within the tolerance (0.01 of the
+// radius when none is given).
+int chord_pieces(double radius, double sweep, double tolerance);
 
 } // namespace libg

@@ -11,9 +11,8 @@ namespace libg {
 static KindDef ellipse_kind("Ellipse", "Curve", "paullnn"), ellipse_arc_kind("EllipseArc", "Curve", "paullnn"),
     helix_kind("Helix", "Curve", "pupln");
 
-static Ref make_ellipse(const std::string& kind, void* plane, double x_radius, double y_radius, double start, double sweep) {
+static Ref make_ellipse(const std::string& kind, const Obj& p, double x_radius, double y_radius, double start, double sweep) {
     if (x_radius < kTol || y_radius < kTol) fail(Exc::Application, "the radii of an " + kind + " must be positive");
-    Obj& p = obj(plane, "Plane");
     return make(kind, {p.v[0], p.v[1], p.v[2], p.v[3], p.v[4], p.v[5], p.v[6], p.v[7], p.v[8], x_radius, y_radius, start, sweep});
 }
 
@@ -44,8 +43,21 @@ static struct EllipseHelixCurves {
         };
         ops.range_low = [](const Obj& e) { return e.v[11]; };
         ops.range_high = [](const Obj& e) { return e.v[11] + e.v[12]; };
+        // As many chords as a circle of the major radius needs.
+        ops.pieces = [](const Obj& e, double tol) { return chord_pieces(std::fmax(e.v[9], e.v[10]), e.v[12], tol); };
         define_curve("Ellipse", ops);
         define_curve("EllipseArc", ops);
+        // Its frame: the center, the major axis as x, the normal as z.
+        auto frame = [](const Obj& e) {
+            Affine m;
+            m.t = e.at(0);
+            m.c0 = e.at(6);
+            m.c1 = e.at(3).cross(e.at(6));
+            m.c2 = e.at(3);
+            return m;
+        };
+        define_frame("Ellipse", frame);
+        define_frame("EllipseArc", frame);
 
         CurveOps helix;
         helix.at = [](const Obj& h, double t) {
@@ -60,6 +72,8 @@ static struct EllipseHelixCurves {
         };
         helix.length = [](const Obj& h) { HelixFrame f = helix_frame(h); return f.angle * std::hypot(f.radius, f.rise); };
         helix.range_high = [](const Obj& h) { return helix_frame(h).angle; };
+        // As many chords as its turns seen along the axis need.
+        helix.pieces = [](const Obj& h, double tol) { HelixFrame f = helix_frame(h); return chord_pieces(f.radius, f.angle, tol); };
         define_curve("Helix", helix);
     }
 } ellipse_helix_curves;
@@ -75,10 +89,17 @@ LIBG_CLASS(EllipseArc)
 LIBG_CAST(EllipseArc)
 
 LIBG_EXPORT void* Ellipse_by_plane_radii(void* plane, double x_radius, double y_radius) {
-    return guard([&] { return lend(make_ellipse("Ellipse", plane, x_radius, y_radius, 0, 2 * kPi)); });
+    return guard([&] { return lend(make_ellipse("Ellipse", obj(plane, "Plane"), x_radius, y_radius, 0, 2 * kPi)); });
+}
+// In the frame's XY plane, centred on its origin, the x radius along its x axis.
+LIBG_EXPORT void* Ellipse_by_coordinate_system_radii(void* cs, double x_radius, double y_radius) {
+    return guard([&] {
+        Affine m = affine_of(obj(cs, "CoordinateSystem"));
+        return lend(make_ellipse("Ellipse", *make_plane(m.t, m.c0.cross(m.c1), m.c0), x_radius, y_radius, 0, 2 * kPi));
+    });
 }
 LIBG_EXPORT void* EllipseArc_by_plane_radii_angles(void* plane, double x_radius, double y_radius, double start, double sweep) {
-    return guard([&] { return lend(make_ellipse("EllipseArc", plane, x_radius, y_radius, rad(start), rad(sweep))); });
+    return guard([&] { return lend(make_ellipse("EllipseArc", obj(plane, "Plane"), x_radius, y_radius, rad(start), rad(sweep))); });
 }
 
 #define LIBG_ELLIPSE_COMMON(Cls)                                                                                   \
