@@ -166,7 +166,42 @@ static void* by_points(void* points, bool connect_first_to_last) {
 }
 LIBG_EXPORT void* PolyCurve_by_points__SWIG_1(void* points) { return guard([&] { return by_points(points, false); }); }
 
+// Copies of the curves, in the order given, each starting within the tolerance of where the one before ends.
+LIBG_EXPORT void* PolyCurve_by_joined_curves__SWIG_2(void* curves, double tolerance) {
+    return guard([&] {
+        std::vector<Ref> segments;
+        for (auto& r : items_of(curves, "CurveList")) {
+            Obj& c = obj(&r, "Curve");
+            if (!segments.empty() && (start_of(c) - end_of(*segments.back())).length() > tolerance)
+                fail(Exc::Application, "the curves do not join end to start");
+            segments.push_back(clone(c));
+        }
+        if (segments.empty()) fail(Exc::Application, "a poly-curve needs at least one curve");
+        return lend(object_list("PolyCurve", segments));
+    });
+}
+
 LIBG_EXPORT unsigned PolyCurve_number_of_curves(void* h) { return guard([&] { return (unsigned)obj(h, "PolyCurve").parts.size(); }); }
+
+// Copies of the segments, in a list the record keeps and lends (the wrapper does not own it).
+LIBG_EXPORT void* PolyCurve_curves(void* h) {
+    return guard([&]() -> void* {
+        Obj& pc = obj(h, "PolyCurve");
+        Ref& list = lent(pc, "curves", "CurveList");
+        list->parts.clear();
+        for (auto& s : pc.parts) list->parts.push_back(clone(*s));
+        return &list;
+    });
+}
+
+// A copy of one segment, counted from the end when end_or_start is set, else from the start.
+LIBG_EXPORT void* PolyCurve_curve_at_index(void* h, int index, int end_or_start) {
+    return guard([&] {
+        auto& s = obj(h, "PolyCurve").parts;
+        if (index < 0 || static_cast<size_t>(index) >= s.size()) fail(Exc::ArgumentOutOfRange, "index", "index");
+        return lend(clone(*s[end_or_start ? s.size() - 1 - index : index]));
+    });
+}
 
 // The segments' start points and the last end point.
 LIBG_EXPORT void* PolyCurve_points(void* h) {
