@@ -135,6 +135,8 @@ LIBG_CLASS(Circle)
 LIBG_CAST(Circle)
 LIBG_ARC_COMMON(Circle)
 LIBG_EXPORT int Circle_is_closed(void* h) { return guard([&] { obj(h, "Circle"); return 1; }); }
+LIBG_EXPORT void* Circle_start_point(void* h) { return guard([&] { Obj& a = obj(h, "Circle"); return new_point(curve_ops(a).at(a, 0)); }); }
+LIBG_EXPORT void* Circle_end_point(void* h) { return guard([&] { Obj& a = obj(h, "Circle"); return new_point(curve_ops(a).at(a, 1)); }); }
 
 LIBG_EXPORT void* Circle_by_center_point_radius(void* center, double radius) {
     return guard([&] { return lend(make_arc("Circle", point_of(center), {0, 0, 1}, {1, 0, 0}, radius, 2 * kPi)); });

@@ -106,6 +106,42 @@ static struct CurveStrip {
     }
 } curve_strip;
 
+// ---- closed and planar tests, the normal of a planar curve ----
+static bool closed(const Obj& c) { return (end_of(c) - start_of(c)).length() < kTol; }
+
+// Points along a curve: 32 pieces through each segment of a poly-curve, or through the curve.
+static std::vector<Vec3> samples(const Obj& c) {
+    std::vector<Vec3> p;
+    auto run = [&](const Obj& s) { for (int i = 0; i <= 32; ++i) p.push_back(curve_ops(s).at(s, i / 32.0)); };
+    if (is_a(c.kind, "PolyCurve")) for (auto& s : c.parts) run(*s);
+    else run(c);
+    return p;
+}
+
+// The unit normal of the plane the curve lies in, turning with it (right-handed), zero for a straight curve; false when
+// it lies in no one plane.
+static bool plane_normal(const Obj& c, Vec3& n) {
+    std::vector<Vec3> p = samples(c);
+    Vec3 far, across, turn;
+    for (Vec3 q : p) if ((q - p[0]).length() > far.length()) far = q - p[0];
+    for (size_t i = 0; i < p.size(); ++i) {
+        if (far.cross(p[i] - p[0]).length() > across.length()) across = far.cross(p[i] - p[0]);
+        turn = turn + p[i].cross(p[(i + 1) % p.size()]);
+    }
+    n = across.length() < kTol * far.length() ? Vec3{} : unit(across.dot(turn) < 0 ? -across : across);
+    for (Vec3 q : p) if (std::fabs((q - p[0]).dot(n)) > kTol) return false;
+    return true;
+}
+
+static bool planar(const Obj& c) { Vec3 n; return plane_normal(c, n); }
+
+static void* normal_of(void* h) {
+    Vec3 n;
+    if (!plane_normal(curve_of(h), n)) fail(Exc::Application, "the curve is not planar");
+    if (n.length() < kTol) fail(Exc::Application, "the curve is straight: it lies in no one plane");
+    return new_vector(n);
+}
+
 } // namespace libg
 
 using namespace libg;
@@ -135,6 +171,21 @@ LIBG_EXPORT void* Curve_point_at_parameter(void* h, double t) { return guard([&]
 LIBG_EXPORT void* PolyCurve_point_at_parameter(void* h, double t) { return guard([&] { return point_at(h, t); }); }
 LIBG_EXPORT void* Curve_tangent_at_parameter(void* h, double t) { return guard([&] { return tangent_at(h, t); }); }
 LIBG_EXPORT void* PolyCurve_tangent_at_parameter(void* h, double t) { return guard([&] { return tangent_at(h, t); }); }
+
+// Closed: its ends meet. Planar: it lies in one plane (a straight one does too).
+#define LIBG_CURVE_TEST(Name, expr) \
+    LIBG_EXPORT int Name(void* h) { return guard([&] { Obj& c = curve_of(h); return (expr) ? 1 : 0; }); }
+LIBG_CURVE_TEST(Curve_is_closed, closed(c))
+LIBG_CURVE_TEST(Arc_is_closed, closed(c))
+LIBG_CURVE_TEST(BSplineCurve_is_closed, closed(c))
+LIBG_CURVE_TEST(PolyCurve_is_closed, closed(c))
+LIBG_CURVE_TEST(Helix_is_closed, closed(c))
+LIBG_CURVE_TEST(Curve_is_planar, planar(c))
+LIBG_CURVE_TEST(PolyCurve_is_planar, planar(c))
+LIBG_CURVE_TEST(Helix_is_planar, planar(c))
+
+// The normal of the plane a poly-curve lies in; fails when it is straight or lies in no one plane.
+LIBG_EXPORT void* PolyCurve_normal(void* h) { return guard([&] { return normal_of(h); }); }
 
 // Static: a new curve running the other way; the curve given stays as it is.
 LIBG_EXPORT void* Curve_reverse(void* h) { return guard([&] { Obj& c = curve_of(h); return lend(curve_ops(c).reversed(c)); }); }

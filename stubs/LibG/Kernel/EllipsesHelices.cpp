@@ -138,6 +138,8 @@ LIBG_EXPORT void* Helix_by_axis(void* axis_point, void* axis_direction, void* st
 }
 LIBG_EXPORT void* Helix_axis_point(void* h) { return guard([&] { return new_point(obj(h, "Helix").at(0)); }); }
 LIBG_EXPORT void* Helix_axis_direction(void* h) { return guard([&] { return new_vector(obj(h, "Helix").at(3)); }); }
+// Its axis direction: the normal of the plane it turns in, counter-clockwise.
+LIBG_EXPORT void* Helix_normal(void* h) { return guard([&] { return new_vector(obj(h, "Helix").at(3)); }); }
 LIBG_EXPORT double Helix_pitch(void* h) { return guard([&] { return obj(h, "Helix").v[9]; }); }
 LIBG_EXPORT double Helix_radius(void* h) { return guard([&] { return helix_frame(obj(h, "Helix")).radius; }); }
 // The whole angle it turns through, in degrees.

@@ -108,6 +108,7 @@ LIBG_EXPORT void* Polygon_corners(void* h) {
 }
 LIBG_EXPORT void* Polygon_center(void* h) { return guard([&] { return new_point(mean(polygon_corners(h))); }); }
 LIBG_EXPORT double Polygon_plane_deviation(void* h) { return guard([&] { return deviation(polygon_corners(h)); }); }
+LIBG_EXPORT void* Polygon_normal(void* h) { return guard([&] { return new_vector(unit(newell(polygon_corners(h)))); }); }
 
 // Even-odd test of the point projected onto the polygon's plane.
 LIBG_EXPORT int Polygon_containment_test(void* h, void* point) {
