@@ -207,4 +207,18 @@ public class GeometryHostsTests
         json["range"]["type"] = "Param";
         Assert.Null(CircleHost.FromJsonCircle(json, scale));
     }
+
+    [Fact]
+    public void PolyCurveJsonReadsBackItsSegments()
+    {
+        using var segments = new CurveList(2) { Line.by_start_point_end_point(P(0, 0, 0).Point, P(2, 0, 0).Point), Arc.by_three_points(P(2, 0, 0).Point, P(3, 1, 0).Point, P(4, 0, 0).Point) };
+        var polyCurve = new PolyCurveHost(PolyCurve.by_joined_curves(segments, 0.001));
+        var back = new PolyCurveHost(PolyCurveHost.FromJsonCompositeCurve(JToken.Parse(polyCurve.ToJson(10)), 10));
+        var curves = back.Curves();
+        Assert.Equal(2, curves.Length);
+        Near(2, 0, 0, Assert.IsType<LineHost>(curves[0]).EndPoint);
+        Near(3, 1, 0, Assert.IsType<ArcHost>(curves[1]).PointAtParameter(0.5));
+        Near(4, 0, 0, back.CurveAtIndex(0, true).EndPoint);
+        Assert.Equal(2 + Math.PI, back.Length, 6);
+    }
 }
