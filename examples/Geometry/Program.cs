@@ -117,6 +117,8 @@ internal static class Program
             ("point", PointHost.ByXYZ(1, 2, 3)),
             ("line", LineHost.ByStartPointEndPoint(PointHost.ByXYZ(0, 0, 0), PointHost.ByXYZ(1, 1, 0))),
             ("circle", new CircleHost(Circle.by_center_point_radius(PointHost.ByXYZ(0, 0, 0).Point, 1))),
+            ("ellipse", new EllipseHost(Ellipse.by_plane_radii(Plane.by_origin_normal_x_axis(Point.by_coordinates(5, 0, 0), Vector.by_coordinates(0, 0, 1), Vector.by_coordinates(1, 0, 0)), 3, 2))),
+            ("helix", new HelixHost(Helix.by_axis(Point.by_coordinates(0, 0, 0), Vector.by_coordinates(0, 0, 1), Point.by_coordinates(1, 0, 0), 1, 2))),
         };
         foreach (var (name, item) in items)
         {
@@ -151,6 +153,14 @@ internal static class Program
         json = circle.ToJson(scale);
         var circleBack = (ICircleEntity)GeometryHost.WrapAsEntity(CircleHost.FromJsonCircle(JToken.Parse(json), scale));
         Console.WriteLine("circle " + json + " reads back " + circleBack.GetType().Name + " center " + F(circleBack.CenterPoint) + " radius " + F(circleBack.Radius));
+        var rectangle = new RectangleHost(Rectangle.by_width_length(CoordinateSystem.by_origin_vectors(Point.by_coordinates(1, 1, 2), Vector.by_coordinates(0, 1, 0), Vector.by_coordinates(-1, 0, 0)), 4, 2));
+        json = rectangle.ToJson(scale);
+        var rectangleBack = new RectangleHost(RectangleHost.FromJsonRectangle(JToken.Parse(json), scale));
+        Console.WriteLine("rectangle " + json + " reads back width " + F(rectangleBack.Width) + " height " + F(rectangleBack.Height) + " corners " + string.Join(" ", Array.ConvertAll(rectangleBack.Corners(), F)));
+        using var segments = new CurveList(2) { Line.by_start_point_end_point(Point.by_coordinates(3, 0, 0), Point.by_coordinates(1, 0, 0)), arc.Curve };
+        json = new PolyCurveHost(PolyCurve.by_joined_curves(segments, 0.001)).ToJson(scale);
+        var polyCurveBack = new PolyCurveHost(PolyCurveHost.FromJsonCompositeCurve(JToken.Parse(json), scale));
+        Console.WriteLine("polycurve " + json + " reads back " + string.Join(", ", Array.ConvertAll(polyCurveBack.Curves(), c => c.GetType().Name + " " + F(c.StartPoint) + " to " + F(c.EndPoint))));
     }
 
     // Solids through their hosts, and their faces, edges and vertices.
