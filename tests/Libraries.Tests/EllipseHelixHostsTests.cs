@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Autodesk.DesignScript.Interfaces;
 using Autodesk.LibG;
 using Newtonsoft.Json.Linq;
@@ -57,29 +56,12 @@ public class EllipseHelixHostsTests
     public void EllipseTessellatesIntoOneClosedStripOnIt()
     {
         using var plane = Plane.by_origin_normal_x_axis(Point.by_coordinates(5, 0, 0), Vector.by_coordinates(0, 0, 1), Vector.by_coordinates(1, 0, 0));
-        var package = new StripPackage();
+        var package = new RenderPackage();
         new EllipseHost(Ellipse.by_plane_radii(plane, 3, 2)).Tessellate(package, new TessellationParameters { Tolerance = 0.01, ScaleFactor = 1 });
 
-        Assert.Equal(package.Vertices.Count, Assert.Single(package.Counts));
-        Assert.True(package.Vertices.Count > 8);
-        Assert.All(package.Vertices, v => Assert.Equal(1, Math.Pow((v[0] - 5) / 3, 2) + Math.Pow(v[1] / 2, 2), 9));
-        Assert.Equal(package.Vertices[0], package.Vertices[^1], (a, b) => Math.Abs(a[0] - b[0]) + Math.Abs(a[1] - b[1]) + Math.Abs(a[2] - b[2]) < 1e-9);
-    }
-
-    private sealed class StripPackage : IRenderPackage
-    {
-        public List<double[]> Vertices { get; } = new List<double[]>();
-        public List<int> Counts { get; } = new List<int>();
-        public int LineVertexCount => Vertices.Count;
-        public int MeshVertexCount => 0;
-        public void AddPointVertex(double x, double y, double z) => throw new InvalidOperationException();
-        public void AddPointVertexColor(byte red, byte green, byte blue, byte alpha) => throw new InvalidOperationException();
-        public void AddLineStripVertex(double x, double y, double z) => Vertices.Add(new[] { x, y, z });
-        public void AddLineStripVertexColor(byte red, byte green, byte blue, byte alpha) { }
-        public void AddLineStripVertexCount(int n) => Counts.Add(n);
-        public void AddTriangleVertex(double x, double y, double z) => throw new InvalidOperationException();
-        public void AddTriangleVertexNormal(double x, double y, double z) => throw new InvalidOperationException();
-        public void AddTriangleVertexUV(double u, double v) => throw new InvalidOperationException();
-        public void AddTriangleVertexColor(byte red, byte green, byte blue, byte alpha) => throw new InvalidOperationException();
+        Assert.Equal(package.Lines.Count, Assert.Single(package.Counts));
+        Assert.True(package.Lines.Count > 8);
+        Assert.All(package.Lines, v => Assert.Equal(1, Math.Pow((v[0] - 5) / 3, 2) + Math.Pow(v[1] / 2, 2), 9));
+        Assert.Equal(package.Lines[0], package.Lines[^1], new NearComparer());
     }
 }

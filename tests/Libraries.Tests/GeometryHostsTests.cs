@@ -125,7 +125,7 @@ public class GeometryHostsTests
     }
 
     // Plays the renderer's part: keeps what a graphic item adds, and the base tessellations' line ranges and instances.
-    private sealed class RenderPackage : IRenderPackage, IInstancingRenderPackage
+    internal sealed class RenderPackage : IRenderPackage, IInstancingRenderPackage
     {
         public readonly List<double[]> Points = new List<double[]>();
         public readonly List<double[]> Lines = new List<double[]>();
@@ -189,7 +189,7 @@ public class GeometryHostsTests
         Assert.Equal(new float[] { 2, 0, 0, 0, 0, 2, 0, 0, 0, 0, 1, 0, 10, 20, 30, 1 }, matrix);
     }
 
-    private sealed class NearComparer : IEqualityComparer<double[]>
+    internal sealed class NearComparer : IEqualityComparer<double[]>
     {
         public bool Equals(double[] a, double[] b) => Math.Abs(a[0] - b[0]) + Math.Abs(a[1] - b[1]) + Math.Abs(a[2] - b[2]) < 1e-9;
         public int GetHashCode(double[] a) => 0;

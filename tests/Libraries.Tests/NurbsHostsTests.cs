@@ -56,34 +56,16 @@ public class NurbsHostsTests
         Near(0.5, 0.5, 0.375, new PointHost(back.Surface.point_at_parameter(0.25, 0.5)));
     }
 
-    // Plays the renderer's part: keeps the triangles' vertices.
-    private sealed class TrianglePackage : IRenderPackage
-    {
-        public readonly System.Collections.Generic.List<double> Vertices = new System.Collections.Generic.List<double>();
-        public int LineVertexCount => 0;
-        public int MeshVertexCount => Vertices.Count / 3;
-        public void AddPointVertex(double x, double y, double z) { }
-        public void AddPointVertexColor(byte red, byte green, byte blue, byte alpha) { }
-        public void AddLineStripVertex(double x, double y, double z) { }
-        public void AddLineStripVertexColor(byte red, byte green, byte blue, byte alpha) { }
-        public void AddLineStripVertexCount(int n) { }
-        public void AddTriangleVertex(double x, double y, double z) => Vertices.AddRange(new[] { x, y, z });
-        public void AddTriangleVertexNormal(double x, double y, double z) { }
-        public void AddTriangleVertexUV(double u, double v) { }
-        public void AddTriangleVertexColor(byte red, byte green, byte blue, byte alpha) { }
-    }
-
     [Fact]
     public void NurbsSurfaceTessellatesIntoTrianglesOnTheSurface()
     {
         // x runs as 2u and y as v over the control net from (0, 0) to (2, 1).
         var surface = new NurbsSurfaceHost(BSplineSurface.by_control_points(Points((0, 0, 0), (0, 1, 0), (1, 0, 1), (1, 1, 1), (2, 0, 0), (2, 1, 0)), 3, 2, 2, 1));
-        var package = new TrianglePackage();
+        var package = new SolidsSurfacesPanelsTests.TrianglePackage();
         surface.Tessellate(package, new TessellationParameters { ScaleFactor = 10 });
         Assert.True(package.MeshVertexCount > 0 && package.MeshVertexCount % 3 == 0);
-        for (int i = 0; i < package.Vertices.Count; i += 3)
-            Near(package.Vertices[i] / 10, package.Vertices[i + 1] / 10, package.Vertices[i + 2] / 10,
-                 new PointHost(surface.Surface.point_at_parameter(package.Vertices[i] / 20, package.Vertices[i + 1] / 10)));
-        Assert.Equal((0.0, 20.0), (package.Vertices.Where((_, i) => i % 3 == 0).Min(), package.Vertices.Where((_, i) => i % 3 == 0).Max()));
+        foreach (var v in package.Vertices)
+            Near(v[0] / 10, v[1] / 10, v[2] / 10, new PointHost(surface.Surface.point_at_parameter(v[0] / 20, v[1] / 10)));
+        Assert.Equal((0.0, 20.0), (package.Vertices.Min(v => v[0]), package.Vertices.Max(v => v[0])));
     }
 }

@@ -137,7 +137,7 @@ public class SolidsSurfacesPanelsTests
     }
 
     // Plays the renderer's part: keeps the triangles and their normals.
-    private sealed class TrianglePackage : IRenderPackage
+    internal sealed class TrianglePackage : IRenderPackage
     {
         public readonly List<double[]> Vertices = new List<double[]>(), Normals = new List<double[]>();
         public int LineVertexCount => 0;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Autodesk.DesignScript.Interfaces;
 using Autodesk.LibG;
@@ -71,7 +70,7 @@ public class TSplineSurfaceHostTests
     {
         using var center = Point.by_coordinates(0, 0, 0);
         using var box = new TSplineSurfaceHost(TSplineSurface.by_box_lengths(center, 2, 2, 2, 2, 2, 2));
-        var package = new TrianglePackage();
+        var package = new SolidsSurfacesPanelsTests.TrianglePackage();
         box.Tessellate(package, new TessellationParameters { ScaleFactor = 10 });
         Assert.Equal(24 * 2 * 3, package.Vertices.Count);
         Assert.All(package.Vertices, p => Assert.Equal(10, p.Max(Math.Abs), 9));
@@ -98,22 +97,5 @@ public class TSplineSurfaceHostTests
         Assert.Equal(new[] { 4, 5, 6, 1 }, face.Edges.Cast<ITSplineEdgeEntity>().Select(e => e.Index));
         Assert.Equal(new[] { 1, 2, 5, 4 }, face.Vertices.Cast<ITSplineVertexEntity>().Select(v => v.Index));
         Assert.Equal(new[] { 1 }, plane.InnerEdges.Select(e => e.Index));
-    }
-
-    // Plays the renderer's part: keeps the triangles' vertices.
-    private sealed class TrianglePackage : IRenderPackage
-    {
-        public List<double[]> Vertices { get; } = new List<double[]>();
-        public int LineVertexCount => 0;
-        public int MeshVertexCount => Vertices.Count;
-        public void AddPointVertex(double x, double y, double z) { }
-        public void AddPointVertexColor(byte red, byte green, byte blue, byte alpha) { }
-        public void AddLineStripVertex(double x, double y, double z) { }
-        public void AddLineStripVertexColor(byte red, byte green, byte blue, byte alpha) { }
-        public void AddLineStripVertexCount(int n) { }
-        public void AddTriangleVertex(double x, double y, double z) => Vertices.Add(new[] { x, y, z });
-        public void AddTriangleVertexNormal(double x, double y, double z) { }
-        public void AddTriangleVertexUV(double u, double v) { }
-        public void AddTriangleVertexColor(byte red, byte green, byte blue, byte alpha) { }
     }
 }
