@@ -63,16 +63,8 @@ static struct ArcCurve {
         };
         define_extent("Arc", extent);
         define_extent("Circle", extent);
-        auto frame = [](const Obj& a) {
-            Affine m;
-            m.t = a.at(0);
-            m.c0 = a.at(6);
-            m.c1 = a.at(3).cross(a.at(6));
-            m.c2 = a.at(3);
-            return m;
-        };
-        define_frame("Arc", frame);
-        define_frame("Circle", frame);
+        define_frame("Arc", origin_normal_x_frame);
+        define_frame("Circle", origin_normal_x_frame);
     }
 } arc_curve;
 

@@ -48,16 +48,8 @@ static struct EllipseHelixCurves {
         define_curve("Ellipse", ops);
         define_curve("EllipseArc", ops);
         // Its frame: the center, the major axis as x, the normal as z.
-        auto frame = [](const Obj& e) {
-            Affine m;
-            m.t = e.at(0);
-            m.c0 = e.at(6);
-            m.c1 = e.at(3).cross(e.at(6));
-            m.c2 = e.at(3);
-            return m;
-        };
-        define_frame("Ellipse", frame);
-        define_frame("EllipseArc", frame);
+        define_frame("Ellipse", origin_normal_x_frame);
+        define_frame("EllipseArc", origin_normal_x_frame);
 
         CurveOps helix;
         helix.at = [](const Obj& h, double t) {

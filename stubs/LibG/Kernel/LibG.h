@@ -114,6 +114,8 @@ Affine affine_of(const Obj& cs);
 Ref make_cs(const Affine& m);
 Ref make_plane(Vec3 origin, Vec3 normal, Vec3 x_axis);
 void define_frame(const std::string& kind, std::function<Affine(const Obj&)> f);
+// The frame of a record laid out as origin, unit normal, unit x axis (a plane, an arc, an ellipse): x, normal x x, normal.
+Affine origin_normal_x_frame(const Obj& o);
 // Extent of a record for bounding boxes (BoundingBox.cpp); by default its positions and parts.
 using ExtentFn = std::function<void(const Obj&, Vec3& lo, Vec3& hi)>;
 void define_extent(const std::string& kind, ExtentFn f);

@@ -37,16 +37,18 @@ static std::map<std::string, std::function<Affine(const Obj&)>>& frames() {
 }
 void define_frame(const std::string& kind, std::function<Affine(const Obj&)> f) { frames()[kind] = std::move(f); }
 
+Affine origin_normal_x_frame(const Obj& o) {
+    Affine m;
+    m.t = o.at(0);
+    m.c0 = o.at(6);
+    m.c1 = o.at(3).cross(o.at(6));
+    m.c2 = o.at(3);
+    return m;
+}
+
 static struct PlaneFrame {
     PlaneFrame() {
-        define_frame("Plane", [](const Obj& p) {
-            Affine m;
-            m.t = p.at(0);
-            m.c0 = p.at(6);
-            m.c1 = p.at(3).cross(p.at(6));
-            m.c2 = p.at(3);
-            return m;
-        });
+        define_frame("Plane", origin_normal_x_frame);
         define_frame("CoordinateSystem", affine_of);
     }
 } plane_frame;
