@@ -157,16 +157,20 @@ static struct NurbsSurfaceTriangles {
             Net n = net_of(s);
             auto pieces = [&](int count) { return g.max_grid_lines > 0 ? std::min(8 * count, g.max_grid_lines) : 8 * count; };
             int nu = pieces(n.count_u), nv = pieces(n.count_v);
-            auto corner = [&](int i, int j) {
-                double u = double(i) / nu, v = double(j) / nv;
-                Vec3 p = surface_at(s, u, v), q = surface_normal(s, u, v);
-                g.triangles.insert(g.triangles.end(), {p.x, p.y, p.z});
-                g.normals.insert(g.normals.end(), {q.x, q.y, q.z});
-            };
+            std::vector<Vec3> points, normals; // each grid point once, row by row in u
+            for (int i = 0; i <= nu; ++i)
+                for (int j = 0; j <= nv; ++j) {
+                    points.push_back(surface_at(s, double(i) / nu, double(j) / nv));
+                    normals.push_back(surface_normal(s, double(i) / nu, double(j) / nv));
+                }
             const int cell[6][2] = {{0, 0}, {1, 0}, {1, 1}, {0, 0}, {1, 1}, {0, 1}};
             for (int i = 0; i < nu; ++i)
                 for (int j = 0; j < nv; ++j)
-                    for (auto& c : cell) corner(i + c[0], j + c[1]);
+                    for (auto& c : cell) {
+                        Vec3 p = points[(i + c[0]) * (nv + 1) + j + c[1]], q = normals[(i + c[0]) * (nv + 1) + j + c[1]];
+                        g.triangles.insert(g.triangles.end(), {p.x, p.y, p.z});
+                        g.normals.insert(g.normals.end(), {q.x, q.y, q.z});
+                    }
         });
     }
 } nurbs_surface_triangles;
