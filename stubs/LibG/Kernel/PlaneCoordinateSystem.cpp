@@ -80,7 +80,7 @@ LIBG_EXPORT void* Plane_offset(void* p, double distance) {
 LIBG_CLASS(CoordinateSystem)
 
 LIBG_EXPORT void* CoordinateSystem_identity() { return lend(make_cs(Affine{})); }
-LIBG_EXPORT void* CoordinateSystem_wcs() { return lend(make_cs(Affine{})); }
+LIBG_EXPORT void* CoordinateSystem_wcs() { return CoordinateSystem_identity(); }
 LIBG_EXPORT void* CoordinateSystem_origin(void* cs) { return guard([&] { return new_point(obj(cs, "CoordinateSystem").at(0)); }); }
 LIBG_EXPORT void* CoordinateSystem_x_axis(void* cs) { return guard([&] { return new_vector(obj(cs, "CoordinateSystem").at(3)); }); }
 LIBG_EXPORT void* CoordinateSystem_y_axis(void* cs) { return guard([&] { return new_vector(obj(cs, "CoordinateSystem").at(6)); }); }

@@ -35,9 +35,9 @@ LIBG_EXPORT void* Vector_cross(void* a, void* b) { return guard([&] { return new
 LIBG_EXPORT double Vector_dot(void* a, void* b) { return guard([&] { return vector_of(a).dot(vector_of(b)); }); }
 LIBG_EXPORT void* Vector_normalized(void* v) { return guard([&] { return new_vector(unit(vector_of(v))); }); }
 LIBG_EXPORT void Vector_normalize(void* v) { guard([&] { Obj& o = obj(v, "Vector"); o.put(0, unit(o.at(0))); }); }
-LIBG_EXPORT void* Vector_multiply__SWIG_1(void* v, double f) { return guard([&] { return new_vector(vector_of(v) * f); }); }
 LIBG_EXPORT void* Vector_reverse(void* v) { return guard([&] { return new_vector(-vector_of(v)); }); }
 LIBG_EXPORT void* Vector_scale__SWIG_0(void* v, double f) { return guard([&] { return new_vector(vector_of(v) * f); }); }
+LIBG_EXPORT void* Vector_multiply__SWIG_1(void* v, double f) { return Vector_scale__SWIG_0(v, f); }
 LIBG_EXPORT void* Vector_scale__SWIG_1(void* v, double x, double y, double z) {
     return guard([&] { Vec3 a = vector_of(v); return new_vector({a.x * x, a.y * y, a.z * z}); });
 }
