@@ -58,7 +58,7 @@ namespace Autodesk.LibG
                     Normal = VectorHost.ToPrim(n, scaleFactor),
                     MajorRadius = VectorHost.ToPrim(majorAxis, scaleFactor),
                     RadiusRatio = minorAxis.length() / majorAxis.length(),
-                    Range = new PBG.ParamRange(PBG.ParamRange.RangeType.RANGE_EXPLICIT,
+                    Range = new PBG.ParamRange(PBG.ParamRange.RangeType.Param,
                                                ellipseArc.asm_range_low(),
                                                ellipseArc.asm_range_high())
                 };

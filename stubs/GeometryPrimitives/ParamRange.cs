@@ -9,10 +9,6 @@ namespace Autodesk.GeometryPrimitives.Dynamo.Geometry
     {
         internal const string TypeId = "autodesk.geometry:paramrange-1.0.0";
 
-        /// <summary>
-        /// Each kind is its own value, but for RANGE_EXPLICIT: an explicit range over the curve's own parameter, the
-        /// same kind as Param under its other name (an elliptical arc writes it, and the ellipse reader takes back Param).
-        /// </summary>
         public enum RangeType
         {
             Auto,
@@ -21,7 +17,7 @@ namespace Autodesk.GeometryPrimitives.Dynamo.Geometry
             Manual,
             Implicit,
             UnclosedRange,
-            RANGE_EXPLICIT = Param
+            RANGE_EXPLICIT
         }
 
         public ParamRange(RangeType type, double low, double high)
